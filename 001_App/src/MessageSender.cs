@@ -1,0 +1,36 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using App;
+
+namespace App{ 
+/// <summary>
+/// Run sends items one at a time over a single connection, and it stops at the first send that
+/// fails or when cancellation is requested. The finally block always disconnects and sets Running
+/// back to true.
+/// </summary>
+public class MessageSender : Notifier{private IItemSequence items;private bool isConnected;public int attempts;public int currentDelay;public int sentCount;private bool running;private bool suspended;internal bool
+ IsConnected{get{return isConnected;}set{isConnected=value;}}private byte[] BuildFrame(string text){byte[] payload=SocketConnection.Encoding.GetBytes(text);byte[] frame=new byte[payload.Length+3];
+// The frame is the start byte 11, then the payload, then the bytes 28 and 13. For example, a
+// 10-byte payload becomes a 13-byte frame. ProcessBytes expects the reply to use the same markers.
+frame[0]=Convert.ToByte(11);Array.Copy(payload,0,frame,1,payload.Length);frame[frame.Length-2]=Convert.ToByte(28);frame[frame.Length-1]=Convert.ToByte(13);return
+ frame;}internal SocketConnection Connect(EntryRecord settings){try{return new SocketConnection(settings,new LogHandler(LogIfEnabled));}catch(System.Net.Sockets.SocketException ex){Notify(TextResources.StringTable.Text230()+ ex.ErrorCode.ToString()
++ TextResources.StringTable.Text231() + settings.Location + TextResources.StringTable.Text86() + settings.Line.ToString() + TextResources.StringTable.Text232());LogIfEnabled(ex.Message);return null;}catch(Exception other){throw other;}}private bool
+ SendMessage(IItem item,SocketConnection connection){bool result=true;System.DateTime started=System.DateTime.Now;if(connection!=null){connection.State=SocketConnection.ConnectionState.Idle;}if(connection==null||connection.Socket==null){item.Category=Selection.EntryKind.Queued;items.Next=item;result=
+false;}else{item.Category=Selection.EntryKind.Active;try{byte[] frame=BuildFrame(item.Header.BuildText());connection.Socket.Send(frame);LogIfEnabled(TextResources.StringTable.Text233()+ item.Header.ToString());connection.Socket.BeginReceive(connection.receiveBuffer,0,connection.receiveBuffer
+.Length,System.Net.Sockets.SocketFlags.None,new AsyncCallback(this.OnReceive),connection);item.Code=null;if(connection.Settings.Enabled){LogIfEnabled(TextResources.StringTable.Text234()+ connection.Settings.Level
++ TextResources.StringTable.Text235());System.DateTime deadline=System.DateTime.Now.AddSeconds(Convert.ToDouble(connection.Settings.Level));while(true){if(System.DateTime
+.Now.Ticks>deadline.Ticks){LogIfEnabled(TextResources.StringTable.Text236());throw new System.TimeoutException(TextResources.StringTable.Text236());}if(connection.State == SocketConnection.ConnectionState.Complete){item.Code=connection.ReadMessage().BuildText().ToCharArray()
+;item.Category=(System.Convert.ToString(item.Source.FindEntry(TextResources.StringTable.Text238(),1).GetChildAt(1).Label)==TextResources.StringTable.Text237())?Selection.EntryKind.Failed:Selection.EntryKind.Completed;item.Duration=new System.TimeSpan(System.DateTime.
+Now.Ticks-started.Ticks);if(item.Category == Selection.EntryKind.Failed && connection.Settings.Selected){result=false;}LogIfEnabled(TextResources.StringTable.Text239()+ item.Source);break;}if(CancelRequested){item.Category=Selection.EntryKind.Blocked;break;}System.Threading.Thread.Sleep
+(5);}}else{item.Category=Selection.EntryKind.Ignored;}}catch(System.TimeoutException ex){item.Category=Selection.EntryKind.Skipped;Notify(ex.Message);result=false;}catch(System.IO.IOException ex){item.
+Category=Selection.EntryKind.Queued;Notify(TextResources.StringTable.Text240()+ connection.Settings.Location+ TextResources.StringTable.Text86() + connection.Settings.Line.ToString() + TextResources.StringTable.Text232());LogIfEnabled(ex.Message);result=false;}catch(System.Net.Sockets.SocketException
+ ex){item.Category=Selection.EntryKind.Queued;Notify(TextResources.StringTable.Text230()+ ex.ErrorCode.ToString()+ TextResources.StringTable.Text241() + connection.Settings.Location + TextResources.StringTable.Text86() + connection.Settings.Line.ToString() + TextResources.StringTable.Text232());LogIfEnabled(ex
+.Message);result=false;}catch(Exception ex){item.Category=Selection.EntryKind.Queued;Notify(TextResources.StringTable.Text242()+ ex.Message + TextResources.StringTable.Text243());LogIfEnabled(ex.Message);result=false;}items.Next=item;}return result;
+}private void OnReceive(System.IAsyncResult asyncResult){try{SocketConnection connection=(SocketConnection)asyncResult.AsyncState;if(connection.Socket==null){return;}int received=connection.Socket.EndReceive(asyncResult);if(received!=0){connection.ProcessBytes(received);if(!CancelRequested&&connection.State!=SocketConnection.ConnectionState.Complete){connection.Socket.BeginReceive
+(connection.receiveBuffer,0,connection.receiveBuffer.Length,System.Net.Sockets.SocketFlags.None,new AsyncCallback(this.OnReceive),connection);}}asyncResult.AsyncWaitHandle.WaitOne();}catch(ObjectDisposedException
+){LogIfEnabled(TextResources.StringTable.Text244());}catch(System.Net.Sockets.SocketException ex){MessageBox.Show(ex.Message+ TextResources.StringTable.Text245() + ex.ErrorCode.ToString());}}internal
+ MessageSender(IItemSequence sequence){items=sequence;}public bool Running{get{return running;}set{running=value;}}public bool Suspended{get{return suspended;}set{suspended=value;}}internal bool CancelRequested
+{get{return items.IsVisible;}}internal void Run(){Running=false;Suspended=true;sentCount=0;SocketConnection connection=null;try{connection=Connect(items.Style);foreach(IItem item in items){currentDelay=item.Priority;bool sent=SendMessage(item,connection);sentCount++;if
+(!sent || CancelRequested){break;}}return;}catch(Exception ex){System.Console.Out.Write(ex.StackTrace);return;}finally{Running=true;Suspended=false;if(connection!=null
+){connection.Disconnect();}}}}}

@@ -1,0 +1,138 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+namespace App
+{
+    /// <summary>
+    /// Routes messages to subscribed handlers. When there are none, it shows a message box.
+    /// </summary>
+    public class Notifier
+    {
+        public static bool Enabled;
+
+        private MessageHandler handler;
+
+        public delegate void MessageHandler(string title);
+        /// <summary>
+        /// Creating a notifier also sets up the default file logger.
+        /// </summary>
+        internal Notifier()
+        {
+            Log.LogInfo();
+        }
+
+        /// <summary>
+        /// Lock-free subscribe: retries the compare-exchange until no other thread has changed the
+        /// handler in between.
+        /// </summary>
+        public void AddHandler(MessageHandler value)
+        {
+            MessageHandler previous;
+            MessageHandler current = this.handler;
+            do
+            {
+                previous = current;
+                MessageHandler value2 = (MessageHandler)Delegate.Combine(previous, value);
+                current = Interlocked.CompareExchange(ref this.handler, value2, previous);
+            }
+            while (!ReferenceEquals(current, previous));
+        }
+
+        public void RemoveHandler(MessageHandler value)
+        {
+            MessageHandler previous;
+            MessageHandler current = this.handler;
+            do
+            {
+                previous = current;
+                MessageHandler value2 = (MessageHandler)Delegate.Remove(previous, value);
+                current = Interlocked.CompareExchange(ref this.handler, value2, previous);
+            }
+            while (!ReferenceEquals(current, previous));
+        }
+
+        public void Notify(string text)
+        {
+            // Only the "Event" message box appears when no one is subscribed; handlers fully
+            // replace it.
+            bool flag = this.handler != null;
+            if (flag)
+            {
+                this.handler(text);
+            }
+            else
+            {
+                MessageBox.Show(text, "Event", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+
+        /// <summary>
+        /// Logging only happens while the static Enabled flag is set. Logger failures are shown to
+        /// the user and not rethrown.
+        /// </summary>
+        public void LogIfEnabled(string text)
+        {
+            bool flag2 = Enabled;
+            if (flag2)
+            {
+                try
+                {
+                    Log.Log2(text, Alignment.Middle);
+                }
+                catch (Exception exception)
+                {
+                    MessageBox.Show(exception.Message);
+                    MessageBox.Show(exception.StackTrace);
+                }
+            }
+        }
+
+        public void NotifyWithNumber(string text, string param2, int param1)
+        {
+            this.NotifyFormatted(text, new string[]
+            {
+                param2,
+                param1.ToString()
+            });
+        }
+
+        public void NotifyWithPair(string text, string param1, string param2)
+        {
+            this.NotifyFormatted(text, new string[]
+            {
+                param1,
+                param2
+            });
+        }
+
+        public void NotifyWithValue(string text, string param1)
+        {
+            this.NotifyFormatted(text, new string[]
+            {
+                param1
+            });
+        }
+
+        public void NotifyWithCount(string text, int param1)
+        {
+            this.NotifyFormatted(text, new string[]
+            {
+                param1.ToString()
+            });
+        }
+
+        /// <summary>
+        /// Replaces numbered placeholders, so "%0% of %1%" with {"3","5"} becomes "3 of 5". The
+        /// result goes to the log, not to the handlers.
+        /// </summary>
+        public void NotifyFormatted(string text, string[] parms)
+        {
+            string text2 = text;
+            for (int i = 0; i < parms.Length; i++)
+            {
+                text2 = text2.Replace("%" + i.ToString() + "%", parms[i]);
+            }
+            this.LogIfEnabled(text2);
+        }
+    }
+}

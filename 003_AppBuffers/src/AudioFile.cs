@@ -1,0 +1,190 @@
+using A;
+using App.Localization;
+using SmartHL7.Common;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.IO;
+
+namespace App.Buffers
+{
+    internal class AudioFile : IChunkReader, b
+    {
+        #region field
+
+        private System.Windows.Forms.ListViewItem listItem;
+        private bool ready;
+        private bool enabled;
+
+        private IList<char[]> results;
+        private IList<char[]> chunks;
+
+        private FileInfo file;
+
+
+        #endregion
+
+        #region properties
+
+        public bool IsReady()
+        {
+            return ready;
+        }
+
+        /// <summary>
+        /// Sets ready, not enabled. StartSearch clears this flag and RecordView.Run sets it back.
+        /// </summary>
+        public void SetEnabled(bool value)
+        {
+            ready = value;
+        }
+
+        public bool IsEnabled()
+        {
+            return enabled;
+        }
+
+        public void SetEnabled2(bool value)
+        {
+            enabled = value;
+        }
+
+        #endregion
+
+        #region ctor
+
+        public AudioFile(string filePath)
+        {
+            this.SetFile(new FileInfo(filePath));
+            this.SetChunks(new List<char[]>());
+
+            this.SetEnabled2(true);
+            this.SetEnabled(true);
+        }
+
+        #endregion
+
+        #region interface impl
+
+        public System.Windows.Forms.ListViewItem GetListItem()
+        {
+            if (listItem == null)
+            {
+                listItem = new System.Windows.Forms.ListViewItem(this.File().Name);
+                listItem.SubItems.Add(StringResources.GetString9());
+                listItem.SubItems.Add(this.File().DirectoryName);
+                listItem.ImageIndex = 9;
+            }
+            return listItem;
+        }
+
+        public void SetListItem(System.Windows.Forms.ListViewItem value)
+        {
+            listItem = value;
+        }
+
+        public IList<char[]> Results()
+        {
+            return results;
+        }
+
+        public void SetResults(IList<char[]> value)
+        {
+            results = value;
+        }
+
+        public IList<char[]> GetChunks()
+        {
+            return chunks;
+        }
+
+        public void SetChunks(IList<char[]> value)
+        {
+            chunks = value;
+        }
+
+        #endregion
+
+        #region operations
+
+        public void RefreshStatus()
+        {
+            // Results must be set before this runs.
+            GetListItem().SubItems[1].Text = this.Results().Count.ToString()+StringResources.GetString32()+this.GetChunks().Count.ToString()+StringResources.GetString33();
+            // While busy, the icon steps through 0 to 7 on each refresh and wraps from 7 to 0.
+            // When idle, it shows 8 for no chunks and 9 otherwise.
+            if (!(this.IsEnabled() && this.IsReady()))
+            {
+                int index = GetListItem().ImageIndex + 1;
+                GetListItem().ImageIndex = index > 7 ? 0 : index;
+            }
+            else
+            {
+                GetListItem().ImageIndex = this.GetChunks().Count == 0 ? 8 : 9;
+            }
+        }
+
+        /// <summary>
+        /// Each call starts a new thread.
+        /// </summary>
+        public void StartScan()
+        {
+            ThreadStart ts = new ThreadStart(Scan);
+            new Thread(ts).Start();
+        }
+
+        private void Scan()
+        {
+            new C(this).c();
+            // Chunks and results now refer to the same list, not a copy, so ResetResults can
+            // restore the full set.
+            this.SetChunks(this.Results());
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Keeps results not present in the current chunks. IndexOf on char[] compares references,
+        /// so equal text in a different array counts as new.
+        /// </summary>
+        internal void RemoveKnown()
+        {
+            List<char[]> list = new List<char[]>();
+            foreach (var item in this.Results())
+            {
+                if (this.GetChunks().IndexOf(item) < 0)
+                {
+                    list.Add(item);
+                }
+            }
+            this.SetChunks(list);
+        }
+
+        internal void ResetResults()
+        {
+            this.SetChunks(this.Results());
+        }
+
+        /// <summary>
+        /// Cleared before the thread starts, so RefreshStatus shows the busy icon until Run
+        /// finishes.
+        /// </summary>
+        public void StartSearch(LineRecord filterParam, LibraryItem status)
+        {
+            RecordView match = filterParam.Open(this, status);
+            this.SetEnabled(false);
+            new Thread(match.Run).Start();
+        }
+
+        public FileInfo File()
+        {
+            return file;
+        }
+
+        public void SetFile(FileInfo value)
+        {
+            file = value;
+        }
+
+    }
+}

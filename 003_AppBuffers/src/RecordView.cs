@@ -1,0 +1,99 @@
+using SmartHL7.Common;
+using System.Collections.Generic;
+
+namespace App.Buffers
+{
+    public partial class RecordView
+    {
+        private IChunkReader reader;
+        private LineRecord filter;
+        private LibraryItem status;
+
+        public RecordView(LineRecord filterParam, IChunkReader log, LibraryItem status)
+        {
+            this.reader = log;
+            this.filter = filterParam;
+            this.status = status;
+        }
+
+        /// <summary>
+        /// Hands the reader an empty list before scanning and fills it as messages are kept, so the
+        /// reader's chunk count grows during the run. With a null or empty label nothing is kept,
+        /// and the reader ends with no chunks.
+        /// </summary>
+        public void Run()
+        {
+            IList<char[]> srcList = reader.GetChunks();
+            IList<char[]> destList = new List<char[]>();
+            reader.SetChunks(destList);
+            if (filter.Label() != null && filter.Label().Length > 0)
+            {
+                for (int index = 0; index < srcList.Count; index++)
+                {
+                    // The lock makes read-then-set one step, so runs sharing this status object do
+                    // not lose counts.
+                    lock (status)
+                    {
+                        status.SetScannedCount(status.ScannedCount() + 1);
+                    }
+                    char[] src = srcList[index];
+                    // A visible filter keeps matching messages; a hidden one keeps those that do
+                    // not match. Accepted counts only kept messages.
+                    if (IsMatch(src))
+                    {
+                        if (filter.IsVisible())
+                        {
+                            destList.Add(src);
+                            lock (status)
+                            {
+                                status.SetAcceptedCount(status.AcceptedCount() + 1);
+                            }
+                        }
+                    }
+                    else if (filter.IsVisible() == false)
+                    {
+                        destList.Add(src);
+                        lock (status)
+                        {
+                            status.SetAcceptedCount(status.AcceptedCount() + 1);
+                        }
+                    }
+                }
+            }
+            // Runs even when nothing was scanned, so the reader always leaves the state
+            // StartSearch put it in.
+            reader.SetEnabled(true);
+        }
+
+        private OffsetList IsMatch(char[] text, char[] pattern)
+        {
+            PatternMatcher kmp = new PatternMatcher(text);
+            return kmp.Match(pattern);
+        }
+
+        /// <summary>
+        /// Returns null when no segment yields a result. segIdx advances by d() plus one per
+        /// segment.
+        /// </summary>
+        private a.aY FindMatch(Bf target, int patternIndex)
+        {
+            int segIdx = 0;
+            foreach (Be seg in ((BC)target).C())
+            {
+                a.ax btarget = ((a.ax)seg).A(segIdx, patternIndex);
+                if (btarget != null)
+                {
+                    a.aY ret = ((Bc)btarget).C();
+                    ret.A(seg.c());
+                    ret.A(seg.B());
+                    return ret;
+                }
+
+                segIdx += ((a.ax)seg).d();
+                segIdx++;
+            }
+            return null;
+        }
+
+    }
+}

@@ -52,4 +52,14 @@ namespace App.Buffers
         }
 
     }
+
+    /// <summary>
+    /// List view extended style bits, each named by its power of two.
+    /// </summary>
+    [Flags]
+    public enum PowerOfTwoValue
+    {
+        Bit15 = 0x8000,
+        Bit16 = 0x10000,
+    }
 }

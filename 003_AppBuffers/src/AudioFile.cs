@@ -1,6 +1,4 @@
-using A;
 using App.Localization;
-using SmartHL7.Common;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -8,7 +6,7 @@ using System.IO;
 
 namespace App.Buffers
 {
-    internal class AudioFile : IChunkReader, b
+    internal class AudioFile : IChunkReader
     {
         #region field
 
@@ -135,10 +133,22 @@ namespace App.Buffers
 
         private void Scan()
         {
-            new C(this).c();
+            // Results are set before the read fills them; one more GetChunks after IsEmpty keeps
+            // the file's last message.
+            List<char[]> list = new List<char[]>();
+            this.SetResults(list);
+            FileReadJob job = new FileReadJob(new string[] { this.File().FullName });
+            job.Flush();
+            while (!job.IsEmpty())
+            {
+                list.AddRange(job.GetChunks());
+                Thread.Sleep(10);
+            }
+            list.AddRange(job.GetChunks());
             // Chunks and results now refer to the same list, not a copy, so ResetResults can
             // restore the full set.
             this.SetChunks(this.Results());
+            this.SetEnabled2(true);
         }
 
         #endregion

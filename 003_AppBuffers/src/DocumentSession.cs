@@ -3,7 +3,6 @@ namespace App.Buffers {
     using System.Collections.Generic;
     using System.IO;
     using System.Windows.Forms;
-    using App.Core;
     using App.Localization;
 
     /// <summary>
@@ -16,19 +15,19 @@ namespace App.Buffers {
         private LineRecord current;
         private IList<LibraryItem> snapshots;
         private MainForm.FormBinder binder;
-        private SessionContext context;
+        private a.IAppInfo context;
 
         /// <summary>
         /// Reads the starting state from the context and shows it in the title before any file is
         /// added.
         /// </summary>
-        public DocumentSession(MainForm.FormBinder binder, SessionContext context)
+        public DocumentSession(MainForm.FormBinder binder, a.IAppInfo context)
         {
             this.snapshots = new List<LibraryItem>();
             this.pages = new List<AudioFile>();
             this.context = context;
             this.binder = binder;
-            this.binder.State = this.context.GetState();
+            this.binder.State = this.context.GetRunState();
             this.binder.UpdateTitle(this.binder.State);
         }
 
@@ -40,14 +39,14 @@ namespace App.Buffers {
 
         internal void ShowSnapshot(LibraryItem snapshot)
         {
-            this.binder.AddResultItem(snapshot.GetListItem());
+            this.binder.AddResultItem(snapshot.ListItem());
         }
 
         internal bool HasUnsavedPages()
         {
             foreach (AudioFile page in this.pages)
             {
-                if (!page.IsSaved()) {
+                if (!page.IsEnabled()) {
                     return true;
                 }
             }
@@ -89,7 +88,7 @@ namespace App.Buffers {
             this.snapshots.Insert(0, snapshot);
             foreach (AudioFile page in this.pages)
             {
-                page.ApplyFilter(this.current, snapshot);
+                page.StartSearch(this.current, snapshot);
             }
         }
 
@@ -97,7 +96,7 @@ namespace App.Buffers {
         {
             foreach (AudioFile page in this.Pages())
             {
-                page.UpdateListItem();
+                page.RefreshStatus();
             }
             this.binder.ShowFiles(this.pages);
         }
@@ -110,10 +109,10 @@ namespace App.Buffers {
         {
             foreach (AudioFile page in this.Pages())
             {
-                page.UpdateListItem();
+                page.RefreshStatus();
             }
             this.binder.ShowFiles(this.pages);
-            this.snapshots[0].UpdateListItem();
+            this.snapshots[0].RefreshItem();
             this.binder.ShowFiles(this.snapshots);
         }
 
@@ -127,7 +126,7 @@ namespace App.Buffers {
             {
                 foreach (AudioFile page in this.pages)
                 {
-                    foreach (char[] block in page.GetBlocks())
+                    foreach (char[] block in page.GetChunks())
                     {
                         writer.Write('\v');
                         writer.Write(block);
@@ -201,7 +200,7 @@ namespace App.Buffers {
             int num = 0;
             foreach (AudioFile page in this.Pages())
             {
-                num += page.GetEntries().Count;
+                num += page.Results().Count;
             }
             return num;
         }
@@ -211,7 +210,7 @@ namespace App.Buffers {
             int num = 0;
             foreach (AudioFile page in this.Pages())
             {
-                num += page.GetBlocks().Count;
+                num += page.GetChunks().Count;
             }
             return num;
         }
@@ -241,9 +240,9 @@ namespace App.Buffers {
         {
             foreach (LibraryItem snapshot in this.snapshots)
             {
-                if (snapshot.GetListItem() == item)
+                if (snapshot.ListItem() == item)
                 {
-                    this.current = snapshot.GetRecord();
+                    this.current = snapshot.Session();
                     this.DisplayCurrent();
                     break;
                 }
@@ -254,8 +253,8 @@ namespace App.Buffers {
         {
             foreach (AudioFile page in this.pages)
             {
-                page.CheckAll();
-                page.UpdateListItem();
+                page.ResetResults();
+                page.RefreshStatus();
             }
             this.binder.ShowFiles(this.pages);
         }
@@ -264,8 +263,8 @@ namespace App.Buffers {
         {
             foreach (AudioFile page in this.pages)
             {
-                page.UncheckAll();
-                page.UpdateListItem();
+                page.RemoveKnown();
+                page.RefreshStatus();
             }
             this.binder.ShowFiles(this.pages);
         }
@@ -277,7 +276,7 @@ namespace App.Buffers {
         {
             foreach (AudioFile page in this.pages)
             {
-                if (!page.IsChecked()) {
+                if (!page.IsReady()) {
                     return true;
                 }
             }

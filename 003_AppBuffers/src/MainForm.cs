@@ -81,7 +81,7 @@ namespace App.Buffers
             
             // Double buffering limits flicker while the files view is refreshed every 100 ms
             // during reads.
-            ControlHelper.DoubleBuffered(lvFiles);
+            ControlHelper.EnableStyles(lvFiles);
 
             this.openFile = new OpenFileDialog
             {
@@ -91,7 +91,7 @@ namespace App.Buffers
             aboutDialog = new AboutDialog();
             messages = new DocumentSession(new FormBinder(this), aboutDialog);
             // The form starts in the Image state before any log has been added.
-            messages.ChangeState(DocumentSession.ExportKind.Image);
+            messages.SetExportKind(DocumentSession.ExportKind.Image);
         }
 
         /// <summary>
@@ -154,13 +154,13 @@ namespace App.Buffers
             resultsColumn4.Width = 90;
             lvResults.Columns.Add(resultsColumn4);
 
-            List<LineRecord> criteria = TrackLoader.Load();
+            List<LineRecord> criteria = TrackLoader.LoadHistory();
             // With no saved criteria, a default record is created, saved and listed, so the
             // picklist is never empty.
             if (criteria.Count == 0)
             {
                 messages.SetCurrent(new LineRecord());
-                messages.Save();
+                messages.StoreCurrent();
                 cbCriteria.Items.Add(messages.Current());
             }
             else
@@ -173,7 +173,7 @@ namespace App.Buffers
                 messages.SetCurrent((LineRecord)cbCriteria.SelectedItem);
             }
             // Pushes the current record into the filter controls.
-            messages.Populate();
+            messages.DisplayCurrent();
         }
 
         /// <summary>
@@ -255,14 +255,14 @@ namespace App.Buffers
         {
             foreach (AudioFile log in messages.Pages())
             {
-                // Only logs whose Messages are still null are read, so files loaded by an earlier
+                // Only logs whose Results are still null are read, so files loaded by an earlier
                 // run are not read again when more files are added.
-                if (log.Messages == null)
+                if (log.Results() == null)
                 {
-                    // CountOnly is cleared before reading so the whole file is loaded rather than
-                    // only counted.
-                    log.CountOnly = false;
-                    log.ReadFile();
+                    // Marked as being read before the scan starts, so the polling below waits
+                    // until the scan has read the whole file.
+                    log.SetEnabled2(false);
+                    log.StartScan();
                 }
             }
 
@@ -286,8 +286,8 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void UpdateFiles_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            messages.FileChanged();
-            messages.ChangeState(DocumentSession.ExportKind.PlainPages);
+            messages.RefreshPages();
+            messages.SetExportKind(DocumentSession.ExportKind.PlainPages);
         }
 
         /// <summary>
@@ -300,8 +300,8 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void UpdateFiles_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            messages.FileChanged();
-            messages.ChangeState(DocumentSession.ExportKind.RichPages);
+            messages.RefreshPages();
+            messages.SetExportKind(DocumentSession.ExportKind.RichPages);
 
             StopProgress();
             // Drops are turned back on only after the read has completed.
@@ -349,9 +349,9 @@ namespace App.Buffers
             {
                 indices.Add(lvFiles.SelectedItems[i].Index);
             }
-            messages.Reorder(indices, n);
+            messages.MovePages(indices, n);
             // The view is rebuilt from the session after the reorder, not moved item by item.
-            messages.FileChanged();
+            messages.RefreshPages();
         }
 
         /// <summary>
@@ -410,7 +410,7 @@ namespace App.Buffers
         {
             foreach (ListViewItem item in lvFiles.SelectedItems)
             {
-                messages.Remove(item);
+                messages.RemovePage(item);
             }
         }
 
@@ -435,7 +435,7 @@ namespace App.Buffers
                 // The stream from OpenFile is handed to the session to write the results.
                 if ((stream = saveFile.OpenFile()) != null)
                 {
-                    messages.Save(stream);
+                    messages.WriteBlocks(stream);
                 }
             }
         }
@@ -460,11 +460,11 @@ namespace App.Buffers
             // Reloads the saved criteria, including the current one, and selects the first entry.
             // Setting SelectedIndex raises Criteria_SelectedIndexChanged, which makes that entry
             // current.
-            List<LineRecord> criteria = TrackLoader.Load(messages.Current());
+            List<LineRecord> criteria = TrackLoader.AddToHistory(messages.Current());
             cbCriteria.Items.Clear();
             cbCriteria.Items.AddRange(criteria.ToArray());
             cbCriteria.SelectedIndex = 0;
-            messages.Populate();
+            messages.DisplayCurrent();
         }
 
         /// <summary>
@@ -479,9 +479,9 @@ namespace App.Buffers
         {
             // Starts the filter. The loop below reports progress every 100 ms while it is active,
             // so the results view refreshes on the UI thread.
-            messages.Start();
+            messages.ApplyFilter();
 
-            while (messages.Active())
+            while (messages.HasUncheckedPages())
             {
                 System.Threading.Thread.Sleep(100);
                 backgroundUpdateResults.ReportProgress((int)0);
@@ -500,8 +500,8 @@ namespace App.Buffers
         {
             // During the run the results are shown in the plain state. Completion switches them to
             // the rich state.
-            messages.Update();
-            messages.ChangeState(DocumentSession.ExportKind.PlainSelection);
+            messages.RefreshAll();
+            messages.SetExportKind(DocumentSession.ExportKind.PlainSelection);
         }
 
         /// <summary>
@@ -514,8 +514,8 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void UpdateResults_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            messages.Update();
-            messages.ChangeState(DocumentSession.ExportKind.RichSelection);
+            messages.RefreshAll();
+            messages.SetExportKind(DocumentSession.ExportKind.RichSelection);
 
             // The progress monitor is freed only after the final results update.
             StopProgress();
@@ -534,7 +534,7 @@ namespace App.Buffers
             // SelectedItem is cast with "as", so a selection that is not a LineRecord passes null
             // to SetCurrent.
             messages.SetCurrent(cbCriteria.SelectedItem as LineRecord);
-            messages.Populate();
+            messages.DisplayCurrent();
         }
 
         /// <summary>
@@ -548,7 +548,7 @@ namespace App.Buffers
         private void Exclude_CheckedChanged(object sender, EventArgs e)
         {
             messages.Current().SetVisible(rbExclude.Checked);
-            messages.Populate();
+            messages.DisplayCurrent();
         }
 
         /// <summary>
@@ -562,7 +562,7 @@ namespace App.Buffers
         private void Subsets_CheckedChanged(object sender, EventArgs e)
         {
             messages.Current().SetEnabled(cbSubsets.Checked);
-            messages.Populate();
+            messages.DisplayCurrent();
         }
 
         /// <summary>
@@ -599,7 +599,7 @@ namespace App.Buffers
             messages.Current().SetCode(txtWait.Text);
             if (txtWait.Text.ToUpper().Equals(messages.Current().GetCode()))
             {
-                messages.Populate();
+                messages.DisplayCurrent();
             }
             else
             {
@@ -622,7 +622,7 @@ namespace App.Buffers
         private void Exclude_TextChanged(object sender, EventArgs e)
         {
             messages.Current().SetLabel(txtExclude.Text);
-            messages.Populate();
+            messages.DisplayCurrent();
         }
 
         /// <summary>
@@ -636,7 +636,7 @@ namespace App.Buffers
         private void Include_TextChanged(object sender, EventArgs e)
         {
             messages.Current().SetDescription(txtInclude.Text);
-            messages.Populate();
+            messages.DisplayCurrent();
         }
 
         /// <summary>
@@ -655,7 +655,7 @@ namespace App.Buffers
             {
                 if (item.Selected)
                 {
-                    messages.Disable(item);
+                    messages.RestoreSnapshot(item);
                 }
                 else if (item.Text.EndsWith(StringResources.GetString59()))
                 {
@@ -676,7 +676,7 @@ namespace App.Buffers
         private void SelectAll_Click(object sender, EventArgs e)
         {
             // Selects all destination files for output through the session.
-            messages.DisableUnchecked();
+            messages.CheckAllPages();
         }
 
         /// <summary>
@@ -691,7 +691,7 @@ namespace App.Buffers
         {
             // The session marks every destination as disabled. The loop then updates only the
             // items, leaving list contents unchanged.
-            messages.DisableNone();
+            messages.UncheckAllPages();
             foreach (ListViewItem item in lvResults.Items)
             {
                 // Items that already end with the suffix are skipped, so the marker text is not
@@ -718,7 +718,7 @@ namespace App.Buffers
         {
             // Any change to the files selection resets the session state, which re-evaluates the
             // commands.
-            messages.ChangeState(DocumentSession.ExportKind.Image);
+            messages.SetExportKind(DocumentSession.ExportKind.Image);
         }
 
         /// <summary>
@@ -733,7 +733,7 @@ namespace App.Buffers
         {
             // The decimal value is passed unconverted. The control limits it to 1 to 99.
             messages.Current().SetLevel(nuDpDfileNumber.Value);
-            messages.Populate();
+            messages.DisplayCurrent();
         }
 
         /// <summary>
@@ -748,7 +748,7 @@ namespace App.Buffers
         {
             // The control range of 1 to 99 means the cast to int cannot overflow or lose digits.
             messages.Current().SetPosition((int)nuDstart.Value);
-            messages.Populate();
+            messages.DisplayCurrent();
         }
 
         /// <summary>
@@ -763,7 +763,7 @@ namespace App.Buffers
         {
             // Same 1 to 99 range as the start number, so the int cast is exact.
             messages.Current().SetDepth((int)nuDendNumber.Value);
-            messages.Populate();
+            messages.DisplayCurrent();
         }
 
         /// <summary>
@@ -1571,7 +1571,7 @@ namespace App.Buffers
                 form.lvFiles.Items.Clear();
                 foreach (AudioFile file in files)
                 {
-                    form.lvFiles.Items.Add(file.ToListViewItem());
+                    form.lvFiles.Items.Add(file.GetListItem());
                 }
                 form.lvFiles.Refresh();
             }
@@ -1587,7 +1587,7 @@ namespace App.Buffers
                 form.lvResults.Items.Clear();
                 foreach (LibraryItem item in items)
                 {
-                    form.lvResults.Items.Add(item.ToListViewItem());
+                    form.lvResults.Items.Add(item.ListItem());
                 }
                 form.lvResults.Refresh();
             }

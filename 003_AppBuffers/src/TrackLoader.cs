@@ -16,7 +16,7 @@ namespace App.Buffers
             // ending the loop.
             for (int i = 0; i < HistorySize; i++)
             {
-                string item = global::A.A.A(StringResources.GetString34() + i.ToString());
+                string item = ConfigStore.GetAppSetting(StringResources.GetString34() + i.ToString());
                 if (item == null)
                 {
                     break;
@@ -58,7 +58,7 @@ namespace App.Buffers
             {
                 // Rewrites slots from 0 in list order, in the form the LineRecord string
                 // constructor reads back.
-                global::A.A.A(StringResources.GetString34() + index.ToString(), item.FormatDelimited());
+                ConfigStore.SetConfigValue(StringResources.GetString34() + index.ToString(), item.FormatDelimited());
                 index++;
             }
 

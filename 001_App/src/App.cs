@@ -288,8 +288,8 @@ namespace App
         {
         }
         /// <summary>
-        /// Reads through ConfigurationManager, which caches the file, so values written by
-        /// SetConfigValue may not show up here until the section is reloaded.
+        /// Reads through ConfigurationManager, which caches the file; SetConfigValue reloads the
+        /// section after each write.
         /// </summary>
         public static string GetAppSetting(string setting)
         {
@@ -329,6 +329,7 @@ namespace App
                     xmlNode.AppendChild(xmlElement);
                 }
                 xmlDocument.Save(GetConfigFilePath());
+                ConfigurationManager.RefreshSection("appSettings");
             }
             catch
             {
@@ -383,13 +384,13 @@ namespace App
 
 
         /// <summary>
-        /// The path is the assembly location plus ".config", for example "Sender.exe.config". If
+        /// The path is the running program's config file, the one ConfigurationManager reads. If
         /// the file is absent, a minimal file with an empty appSettings section is created first,
         /// so callers always get an existing file.
         /// </summary>
         private static string GetConfigFilePath()
         {
-            string text = Assembly.GetExecutingAssembly().Location + ".config";
+            string text = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
             bool flag = !File.Exists(text);
             if (flag)
             {

@@ -80,7 +80,7 @@ namespace App
 
         internal int HistoryCount()
         {
-            return lines.Count();
+            return lines.Count;
         }
 
         internal void AddListener(IRenderer listener)
@@ -207,7 +207,7 @@ namespace App
                 entry.Category(Selection.EntryKind.Idle);
                 // A new entry starts as Idle, with its keys taken from the buffered line at the
                 // same index.
-                entry.SetKeys(lines.GetLine(index));
+                entry.SetKeys(lines[index]);
             }
             return entry;
         }

@@ -178,8 +178,9 @@ namespace App
 					}
 				}
 			}
-			// Carries the unfinished line into the buffer so the next Feed can continue it.
-			if (lineState == LineState.Collecting)
+			// Carries the unfinished line, with a terminator that ends the chunk, into the buffer so
+			// the next Feed can continue it.
+			if (lineState == LineState.Collecting || lineState == LineState.Quoted)
 			{
 				buffer.Append(chars, start, count - start);
 			}

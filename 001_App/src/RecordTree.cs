@@ -144,7 +144,7 @@ namespace App
 		/// </summary>
 		public static char SeparatorFor(INode node)
 		{
-			switch (node.Depth())
+			switch (node.Depth)
 			{
 				case 0:
 					return GetSeparators()[0];

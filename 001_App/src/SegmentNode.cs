@@ -36,7 +36,7 @@ namespace App
 				int offset = 0;
 				// Children at depth 1 are numbered from 0; all other levels are numbered from 1.
 				int number = 1;
-				if (node.Depth() == 1)
+				if (node.Depth == 1)
 				{
 					number--;
 				}

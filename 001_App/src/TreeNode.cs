@@ -28,7 +28,7 @@ namespace App
             // Parent must be set before Label, because SeparatorFor(this) may depend on the node's
             // position, for example its Depth.
             this.Parent = parent;
-            this.Label = label;
+            this.Label(label);
         }
 
         public INode Parent
@@ -43,16 +43,14 @@ namespace App
             }
         }
 
-        public virtual IList<INode> Children
+        public virtual IList<INode> Children()
         {
-            get
-            {
-                return this.children;
-            }
-            set
-            {
-                this.children = value;
-            }
+            return this.children;
+        }
+
+        public virtual void Children(IList<INode> value)
+        {
+            this.children = value;
         }
 
         /// <summary>
@@ -73,20 +71,19 @@ namespace App
             }
         }
 
-        public virtual string Label
+        public virtual string Label()
         {
-            get
             {
                 // The label of an inner node is rebuilt from its children each time it is read, so
                 // it reflects later edits to those children.
-                bool flag = this.Children != null && this.Children.Count > 0;
+                bool flag = this.Children() != null && this.Children().Count > 0;
                 string result;
                 if (flag)
                 {
                     StringBuilder stringBuilder = new StringBuilder();
-                    foreach (TreeNode child in this.Children)
+                    foreach (TreeNode child in this.Children())
                     {
-                        stringBuilder.Append(child.Label).Append(RecordTree.SeparatorFor(this));
+                        stringBuilder.Append(child.Label()).Append(RecordTree.SeparatorFor(this));
                     }
                     // Drops the trailing separator, which is one character. For children "A" and
                     // "B" joined by '|', the result is "A|B".
@@ -99,7 +96,10 @@ namespace App
                 }
                 return result;
             }
-            set
+        }
+
+        public virtual void Label(string value)
+        {
             {
                 char c = RecordTree.SeparatorFor(this);
                 // A separator of '\0' marks a leaf, where the text is kept as is. Otherwise any
@@ -107,12 +107,12 @@ namespace App
                 bool flag = c > '\0';
                 if (flag)
                 {
-                    this.Children = new List<INode>();
+                    this.Children(new List<INode>());
                     string[] array = value.Split(new char[] { c });
                     foreach (string part in array)
                     {
                         INode item = new TreeNode(part, this);
-                        this.Children.Add(item);
+                        this.Children().Add(item);
                     }
                 }
                 else
@@ -128,7 +128,7 @@ namespace App
         /// </summary>
         public virtual INode GetChildAt(int i)
         {
-            bool flag = this.Children == null || this.Children.Count < i || i < 1;
+            bool flag = this.Children() == null || this.Children().Count < i || i < 1;
             INode result;
             if (flag)
             {
@@ -136,7 +136,7 @@ namespace App
             }
             else
             {
-                result = this.Children[i - 1];
+                result = this.Children()[i - 1];
             }
             return result;
         }
@@ -151,25 +151,25 @@ namespace App
             bool flag = num < 0;
             if (!flag)
             {
-                bool flag2 = i <= this.Children.Count;
+                bool flag2 = i <= this.Children().Count;
                 if (flag2)
                 {
-                    this.Children.RemoveAt(num);
+                    this.Children().RemoveAt(num);
                     val.Parent = this;
-                    this.Children.Insert(num, val);
+                    this.Children().Insert(num, val);
                 }
                 else
                 {
                     // A single empty node instance is inserted in every padding slot. In this
                     // branch val.Parent is not set.
                     TreeNode item = new TreeNode("", this);
-                    int num2 = this.Children.Count;
+                    int num2 = this.Children().Count;
                     while (num2 < num)
                     {
-                        this.Children.Insert(num2, item);
+                        this.Children().Insert(num2, item);
                         num2++;
                     }
-                    this.Children.Insert(num, val);
+                    this.Children().Insert(num, val);
                 }
             }
         }

@@ -5,41 +5,52 @@ namespace App
 {
   internal interface IItemSequence : IEnumerable<IItem>
   {
-    int Width { get; set; }
-    int Height { get; set; }
-    IItem Next { get; set; }
-    EntryRecord Style { get; set; }
-    bool IsVisible { get; set; }
+    int Width();
+    void Width(int value);
+    int Height();
+    void Height(int value);
+    IItem Next();
+    void Next(IItem value);
+    EntryRecord Style();
+    void Style(EntryRecord value);
+    bool IsVisible();
+    void IsVisible(bool value);
   }
   internal interface IItem
   {
-    Selection.EntryKind Category { get; set; }
-    RecordTree Header { get; }
-    RecordTree Source { get; }
-    int Priority { get; set; }
-    char[] Code { get; set; }
-    TimeSpan Duration { get; set; }
+    Selection.EntryKind Category();
+    void Category(Selection.EntryKind value);
+    RecordTree Header();
+    RecordTree Source();
+    int Priority();
+    void Priority(int value);
+    char[] Code();
+    void Code(char[] value);
+    TimeSpan Duration();
+    void Duration(TimeSpan value);
   }
   public interface ILayout
   {
-    RecordTree Header { get; }
-    Pipeline Footer { get; set; }
-    IList<NamedNode> Rows { get; }
+    RecordTree Header();
+    Pipeline Footer();
+    void Footer(Pipeline value);
+    IList<NamedNode> Rows();
     void Resize(int value);
   }
   public interface IChunkBuffer
   {
-    int Capacity { get; }
-    int Position { get; }
-    bool IsEmpty { get; }
+    int Capacity();
+    int Position();
+    bool IsEmpty();
     IList<char[]> GetChunks();
     void Flush();
   }
   internal interface ITextBlock
   {
-    string Title { get; }
-    int Size { get; set; }
-    IList<IndentedNode> Items { get; }
+    string Title();
+    int Size();
+    void Size(int value);
+    IList<IndentedNode> Items();
   }
   public delegate void LogHandler(string value);
   internal interface IRenderer
@@ -48,23 +59,30 @@ namespace App
   }
   public interface INode
   {
-    string Label { get; set; }
+    string Label();
+    void Label(string value);
     INode Parent { get; set; }
-    IList<INode> Children { get; set; }
-    INode this[int index] { get; set; }
+    IList<INode> Children();
+    void Children(IList<INode> value);
+    INode GetChildAt(int index);
+    void SetChildAt(int index, INode value);
     int Depth { get; }
   }
   public interface IToken
   {
-    char Marker { get; }
-    INode Context { get; }
-    string Prefix { get; }
-    int Index { get; set; }
-    string Suffix { get; set; }
-    int Total { get; }
-    IList<IToken> Members { get; set; }
-    IToken Previous { get; }
-    IToken Root { get; set; }
+    char Marker();
+    INode Context();
+    string Prefix();
+    int Index();
+    void Index(int value);
+    string Suffix();
+    void Suffix(string value);
+    int Total();
+    IList<IToken> Members();
+    void Members(IList<IToken> value);
+    IToken Previous();
+    IToken Root();
+    void Root(IToken value);
   }
   /// <summary>
   /// No member has the value 0, so default(SizeUnit), such as an unset field, holds a value that
@@ -95,6 +113,7 @@ namespace App
     Light = 0,
     Dark = 1,
     System = 2,
+    Default = 3,
   }
   /// <summary>
   /// Like SizeUnit, this starts at 1, so an unset Alignment is 0 and equals none of these names.
@@ -132,5 +151,6 @@ namespace App
     /// directions.
     /// </summary>
     Neutral = 2,
+    None = 3,
   }
 }

@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using App;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The HL7 core that every job of the suite rests on.
+    /// </summary>
+    public class CoreTests
+    {
+        internal const string Adt = "MSH|^~\\&|SND|FAC|RCV|FAC|20260101120000||ADT^A01|MSG0001|P|2.5\rPID|1||12345^^^HOSP||Doe^John^Q||19800101|M\rPV1|1|I|WARD^101^A\r";
+
+        internal static string Message(string id, string family)
+        {
+            return Adt.Replace("MSG0001", id).Replace("Doe", family);
+        }
+
+        /// <summary>
+        /// Polls a read job the way the sender's window does: until it is empty, then once more.
+        /// </summary>
+        internal static List<string> ReadAll(IChunkBuffer job)
+        {
+            List<string> messages = new List<string>();
+            job.Flush();
+            while (!job.IsEmpty())
+            {
+                foreach (char[] chunk in job.GetChunks()) messages.Add(new string(chunk));
+                Thread.Sleep(5);
+            }
+            foreach (char[] chunk in job.GetChunks()) messages.Add(new string(chunk));
+            return messages;
+        }
+
+        internal static string WriteFile(string text)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, text, Encoding.GetEncoding("iso-8859-1"));
+            return path;
+        }
+
+        [Fact]
+        public void FileReadJobSplitsPlainAndFramedFilesKeepingTheLastMessage()
+        {
+            string plain = WriteFile(Message("A1", "Doe") + Message("A2", "Roe").Replace("\r", "\r\n"));
+            List<string> read = ReadAll(new FileReadJob(new[] { plain }));
+            Assert.Equal(new[] { Message("A1", "Doe"), Message("A2", "Roe") }, read);
+
+            // The frame end falls exactly on the 16384-character chunk boundary.
+            string first = "\v" + Message("F1", "Doe").Replace("PV1|1|I", "PV1|1|I|" + new string('x', 16384 - Adt.Length + 3)).TrimEnd('\r') + "\x1c";
+            Assert.Equal(16384, first.Length);
+            string framed = WriteFile(first + "\r\v" + Message("F2", "Roe") + "\x1c\r");
+            read = ReadAll(new FileReadJob(new[] { framed }));
+            Assert.Equal(2, read.Count);
+            Assert.Equal(first.Substring(1, first.Length - 2) + "\r", read[0]);
+            Assert.Equal(Message("F2", "Roe"), read[1]);
+        }
+
+        [Fact]
+        public void MessageSpanningTwoReadChunksStaysWhole()
+        {
+            string longer = Message("L1", "Doe").Replace("Doe^John", new string('y', 20000) + "^John");
+            string path = WriteFile(Message("S1", "Doe") + longer + Message("S2", "Doe"));
+            List<string> read = ReadAll(new FileReadJob(new[] { path }));
+            Assert.Equal(new[] { Message("S1", "Doe"), longer, Message("S2", "Doe") }, read);
+        }
+
+        [Fact]
+        public void RecordTreeFindsElementsAndRebuildsTheText()
+        {
+            RecordTree tree = new RecordTree(Adt.Replace("|^~\\&|", "#$%*!#").Replace('|', '#').Replace('^', '$'));
+            Assert.Equal(new[] { '#', '$', '%', '*', '!' }, RecordTree.GetSeparators());
+            Assert.Equal("MSG0001", tree.FindEntry("MSH", 1).GetChildAt(10).Label());
+            Assert.Equal("Doe$John$Q", tree.FindEntry("PID", 1).GetChildAt(5).Label());
+            Assert.Null(tree.FindEntry("PID", 2));
+
+            tree = new RecordTree(Adt + "OBX|1|ST|A||one\rOBX|2|ST|B||two\r");
+            Assert.Equal("two", tree.FindEntry("OBX", 2).GetChildAt(5).Label());
+            Assert.Equal(Adt + "OBX|1|ST|A||one\rOBX|2|ST|B||two\r", tree.BuildText());
+        }
+
+        [Fact]
+        public void CaretOffsetMapsToItsElementPath()
+        {
+            TreeBuilder entry = new TreeBuilder();
+            entry.SetKeys(Adt.ToCharArray());
+            entry.Footer(new Pipeline(entry));
+            // "PID|1||12345^^^HOSP||Doe^John..." : the caret on the J of John.
+            int offset = Adt.IndexOf("John") + 1;
+            entry.Resize(offset);
+            Pipeline path = entry.Footer();
+            Assert.Equal("PID", path.Head().Name());
+            Assert.Equal("Doe^John^Q", path.Primary().Context().Label());
+            Assert.Equal("John", path.Tertiary().Context().Label());
+
+            entry.Resize(Adt.IndexOf("WARD"));
+            Assert.Equal("PV1", entry.Footer().Head().Name());
+            Assert.Equal("WARD", entry.Footer().Tertiary().Context().Label());
+        }
+
+        [Fact]
+        public void EntryRecordRoundTripsThroughItsText()
+        {
+            EntryRecord record = new EntryRecord(new EntryRecord("Lab", "localhost", 2575, true, 30, false).Serialize());
+            Assert.Equal(new object[] { "Lab", "localhost", 2575, true, 30, false },
+                new object[] { record.Title(), record.Location(), record.Line(), record.Enabled(), record.Level(), record.Selected() });
+        }
+    }
+}

@@ -547,7 +547,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Exclude_CheckedChanged(object sender, EventArgs e)
         {
-            messages.Current().SetVisible(rbExclude.Checked);
+            messages.Current().SetVisible(!rbExclude.Checked);
             messages.DisplayCurrent();
         }
 
@@ -1466,7 +1466,7 @@ namespace App.Buffers
             {
                 // The argument order must match the parameter order of LineRecord.Load. Swapping
                 // two values of the same type would compile but store the wrong fields.
-                record.Load(form.txtWait.Text, form.nuDpDfileNumber.Value, form.nuDstart.Value, form.txtExclude.Text, form.nuDendNumber.Value, form.txtInclude.Text, form.cbSubsets.Checked, form.rbExclude.Checked);
+                record.Load(form.txtWait.Text, form.nuDpDfileNumber.Value, form.nuDstart.Value, form.txtExclude.Text, form.nuDendNumber.Value, form.txtInclude.Text, form.cbSubsets.Checked, !form.rbExclude.Checked);
             }
 
             /// <summary>
@@ -1495,7 +1495,7 @@ namespace App.Buffers
                 form.cbSubsets.Checked = record.IsEnabled();
                 // Each assignment here raises the control's change handler, which writes back into
                 // the current record.
-                form.rbExclude.Checked = record.IsVisible();
+                form.rbExclude.Checked = !record.IsVisible();
                 // rbInclude is set explicitly. Unchecking rbExclude does not check its sibling on
                 // its own.
                 form.rbInclude.Checked = !form.rbExclude.Checked;

@@ -1,4 +1,3 @@
-using SmartHL7.Common;
 using System.Collections.Generic;
 
 namespace App.Buffers
@@ -72,27 +71,13 @@ namespace App.Buffers
         }
 
         /// <summary>
-        /// Returns null when no segment yields a result. segIdx advances by d() plus one per
-        /// segment.
+        /// Returns null when no segment holds the offset; otherwise the path of the element there,
+        /// from the segment down to the subcomponent.
         /// </summary>
-        private a.aY FindMatch(Bf target, int patternIndex)
+        private Pipeline FindMatch(ItemNavigator target, int patternIndex)
         {
-            int segIdx = 0;
-            foreach (Be seg in ((BC)target).C())
-            {
-                a.ax btarget = ((a.ax)seg).A(segIdx, patternIndex);
-                if (btarget != null)
-                {
-                    a.aY ret = ((Bc)btarget).C();
-                    ret.A(seg.c());
-                    ret.A(seg.B());
-                    return ret;
-                }
-
-                segIdx += ((a.ax)seg).d();
-                segIdx++;
-            }
-            return null;
+            target.Resize(patternIndex);
+            return target.Footer().Head() != null ? target.Footer() : null;
         }
 
     }

@@ -1,0 +1,45 @@
+namespace App.Buffers
+{
+    public partial class RecordView
+    {
+        /// <summary>
+        /// True when the filter's segment, field and component hold its value. With subsets
+        /// enabled, the same segment and field must also hold the second value at its component.
+        /// </summary>
+        private bool IsMatch(char[] src)
+        {
+            return Holds(src, filter.Label(), filter.GetPosition())
+                && (!filter.IsEnabled() || Holds(src, filter.Description(), filter.GetDepth()));
+        }
+
+        /// <summary>
+        /// The message is parsed only when the value occurs in it. A segment's name is its child 1,
+        /// so field n is child n + 1; components are numbered from 1. An empty value holds nowhere.
+        /// </summary>
+        private bool Holds(char[] src, string value, int component)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return false;
+            }
+            OffsetList offsets = IsMatch(src, value.ToCharArray());
+            ItemNavigator tree = null;
+            for (int i = 0; i < offsets.Count(); i++)
+            {
+                if (tree == null)
+                {
+                    tree = new ItemNavigator(new RecordTree(src));
+                    tree.Footer(new Pipeline(tree));
+                }
+                Pipeline path = FindMatch(tree, offsets.GetItem(i));
+                if (path != null && path.Head().Name() == filter.GetCode()
+                    && path.Primary().Suffix() == ((int)filter.GetLevel() + 1).ToString()
+                    && path.Tertiary().Suffix() == component.ToString())
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+    }
+}

@@ -13,8 +13,8 @@ namespace App.Buffers
         }
 
         /// <summary>
-        /// The message is parsed only when the value occurs in it. A segment's name is its child 1,
-        /// so field n is child n + 1; components are numbered from 1. An empty value holds nowhere.
+        /// The message is parsed only when the value occurs in it. A segment's name is its first
+        /// member, so field n is member n; components count from 1. An empty value holds nowhere.
         /// </summary>
         private bool Holds(char[] src, string value, int component)
         {
@@ -33,8 +33,8 @@ namespace App.Buffers
                 }
                 Pipeline path = FindMatch(tree, offsets.GetItem(i));
                 if (path != null && path.Head().Name() == filter.GetCode()
-                    && path.Primary().Suffix() == ((int)filter.GetLevel() + 1).ToString()
-                    && path.Tertiary().Suffix() == component.ToString())
+                    && path.Head().Members().IndexOf(path.Primary()) == filter.GetLevel()
+                    && path.Secondary().Members().IndexOf(path.Tertiary()) + 1 == component)
                 {
                     return true;
                 }

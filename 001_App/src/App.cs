@@ -288,12 +288,13 @@ namespace App
         {
         }
         /// <summary>
-        /// Reads through ConfigurationManager, which caches the file; SetConfigValue reloads the
-        /// section after each write.
+        /// Reads the config file afresh, so a read after SetConfigValue sees the write (under Mono
+        /// ConfigurationManager.AppSettings keeps its first reading despite RefreshSection).
         /// </summary>
         public static string GetAppSetting(string setting)
         {
-            return ConfigurationManager.AppSettings[setting];
+            KeyValueConfigurationElement element = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[setting];
+            return element == null ? null : element.Value;
         }
 
         /// <summary>

@@ -186,6 +186,20 @@ namespace App
         public void Height(int index)
         {
             SetCurrent(GetOrCreateEntry(index));
+            // An entry with keys gets its selection pipeline, with an empty list of edit steps.
+            if (current.Footer() == null && current.Keys() != null)
+            {
+                current.Footer(new Pipeline(current));
+                current.Footer().Steps(new System.Collections.Generic.List<Pipeline.IReversibleStep>());
+            }
+        }
+
+        /// <summary>
+        /// Stores an entry, such as an edited one, without counting it in the statistics.
+        /// </summary>
+        internal void StoreEntry(TreeBuilder entry)
+        {
+            entries[entry.Priority()] = entry;
         }
 
         /// <summary>
@@ -221,13 +235,14 @@ namespace App
         }
 
         /// <summary>
-        /// Clears lines and entries and sets the end index and start index to -1, which makes
-        /// SelectedCount return 0. The run statistics are not reset here.
+        /// Clears lines, entries and the run statistics and sets the end index and start index to
+        /// -1, which makes SelectedCount return 0.
         /// </summary>
         internal void Reset2()
         {
             lines.Clear();
             entries.Clear();
+            statistics = new RunStatistics();
             SetCurrent(null);
             int index;
             // Width(int) sets the end index, not the start index, so together these two calls set
@@ -374,11 +389,9 @@ namespace App
             // average.
             if (passed + failed > 0)
             {
-                // Example: 30,000,000 ticks over 2 entries gives 1.5 s. The text uses only the
-                // Seconds and Milliseconds parts, so any whole minutes are dropped from the value
-                // shown.
+                // Example: 30,000,000 ticks over 2 entries gives 1.5 s.
                 System.TimeSpan average = new System.TimeSpan(totalTicks / (passed + failed));
-                text = text + TextResources.StringTable.Text66() + (passed + failed).ToString() + TextResources.StringTable.Text67() + passed.ToString() + TextResources.StringTable.Text68() + failed.ToString() + TextResources.StringTable.Text69() + (average.Seconds + average.Milliseconds / 1000d).ToString() + TextResources.StringTable.Text70();
+                text = text + TextResources.StringTable.Text66() + (passed + failed).ToString() + TextResources.StringTable.Text67() + passed.ToString() + TextResources.StringTable.Text68() + failed.ToString() + TextResources.StringTable.Text69() + ((int)average.TotalSeconds + average.Milliseconds / 1000d).ToString() + TextResources.StringTable.Text70();
             }
             if (total > 0)
             {

@@ -36,7 +36,7 @@ namespace App
 				int offset = 0;
 				// Children at depth 1 are numbered from 0; all other levels are numbered from 1.
 				int number = 1;
-				if (node.Depth == 1)
+				if (node.Depth == 0)
 				{
 					number--;
 				}
@@ -47,7 +47,7 @@ namespace App
 					this.Members().Add(childNode);
 					// The header's first children are adjacent and have no separator between them,
 					// so no extra character is added for them.
-					if (node is HeaderLine && number < 3)
+					if (node is HeaderLine && number < 2)
 					{
 						offset += childNode.Total();
 					}

@@ -103,6 +103,18 @@ namespace TextResources
 
 		public static string Text74() => " not awaited)";
 
+		/// <summary>
+		/// The settings key of a kept destination; the slot number is appended.
+		/// </summary>
+		public static string Text78() => "Destination";
+
+		/// <summary>
+		/// 79 joins the levels of an element's path, 80 comes before its value.
+		/// </summary>
+		public static string Text79() => ".";
+
+		public static string Text80() => " = ";
+
 		public static string Text81() => "Message ";
 
 		public static string Text86() => ":";

@@ -330,7 +330,6 @@ namespace App
                     xmlNode.AppendChild(xmlElement);
                 }
                 xmlDocument.Save(GetConfigFilePath());
-                ConfigurationManager.RefreshSection("appSettings");
             }
             catch
             {

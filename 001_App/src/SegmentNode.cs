@@ -34,7 +34,8 @@ namespace App
 			if (node.Children() != null && node.Children().Count > 0)
 			{
 				int offset = 0;
-				// Children at depth 1 are numbered from 0; all other levels are numbered from 1.
+				// A segment's children are numbered from 0, so field n is member n; all other levels
+				// are numbered from 1.
 				int number = 1;
 				if (node.Depth == 0)
 				{

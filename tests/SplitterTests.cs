@@ -11,7 +11,6 @@ namespace Tests
     /// <summary>
     /// The splitter's jobs through its own classes, joined as its MainForm joins them.
     /// </summary>
-    [Collection("ConfigStore")]
     public class SplitterTests
     {
         private static string Framed(params string[] messages)

@@ -29,7 +29,7 @@ namespace AppUi {
 			lblVersion.Text = string.Format(StringTable.GetString2(), GetVersion());
 			lblCopyright.Text = GetCopyright();
 			lblCompany.Text = GetCompany();
-			textBoxDescription.Text = GetDescription() + StringTable.GetString3() + AppHelper.B((IAppInfo)this);
+			textBoxDescription.Text = GetDescription() + StringTable.GetString3() + AppInfoHelper.GetStateText((IAppInfo)this);
 		}
 
 		#region アセンブリ属性アクセス用メソッド
@@ -124,14 +124,14 @@ namespace AppUi {
 		/// <summary>
 		/// アプリケーションの識別文字列を取得します
 		/// </summary>
-		string IAppInfo.A() {
+		string IAppInfo.GetAppKey() {
 			return applicationKey;
 		}
 
 		/// <summary>
 		/// 表示文字列を取得します
 		/// </summary>
-		string IAppInfo.a() {
+		string IAppInfo.GetShortVersion() {
 			string[] s = ProductVersion.Split('.');
 
 			return s[0] + StringTable.GetString5() + s[1] + StringTable.GetString6();
@@ -140,15 +140,15 @@ namespace AppUi {
 		/// <summary>
 		/// 情報文字列を取得します
 		/// </summary>
-		string IAppInfo.B() {
-			return AppHelper.C();
+		string IAppInfo.GetBuildVersion() {
+			return AppInfoHelper.GetVersionText();
 		}
 
 		/// <summary>
 		/// 設定を取得します
 		/// </summary>
-		AppSettings IAppInfo.b() {
-			return AppHelper.A((IAppInfo)this);
+		RunState IAppInfo.GetRunState() {
+			return AppInfoHelper.GetRunState((IAppInfo)this);
 		}
 
 		/// <summary>
@@ -158,7 +158,7 @@ namespace AppUi {
 		/// <param name="e">イベント引数</param>
 		private void buttonOK_Click(System.Object sender, System.EventArgs e)
 		{
-			Clipboard.SetText(AppHelper.b((IAppInfo)this));
+			Clipboard.SetText(AppInfoHelper.GetInfoText((IAppInfo)this));
 		}
 
 

@@ -208,7 +208,7 @@ namespace AppUi {
 		/// <param name="chars">受信データ</param>
 		private void Respond(char[] chars) {
 			// 受信メッセージをログに出力
-			Message message = new Message(chars);
+			App.RecordTree message = new App.RecordTree(chars);
 			this.Log(StringTable.GetString165() + message?.ToString());
 
 			// 応答メッセージを作成する

@@ -415,7 +415,7 @@ namespace AppUi
 			this.ShowAppInfo(aboutBox);
 
 			this.tsStatus.Text = Strings.StringTable.GetString45();
-		    NativeControlStyle.SetDefaultStyles(this.lvAuditHistory);
+		    App.Buffers.ControlHelper.EnableStyles(this.lvAuditHistory);
 
 		}
 		/// <summary>
@@ -426,9 +426,9 @@ namespace AppUi
 	    {
 	        this.Text = this.aboutBox.GetTitle();
 
-            // Unless the setting is Licensed or Unlimited, the title gets a suffix and saving is
+            // Unless the run state is Completed or Idle, the title gets a suffix and saving is
             // disabled through the tooltip marker checked in RefreshControls.
-            if (i_protocol.b() != a.AppSettings.Licensed && i_protocol.b() != a.AppSettings.Unlimited)
+            if (i_protocol.GetRunState() != a.RunState.Completed && i_protocol.GetRunState() != a.RunState.Idle)
             {
                 this.Text = this.Text + Strings.StringTable.GetString46();
                 this.tsSaveAs.ToolTipText = MainForm.saveDisabledTip;
@@ -457,7 +457,7 @@ namespace AppUi
 		{
 			// This status icon toggles. If A() reports an active connection, it stops listening
 			// and unlocks the port controls; otherwise it starts listening.
-			if (this.presenter.GetView().A())
+			if (this.presenter.GetView().IsRunning())
 			{
 				this.presenter.Refresh();
                 this.tlPort.Enabled = this.tsListen.Enabled = true;
@@ -755,7 +755,7 @@ namespace AppUi
             {
                 // Every slot is written, with empty slots stored as empty strings. This clears
                 // stale entries from a longer earlier list.
-                global::A.Encodings.A(Strings.StringTable.GetString59() + j.ToString(), ports[j] != null ? ports[j] : string.Empty);
+                App.ConfigStore.SetConfigValue(Strings.StringTable.GetString59() + j.ToString(), ports[j] != null ? ports[j] : string.Empty);
             }
             return ports;
         }
@@ -768,7 +768,7 @@ namespace AppUi
             List<string> ports = new List<string>();
             for (int i = 0; i < maxPorts; i++)
             {
-                string port = global::A.Encodings.A(Strings.StringTable.GetString59()+ i.ToString());
+                string port = App.ConfigStore.GetAppSetting(Strings.StringTable.GetString59()+ i.ToString());
                 // Loading stops at the first empty slot, which matches how SavePorts fills the
                 // slots front to back.
                 if (string.IsNullOrEmpty(port))

@@ -16,9 +16,9 @@ namespace AppUi {
 		/// </summary>
 		/// <param name="message">受信メッセージ</param>
 		/// <param name="info">アプリケーション情報</param>
-		public static string RenderTemplate(Message message, IAppInfo info) {
+		public static string RenderTemplate(App.RecordTree message, IAppInfo info) {
 			if(mReportText == null) {
-				string s = info.A() + StringTable.GetString26();
+				string s = info.GetAppKey() + StringTable.GetString26();
 				if(File.Exists(s) == true) {
 					string strLine;
 					using (System.IO.StreamReader sr = File.OpenText(s)) {
@@ -37,7 +37,7 @@ namespace AppUi {
 				}
 
 			}
-			return mReportText.Replace(mCopyrightTag, DateTime.Now.ToString(StringTable.GetString28())).Replace(mMessageListTag, ((TextBuilder)message.A(StringTable.GetString29(), 1)).A(10).A());
+			return mReportText.Replace(mCopyrightTag, DateTime.Now.ToString(StringTable.GetString28())).Replace(mMessageListTag, message.FindEntry(StringTable.GetString29(), 1).GetChildAt(10).Label());
 		}
 
 	

@@ -22,7 +22,7 @@ namespace AppUi {
 			// 画面の制御を保持し、状態を通知する
 			mPresenter = presenter;
 			this.SetRunning(false);
-			mPresenter.GetInput().A(this.IsRunning());
+			mPresenter.GetInput().SetStatusIcon(this.IsRunning());
 		}
 
 		/// <summary>
@@ -76,7 +76,7 @@ namespace AppUi {
 				mListener.Listen(START_LISTEN_QUEUE_COUNT);					// 接続待ちキューを指定して Listenを開始
 				mListener.BeginAccept(new AsyncCallback(AcceptCallback), mListener);		// 接続受付を開始する
 				this.SetRunning(true);					// 状態を受信中にする
-				mPresenter.GetInput().A(this.IsRunning());
+				mPresenter.GetInput().SetStatusIcon(this.IsRunning());
 
 				// 受信開始のメッセージ
 				this.Broadcast(StringTable.GetString33() + portNumer.ToString() + StringTable.GetString34());
@@ -139,7 +139,7 @@ namespace AppUi {
 			}
 
 			// 情報ウィンドウを更新する
-			mPresenter.GetOutput().A(list);
+			mPresenter.GetOutput().ShowResults(list);
 		}
 		
 		/// <summary>
@@ -148,7 +148,7 @@ namespace AppUi {
 		/// <param name="message"></param>
 		internal void Broadcast(string message) {
 			GetLogger().a(message);
-			mPresenter.GetInput().A(this.IsRunning());
+			mPresenter.GetInput().SetStatusIcon(this.IsRunning());
 		}
 
 		/// <summary>
@@ -172,7 +172,7 @@ namespace AppUi {
 			port = (mListener.LocalEndPoint as System.Net.IPEndPoint).Port;
 			mListener.Close();
 			this.SetRunning(false);
-			mPresenter.GetInput().A(this.IsRunning());
+			mPresenter.GetInput().SetStatusIcon(this.IsRunning());
 
 			// 受信終了のメッセージ
 			this.Broadcast(StringTable.GetString33() + port.ToString() + StringTable.GetString40());

@@ -1,0 +1,75 @@
+using System;
+using System.Text;
+using App;
+
+namespace A
+{
+    /// <summary>
+    /// The suite's shared log: every line goes to the log file through Log. User-level events and
+    /// errors are also handed to Shown, so that a window can show them in its status bar.
+    /// </summary>
+    public class Logger
+    {
+        private static readonly Logger instance = new Logger();
+
+        /// <summary>
+        /// Raised outside the lock for a user-level event or an error, on the thread that logged it.
+        /// </summary>
+        public event Notifier.MessageHandler Shown;
+
+        private Logger()
+        {
+            Log.LogInfo();
+        }
+
+        public static Logger A()
+        {
+            return instance;
+        }
+
+        /// <summary>
+        /// A user-level event.
+        /// </summary>
+        public void a(string text)
+        {
+            this.Write(text, Alignment.Middle);
+            this.Shown?.Invoke(text);
+        }
+
+        /// <summary>
+        /// A detail line.
+        /// </summary>
+        public void A(string text)
+        {
+            this.Write(text, Alignment.Middle);
+        }
+
+        /// <summary>
+        /// An error.
+        /// </summary>
+        public void A(string text, Exception exception)
+        {
+            this.Write(text + " " + exception.Message, Alignment.Left);
+            this.Shown?.Invoke(text);
+        }
+
+        private void Write(string text, Alignment level)
+        {
+            lock (this)
+            {
+                Log.Log2(text, level);
+            }
+        }
+    }
+
+    public static class Encodings
+    {
+        /// <summary>
+        /// The encoding of HL7 text on the wire and in files, the one SocketConnection uses.
+        /// </summary>
+        public static Encoding A()
+        {
+            return Encoding.GetEncoding(TextResources.StringTable.Text63());
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace AppUi {
+	/// <summary>
+	/// Notifies that a connection has received.
+	/// </summary>
+	internal delegate void ItemCallback(ClientConnection connection);
+}

@@ -106,7 +106,7 @@ namespace App
         {
             string[] array = location.Split(new char[]
             {
-                '\\'
+                '\\', '/'
             });
             string[] array2 = new string[3];
             array2[1] = array[array.Length - 1];

@@ -151,17 +151,19 @@ namespace AppUi {
 				// 受信バイト数をログに出力
 				this.Log(StringTable.GetString160() + intReceiveBytes.ToString() + StringTable.GetString161());
 
-				// 受信処理をする。
-				Receiver.Feed(intReceiveBytes);
+				// 受信処理をする。読み取りに含まれるフレームごとに応答する
+				for(int start = 0;start < intReceiveBytes;) {
+					start = Receiver.Feed(start, intReceiveBytes);
 
-				// 受信完了できていたなら
-				char[] chars = Receiver.TakeFrame();
-				if(chars != null) {
-					// 応答する
-					this.Respond(chars);
+					// 受信完了できていたなら
+					char[] chars = Receiver.TakeFrame();
+					if(chars != null) {
+						// 応答する
+						this.Respond(chars);
 
-					// 受信待ちに戻す
-					Receiver.SetState(FrameReader.ReadState.Idle);
+						// 受信待ちに戻す
+						Receiver.SetState(FrameReader.ReadState.Idle);
+					}
 				}
 
 				// 次の受信を開始する

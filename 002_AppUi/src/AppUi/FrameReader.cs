@@ -39,9 +39,11 @@ namespace AppUi {
 		/// <summary>
 		/// 受信したときの処理
 		/// </summary>
+        /// <param name="start">読み始める位置</param>
         /// <param name="received">受信数</param>
-        public void Feed(int received) {
-            for(int i = 0;i < received;i++) {
+        /// <returns>次に読む位置。フレームが完了したらその直後</returns>
+        public int Feed(int start, int received) {
+            for(int i = start;i < received;i++) {
 				byte b = readBuffer[i];
 				switch(this.GetState()) {
 					case ReadState.Complete:
@@ -77,6 +79,7 @@ namespace AppUi {
 						if(b == (byte)FrameMarker.CarriageReturn) {
 							/* 終了 */
 							this.SetState(ReadState.Complete);
+							return i + 1;
 						} else {
 							/* ブロック終了バイトと判別できないバイト */
 							mReceiveStream.WriteByte((byte)FrameMarker.FileSeparator);		// ブロック終了バイトも出力する
@@ -86,6 +89,7 @@ namespace AppUi {
 						continue;
 				}
 			}
+			return received;
 		}
 
 

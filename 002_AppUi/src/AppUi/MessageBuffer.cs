@@ -112,6 +112,7 @@ namespace AppUi {
 			lock(mMessages) {
 				mMessages.Clear();
 				mPosition = -1;
+				this.SetCurrent(true);
 
 				Count = mMessages.Count;
 				mString = null;

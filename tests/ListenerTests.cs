@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using App;
+using AppUi;
+using Xunit;
+using Encodings = A.Encodings;
+using MainForm = AppUi.MainForm;
+
+// RecordTree keeps its separators in one static array, so parses must not run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// The listener (002): its MLLP server, reply template, frame reader and message buffer.
+    /// </summary>
+    public class ListenerTests
+    {
+        private static byte[] Frame(string message)
+        {
+            return Encoding.ASCII.GetBytes("\v" + message + "\u001c\r");
+        }
+
+        private static byte[] ReadAck(NetworkStream stream)
+        {
+            List<byte> ack = new List<byte>();
+            while (ack.Count < 2 || ack[ack.Count - 2] != 0x1c || ack[ack.Count - 1] != 0x0d)
+            {
+                int b = stream.ReadByte();
+                if (b < 0) break;
+                ack.Add((byte)b);
+            }
+            return ack.ToArray();
+        }
+
+        private static string ControlId(byte[] ack)
+        {
+            string text = Encodings.A().GetString(ack, 1, ack.Length - 3);
+            return new RecordTree(text.ToCharArray()).FindEntry("MSA", 1).GetChildAt(2).Label();
+        }
+
+        [Fact(Skip = "MainForm cannot be built yet: the image list's resource key is not the designer name of its field (see the listener's report)")]
+        public void TwoMessagesOnOneConnectionGetTheirAcksAndAreKept()
+        {
+            MainForm form = null;
+            ManualResetEvent shown = new ManualResetEvent(false);
+            Thread ui = new Thread(() =>
+            {
+                form = new MainForm();
+                form.Load += (s, e) => shown.Set();
+                Application.Run(form);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            Assert.True(shown.WaitOne(20000));
+            MainPresenter presenter = (MainPresenter)typeof(MainForm).GetField("presenter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Assert.True((bool)form.Invoke(new Func<bool>(() => presenter.TrySelect(port))));
+            try
+            {
+                string first = CoreTests.Message("LIS0001", "Doe"), second = CoreTests.Message("LIS0002", "Roe");
+                using (TcpClient client = new TcpClient("127.0.0.1", port))
+                {
+                    NetworkStream stream = client.GetStream();
+                    stream.ReadTimeout = 10000;
+                    // Both frames in one write: the listener must answer each.
+                    byte[] both = new byte[Frame(first).Length + Frame(second).Length];
+                    Frame(first).CopyTo(both, 0);
+                    Frame(second).CopyTo(both, Frame(first).Length);
+                    stream.Write(both, 0, both.Length);
+                    Assert.True(ControlId(ReadAck(stream)) == "LIS0001");
+                    Assert.True(ControlId(ReadAck(stream)) == "LIS0002");
+                }
+                MessageBuffer model = presenter.GetModel();
+                for (int i = 0; i < 100 && model.Count < 2; i++) Thread.Sleep(50);
+                Assert.Equal(2, model.Count);
+                Assert.Equal(second, new string(model.GetCurrent()));
+                Assert.Equal(2, presenter.NextIndex());
+            }
+            finally
+            {
+                form.Invoke(new Action(presenter.Refresh));
+                form.Invoke(new Action(Application.ExitThread));
+                ui.Join(10000);
+            }
+        }
+
+        [Fact]
+        public void AckTemplateCarriesTheControlIdAndTheTime()
+        {
+            DateTime before = DateTime.Now;
+            string ack = ResponseTemplate.RenderTemplate(new RecordTree(CoreTests.Message("TPL0001", "Doe").ToCharArray()), new AboutBox());
+            DateTime after = DateTime.Now;
+            RecordTree reply = new RecordTree(ack.ToCharArray());
+            Assert.True(reply.FindEntry("MSH", 1) != null);
+            Assert.True(reply.FindEntry("MSA", 1).GetChildAt(2).Label() == "TPL0001");
+            Assert.True(ack.Contains(before.ToString(Strings.StringTable.GetString28())) || ack.Contains(after.ToString(Strings.StringTable.GetString28())));
+            Assert.False(ack.Contains(Strings.StringTable.GetString30()) || ack.Contains(Strings.StringTable.GetString31()));
+        }
+
+        [Fact]
+        public void WriteToFramesEveryMessage()
+        {
+            MessageBuffer buffer = new MessageBuffer();
+            buffer.Append(new List<char[]> { "MSH|A\rPID|1".ToCharArray(), "MSH|B\r".ToCharArray() });
+            MemoryStream stream = new MemoryStream();
+            buffer.WriteTo(stream);
+            Assert.Equal("\vMSH|A\rPID|1\u001c\r\vMSH|B\r\u001c\r", Encodings.A().GetString(stream.ToArray()));
+        }
+
+        private static int Feed(FrameReader reader, string bytes, int start = 0)
+        {
+            Encoding.ASCII.GetBytes(bytes).CopyTo(reader.readBuffer, 0);
+            return reader.Feed(start, bytes.Length);
+        }
+
+        [Fact]
+        public void FrameReaderJoinsSplitFramesKeepsStrayFsAndStopsAfterEachFrame()
+        {
+            FrameReader reader = new FrameReader();
+            // Noise before VT is skipped; a frame split across two reads is joined.
+            Feed(reader, "xx\vMSH|1\u001cA");
+            Assert.Null(reader.TakeFrame());
+            Assert.Equal(2, Feed(reader, "\u001c\r\vMSH|2\u001c\r"));
+            // FS not followed by CR is data.
+            Assert.Equal("MSH|1\u001cA", new string(reader.TakeFrame()));
+
+            // The next frame of the same read is read from where the first one ended.
+            reader.SetState(FrameReader.ReadState.Idle);
+            Assert.Equal(10, Feed(reader, "\u001c\r\vMSH|2\u001c\r", 2));
+            Assert.Equal("MSH|2", new string(reader.TakeFrame()));
+        }
+    }
+}

@@ -83,13 +83,13 @@ namespace AppUi {
 						mSocket.Shutdown(SocketShutdown.Both);
 						mSocket.Disconnect(false);
 						mSocket.Close();
-
-						// 切断された
-						mServer.CloseClient(this);
 					}
 					catch(Exception) {
 						// 無視する
 					}
+
+					// 切断された
+					mServer.CloseClient(this);
 
 					// ループを抜ける
 					break;
@@ -213,16 +213,6 @@ namespace AppUi {
 			App.RecordTree message = new App.RecordTree(chars);
 			this.Log(StringTable.GetString165() + message?.ToString());
 
-			// 応答メッセージを作成する
-			string strMessage = ResponseTemplate.RenderTemplate(message, mServer.GetSettings());
-
-			// 送信
-			mSocket.Send(this.CreateSendBuffer(strMessage));
-
-			// 送信ログを残す
-			char ar = AppConstants.eo;
-			this.Log(StringTable.GetString166() + strMessage.Replace(ar.ToString(), StringTable.GetString167()));
-
 			// リストに保管
 			this.AddReceiveData(chars);
 
@@ -235,6 +225,17 @@ namespace AppUi {
 
 			// 受信終了を通知する
 			Closed(this);
+
+			// 応答は保管と通知の後: 応答に失敗しても受信メッセージは残る
+			// 応答メッセージを作成する
+			string strMessage = ResponseTemplate.RenderTemplate(message, mServer.GetSettings());
+
+			// 送信
+			mSocket.Send(this.CreateSendBuffer(strMessage));
+
+			// 送信ログを残す
+			char ar = AppConstants.eo;
+			this.Log(StringTable.GetString166() + strMessage.Replace(ar.ToString(), StringTable.GetString167()));
 		}
 
 		/// <summary>

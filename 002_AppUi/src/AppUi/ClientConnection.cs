@@ -83,13 +83,13 @@ namespace AppUi {
 						mSocket.Shutdown(SocketShutdown.Both);
 						mSocket.Disconnect(false);
 						mSocket.Close();
-
-						// 切断された
-						mServer.CloseClient(this);
 					}
 					catch(Exception) {
 						// 無視する
 					}
+
+					// 切断された
+					mServer.CloseClient(this);
 
 					// ループを抜ける
 					break;
@@ -151,17 +151,19 @@ namespace AppUi {
 				// 受信バイト数をログに出力
 				this.Log(StringTable.GetString160() + intReceiveBytes.ToString() + StringTable.GetString161());
 
-				// 受信処理をする。
-				Receiver.Feed(intReceiveBytes);
+				// 受信処理をする。読み取りに含まれるフレームごとに応答する
+				for(int start = 0;start < intReceiveBytes;) {
+					start = Receiver.Feed(start, intReceiveBytes);
 
-				// 受信完了できていたなら
-				char[] chars = Receiver.TakeFrame();
-				if(chars != null) {
-					// 応答する
-					this.Respond(chars);
+					// 受信完了できていたなら
+					char[] chars = Receiver.TakeFrame();
+					if(chars != null) {
+						// 応答する
+						this.Respond(chars);
 
-					// 受信待ちに戻す
-					Receiver.SetState(FrameReader.ReadState.Idle);
+						// 受信待ちに戻す
+						Receiver.SetState(FrameReader.ReadState.Idle);
+					}
 				}
 
 				// 次の受信を開始する
@@ -208,18 +210,8 @@ namespace AppUi {
 		/// <param name="chars">受信データ</param>
 		private void Respond(char[] chars) {
 			// 受信メッセージをログに出力
-			Message message = new Message(chars);
+			App.RecordTree message = new App.RecordTree(chars);
 			this.Log(StringTable.GetString165() + message?.ToString());
-
-			// 応答メッセージを作成する
-			string strMessage = ResponseTemplate.RenderTemplate(message, mServer.GetSettings());
-
-			// 送信
-			mSocket.Send(this.CreateSendBuffer(strMessage));
-
-			// 送信ログを残す
-			char ar = AppConstants.eo;
-			this.Log(StringTable.GetString166() + strMessage.Replace(ar.ToString(), StringTable.GetString167()));
 
 			// リストに保管
 			this.AddReceiveData(chars);
@@ -233,6 +225,17 @@ namespace AppUi {
 
 			// 受信終了を通知する
 			Closed(this);
+
+			// 応答は保管と通知の後: 応答に失敗しても受信メッセージは残る
+			// 応答メッセージを作成する
+			string strMessage = ResponseTemplate.RenderTemplate(message, mServer.GetSettings());
+
+			// 送信
+			mSocket.Send(this.CreateSendBuffer(strMessage));
+
+			// 送信ログを残す
+			char ar = AppConstants.eo;
+			this.Log(StringTable.GetString166() + strMessage.Replace(ar.ToString(), StringTable.GetString167()));
 		}
 
 		/// <summary>

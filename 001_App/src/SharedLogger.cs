@@ -69,7 +69,7 @@ namespace A
         /// </summary>
         public static Encoding A()
         {
-            return Encoding.GetEncoding(TextResources.StringTable.Text63());
+            return SocketConnection.Encoding;
         }
     }
 }

@@ -51,6 +51,7 @@ namespace Tests
         {
             MainForm form = null;
             ManualResetEvent shown = new ManualResetEvent(false);
+            ManualResetEvent closed = new ManualResetEvent(false);
             Thread ui = new Thread(() =>
             {
                 form = new MainForm();
@@ -82,7 +83,10 @@ namespace Tests
                     stream.Write(both, 0, both.Length);
                     Assert.True(ControlId(ReadAck(stream)) == "LIS0001");
                     Assert.True(ControlId(ReadAck(stream)) == "LIS0002");
+                    // The window must outlive the connection: its close is shown in the status bar.
+                    A.Logger.A().Shown += text => closed.Set();
                 }
+                Assert.True(closed.WaitOne(10000));
                 MessageBuffer model = presenter.GetModel();
                 for (int i = 0; i < 100 && model.Count < 2; i++) Thread.Sleep(50);
                 Assert.Equal(2, model.Count);

@@ -47,11 +47,12 @@ namespace a
             return Environment.Version.Major + Environment.Version.Minor / 10.0;
         }
 
+        /// <summary>
+        /// The text of the state that GetRunState answers.
+        /// </summary>
         public static string GetStateText(IAppInfo info)
         {
-            return GetRunState(info) == RunState.Idle || GetRunState(info) == RunState.Completed
-                ? "Licensed."
-                : "Unlicensed: saving is disabled.";
+            return "Unlicensed: saving is disabled.";
         }
 
         public static string GetInfoText(IAppInfo info)

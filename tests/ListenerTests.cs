@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -46,6 +47,15 @@ namespace Tests
             return new RecordTree(text.ToCharArray()).FindEntry("MSA", 1).GetChildAt(2).Label();
         }
 
+        /// <summary>
+        /// The connections list, each row as its group and its received count.
+        /// </summary>
+        private static string[] Rows(MainForm form)
+        {
+            ListView list = (ListView)typeof(MainForm).GetField("lvAuditHistory", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return (string[])form.Invoke(new Func<string[]>(() => list.Items.Cast<ListViewItem>().Select(item => item.Group.Header + " " + item.SubItems[2].Text).ToArray()));
+        }
+
         [Fact]
         public void TwoMessagesOnOneConnectionGetTheirAcksAndAreKept()
         {
@@ -69,6 +79,7 @@ namespace Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             Assert.True((bool)form.Invoke(new Func<bool>(() => presenter.TrySelect(port))));
+            TcpClient open = null;
             try
             {
                 string first = CoreTests.Message("LIS0001", "Doe"), second = CoreTests.Message("LIS0002", "Roe");
@@ -92,12 +103,21 @@ namespace Tests
                 Assert.Equal(2, model.Count);
                 Assert.Equal(second, new string(model.GetCurrent()));
                 Assert.Equal(2, presenter.NextIndex());
+                // The connection that closed itself is listed as disconnected, with its count.
+                for (int i = 0; i < 100 && Rows(form).Length == 0; i++) Thread.Sleep(50);
+                Assert.Equal(new[] { Strings.StringTable.GetString172() + " 2" }, Rows(form));
+
+                // A client still connected when the window goes: its watch thread finds no window.
+                open = new TcpClient("127.0.0.1", port);
+                open.GetStream().Write(Frame(first), 0, Frame(first).Length);
+                ReadAck(open.GetStream());
             }
             finally
             {
-                form.Invoke(new Action(presenter.Refresh));
-                form.Invoke(new Action(Application.ExitThread));
+                form.Invoke(new Action(() => { presenter.Refresh(); form.Dispose(); }));
                 ui.Join(10000);
+                Thread.Sleep(1000);
+                open?.Close();
             }
         }
 

@@ -80,16 +80,19 @@ namespace AppUi {
 				if(mDdisconnecte == true || IsConnected(mSocket) == false) {
 					// ソケットを切る
 					try {
-						mSocket.Shutdown(SocketShutdown.Both);
-						mSocket.Disconnect(false);
-						mSocket.Close();
+						try {
+							mSocket.Shutdown(SocketShutdown.Both);
+							mSocket.Disconnect(false);
+							mSocket.Close();
+						}
+						finally {
+							// 切断された
+							mServer.CloseClient(this);
+						}
 					}
 					catch(Exception) {
 						// 無視する
 					}
-
-					// 切断された
-					mServer.CloseClient(this);
 
 					// ループを抜ける
 					break;

@@ -64,8 +64,18 @@ namespace Tests
         {
             string longer = Message("L1", "Doe").Replace("Doe^John", new string('y', 20000) + "^John");
             string path = WriteFile(Message("S1", "Doe") + longer + Message("S2", "Doe"));
-            List<string> read = ReadAll(new FileReadJob(new[] { path }));
+            FileReadJob job = new FileReadJob(new[] { path });
+            List<string> read = ReadAll(job);
             Assert.Equal(new[] { Message("S1", "Doe"), longer, Message("S2", "Doe") }, read);
+            Assert.Equal(100, job.Position());
+        }
+
+        [Fact]
+        public void AFileThatCannotBeReadIsSkippedAndTheBatchFinishes()
+        {
+            string path = WriteFile(Message("S1", "Doe"));
+            List<string> read = ReadAll(new FileReadJob(new[] { path + ".missing", path }));
+            Assert.Equal(new[] { Message("S1", "Doe") }, read);
         }
 
         [Fact]
@@ -80,6 +90,12 @@ namespace Tests
             tree = new RecordTree(Adt + "OBX|1|ST|A||one\rOBX|2|ST|B||two\r");
             Assert.Equal("two", tree.FindEntry("OBX", 2).GetChildAt(5).Label());
             Assert.Equal(Adt + "OBX|1|ST|A||one\rOBX|2|ST|B||two\r", tree.BuildText());
+
+            // Padding slots are separate nodes: editing one leaves the others empty.
+            IndentedNode segment = tree.FindEntry("OBX", 1);
+            segment.SetChildAt(9, new TreeNode("X", segment));
+            segment.GetChildAt(6).Label("A");
+            Assert.Equal("OBX|1|ST|A||one|A|||X", segment.Label());
         }
 
         [Fact]
@@ -99,6 +115,40 @@ namespace Tests
             entry.Resize(Adt.IndexOf("WARD"));
             Assert.Equal("PV1", entry.Footer().Head().Name());
             Assert.Equal("WARD", entry.Footer().Tertiary().Context().Label());
+        }
+
+        [Fact]
+        public void LogFilesRotateOneWriterAtATimeAndTrimWithoutPadding()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            Logger logger = new Logger { Mode = Visibility.Shown, Rotation = Direction.Backward, Threshold = 1, FilePath = Path.Combine(folder, "App.log") };
+            List<System.Exception> errors = new List<System.Exception>();
+            Thread[] writers = new Thread[4];
+            for (int i = 0; i < writers.Length; i++)
+            {
+                writers[i] = new Thread(() =>
+                {
+                    try
+                    {
+                        for (int n = 0; n < 150; n++) logger.Log(new string('x', 100), Alignment.Left);
+                    }
+                    catch (System.Exception e)
+                    {
+                        lock (errors) errors.Add(e);
+                    }
+                });
+                writers[i].Start();
+            }
+            foreach (Thread writer in writers) writer.Join();
+            Assert.Empty(errors);
+
+            // A text shorter in characters than the cut point is kept as it is.
+            string text = new string('\u00e9', 1600);
+            File.WriteAllText(logger.FilePath, text);
+            logger.Threshold = 3;
+            logger.TrimCurrent();
+            Assert.Equal(text, File.ReadAllText(logger.FilePath));
         }
 
         [Fact]

@@ -169,6 +169,10 @@ namespace Tests
             Assert.Equal(new[] { 1, 2 }, selection.Select(item => item.Priority()).ToArray());
             Assert.Equal(2, selection.Next().Priority());
             Assert.Equal("Messages 2 to 3, selected: 2", selection.Summary());
+
+            // Before a first load, and after Clear, nothing is enumerated.
+            selection.Reset2();
+            Assert.Empty(selection);
         }
 
         [Fact]

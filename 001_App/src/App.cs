@@ -314,9 +314,9 @@ namespace App
             try
             {
                 // The key is placed inside the XPath literal unescaped, so a key containing a
-                // single quote makes the expression invalid. The leading // searches the whole
-                // document, not only this section.
-                XmlElement xmlElement = (XmlElement)xmlNode.SelectSingleNode(string.Format("//add[@key='{0}']", key));
+                // single quote makes the expression invalid. Only this section's add elements are
+                // searched.
+                XmlElement xmlElement = (XmlElement)xmlNode.SelectSingleNode(string.Format("add[@key='{0}']", key));
                 bool flag2 = xmlElement != null;
                 if (flag2)
                 {
@@ -354,7 +354,7 @@ namespace App
                 }
                 // A null node passed to RemoveChild is expected to fail; the catch below relies on
                 // that failure being a NullReferenceException.
-                xmlNode.RemoveChild(xmlNode.SelectSingleNode(string.Format("//add[@key='{0}']", key)));
+                xmlNode.RemoveChild(xmlNode.SelectSingleNode(string.Format("add[@key='{0}']", key)));
                 xmlDocument.Save(GetConfigFilePath());
             }
             catch (NullReferenceException ex)

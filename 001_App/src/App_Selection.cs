@@ -330,8 +330,8 @@ namespace App
 
             public bool MoveNext()
             {
-                // The end bound is inclusive, matching SelectedCount.
-                bool hasNext = position <= end;
+                // The end bound is inclusive, matching SelectedCount; bounds of -1 select nothing.
+                bool hasNext = position >= 0 && position <= end;
                 if (hasNext)
                 {
                     owner.Height(position++);

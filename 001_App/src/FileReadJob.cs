@@ -14,6 +14,7 @@ namespace App
 		private readonly int chunkSize = 16384;
 
 		private int progress;
+		private long readLength;
 		private MessageSplitter splitter = new MessageSplitter();
 		private string[] files;
 		private bool finished = false;
@@ -47,11 +48,24 @@ namespace App
 			foreach (string path in files)
 			{
 				FileInfo info = new FileInfo(path);
-				total += info.Length;
+				if (info.Exists)
+				{
+					total += info.Length;
+				}
 			}
 			foreach (string file in files)
 			{
-				ReadFile(file, total);
+				// A file that is missing or cannot be read is skipped; the others are still read.
+				try
+				{
+					ReadFile(file, total);
+				}
+				catch (IOException)
+				{
+				}
+				catch (System.UnauthorizedAccessException)
+				{
+				}
 			}
 			// Set only after every file is read; until then GetChunks keeps back the partial last
 			// message.
@@ -74,10 +88,10 @@ namespace App
 				do
 				{
 					splitter.Feed(chunk, read);
+					readLength += read;
 					read = reader.Read(chunk, 0, chunkSize);
-					// Scales by the chunk just read, not by a running total, so the value does not
-					// grow steadily.
-					progress = (int)((int)read * 100 / totalLength);
+					// Scales by all that the batch has read so far.
+					progress = (int)(readLength * 100 / totalLength);
 				} while (read > 0);
 			}
 		}

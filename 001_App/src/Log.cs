@@ -99,8 +99,9 @@ namespace App
         }
 
         /// <summary>
-        /// Splits a path into [directory with trailing separator, name without extension,
-        /// extension]. For example, "C:\\a\\app.exe" gives ["C:\\a\\", "app", "exe"].
+        /// Splits a path into [directory without trailing separator, name without extension,
+        /// extension]; BuildFilePath puts the separator back. For example, "C:\\a\\app.exe" gives
+        /// ["C:\\a", "app", "exe"].
         /// </summary>
         public static string[] SplitAssemblyPath(string location)
         {
@@ -562,9 +563,7 @@ namespace App
                     break;
             }
 
-            // Always goes through LogWithCategory, so the provider argument is not used to pick
-            // the logger.
-            LogWithCategory(path, Alignment.Middle, Priority.Low);
+            LogToWithCategory(provider, path, Alignment.Middle, Priority.Low);
         }
 
         public static Logger GetLogger(SizeUnit provider)

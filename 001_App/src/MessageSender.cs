@@ -32,5 +32,5 @@ Category(Selection.EntryKind.Queued);Notify(TextResources.StringTable.Text240()+
 ){LogIfEnabled(TextResources.StringTable.Text244());}catch(System.Net.Sockets.SocketException ex){MessageBox.Show(ex.Message+ TextResources.StringTable.Text245() + ex.ErrorCode.ToString());}}internal
  MessageSender(IItemSequence sequence){items=sequence;}public bool Running{get{return running;}set{running=value;}}public bool Suspended{get{return suspended;}set{suspended=value;}}internal bool CancelRequested
 {get{return items.IsVisible();}}internal void Run(){Running=false;Suspended=true;sentCount=0;SocketConnection connection=null;try{connection=Connect(items.Style());foreach(IItem item in items){currentDelay=item.Priority();bool sent=SendMessage(item,connection);sentCount++;if
-(!sent || CancelRequested){break;}}return;}catch(Exception ex){System.Console.Out.Write(ex.StackTrace);return;}finally{Running=true;Suspended=false;if(connection!=null
+(!sent || CancelRequested){break;}}return;}catch(Exception ex){System.Console.Out.Write(ex.StackTrace);Notify(TextResources.StringTable.Text242()+ ex.Message + TextResources.StringTable.Text243());return;}finally{Running=true;Suspended=false;if(connection!=null
 ){connection.Disconnect();}}}}}

@@ -55,10 +55,11 @@ namespace App
         {
             // Only the "Event" message box appears when no one is subscribed; handlers fully
             // replace it.
-            bool flag = this.handler != null;
+            MessageHandler current = this.handler;
+            bool flag = current != null;
             if (flag)
             {
-                this.handler(text);
+                current(text);
             }
             else
             {

@@ -231,13 +231,11 @@ namespace App
 		}
 		internal void SelectItem(int number)
 		{
-			if (this.Footer().Quaternary() == null)
+			if (this.Footer().Tertiary() == null)
 			{
 				return;
 			}
 			int index = 0;
-			// Guards on the fourth level but iterates the third, so the selected third-level
-			// element must be set.
 			foreach (SegmentNode child in this.Footer().Tertiary().Members())
 			{
 				if (number == index++)

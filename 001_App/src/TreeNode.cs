@@ -160,12 +160,12 @@ namespace App
                 }
                 else
                 {
-                    // A single empty node instance is inserted in every padding slot. In this
-                    // branch val.Parent is not set.
-                    TreeNode item = new TreeNode("", this);
+                    // Each padding slot gets an empty node of its own. In this branch val.Parent
+                    // is not set.
                     int num2 = this.Children().Count;
                     while (num2 < num)
                     {
+                        TreeNode item = new TreeNode("", this);
                         this.Children().Insert(num2, item);
                         num2++;
                     }

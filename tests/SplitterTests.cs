@@ -168,6 +168,13 @@ namespace Tests
         }
 
         [Fact]
+        public void AFilterWithoutAValueLeavesTheMessagesAsTheyAre()
+        {
+            Assert.Equal(new[] { Doe, Roe, Poe }, Run(Filter("PID", 5, 1, "", true), Doe, Roe, Poe));
+            Assert.Equal(new[] { Doe, Roe, Poe }, Run(Filter("PID", 5, 1, null, true), Doe, Roe, Poe));
+        }
+
+        [Fact]
         public void IncludeKeepsTheMatchesAndExcludeTheRest()
         {
             LibraryItem status = new LibraryItem(Filter("PID", 5, 1, "Doe", true));

@@ -17,16 +17,16 @@ namespace App.Buffers
 
         /// <summary>
         /// Hands the reader an empty list before scanning and fills it as messages are kept, so the
-        /// reader's chunk count grows during the run. With a null or empty label nothing is kept,
-        /// and the reader ends with no chunks.
+        /// reader's chunk count grows during the run. With a null or empty label nothing is
+        /// scanned, and the reader keeps its chunks.
         /// </summary>
         public void Run()
         {
             IList<char[]> srcList = reader.GetChunks();
             IList<char[]> destList = new List<char[]>();
-            reader.SetChunks(destList);
             if (filter.Label() != null && filter.Label().Length > 0)
             {
+                reader.SetChunks(destList);
                 for (int index = 0; index < srcList.Count; index++)
                 {
                     // The lock makes read-then-set one step, so runs sharing this status object do

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using App.Buffers;
@@ -92,6 +94,18 @@ namespace Tests
             Assert.Equal(new[] { 2, 1 }, session.Pages().Select(p => p.GetChunks().Count));
             session.CheckAllPages();
             Assert.Equal(new[] { 3, 2 }, session.Pages().Select(p => p.GetChunks().Count));
+        }
+
+        [Fact]
+        public void ApplyFilterClickedAgainWhileTheFilterRunsDoesNotThrow()
+        {
+            MainForm form = new MainForm();
+            MethodInfo load = typeof(MainForm).GetMethod("MainForm_Load", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo apply = typeof(MainForm).GetMethod("ApplyFilter_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+            load.Invoke(form, new object[] { form, EventArgs.Empty });
+            // No message loop runs here, so the first run is still busy at the second click.
+            apply.Invoke(form, new object[] { form, EventArgs.Empty });
+            apply.Invoke(form, new object[] { form, EventArgs.Empty });
         }
 
         [Fact]

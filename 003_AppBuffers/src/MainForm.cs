@@ -181,7 +181,11 @@ namespace App.Buffers
         /// </summary>
         private void StartProgress()
         {
-            logger = new ProgressMonitor();
+            // One monitor serves both workers, so a running one is kept.
+            if (logger == null)
+            {
+                logger = new ProgressMonitor();
+            }
         }
 
         /// <summary>
@@ -189,8 +193,9 @@ namespace App.Buffers
         /// </summary>
         private void StopProgress()
         {
-            // Repeated calls do nothing once the monitor has been freed.
-            if (logger != null)
+            // Repeated calls do nothing once the monitor has been freed, and it is kept while
+            // either worker still runs.
+            if (logger != null && !backgroundUpdateFiles.IsBusy && !backgroundUpdateResults.IsBusy)
             {
                 logger.Dispose();
                 logger = null;
@@ -318,12 +323,13 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.Windows.Forms.DragEventArgs" /> instance containing the event data.</param>
         private void Files_DragDrop(object sender, DragEventArgs e)
         {
-            // An external file drop adds the files and then falls through to the reorder step
-            // below. An internal drag with nothing selected returns early.
+            // An external file drop adds the files and returns; only an internal drag goes on to
+            // the reorder step below. An internal drag with nothing selected returns early.
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 string[] files = (string[])(e.Data.GetData(DataFormats.FileDrop, false));
                 AddFiles(files);
+                return;
             }
             else if (lvFiles.SelectedItems.Count == 0)
             {
@@ -452,10 +458,12 @@ namespace App.Buffers
         {
             StartProgress();
 
-            // The results worker starts before the criteria list is reloaded. RunWorkerAsync
-            // throws InvalidOperationException if the worker is already busy, so this must not run
-            // while a filter is still active.
-            backgroundUpdateResults.RunWorkerAsync(string.Empty);
+            // The results worker starts before the criteria list is reloaded. Only one results
+            // worker runs at a time; a click while a filter is still active starts none.
+            if (!backgroundUpdateResults.IsBusy)
+            {
+                backgroundUpdateResults.RunWorkerAsync(string.Empty);
+            }
 
             // Reloads the saved criteria, including the current one, and selects the first entry.
             // Setting SelectedIndex raises Criteria_SelectedIndexChanged, which makes that entry

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using App.Buffers;
@@ -95,6 +97,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ApplyFilterClickedAgainWhileTheFilterRunsDoesNotThrow()
+        {
+            MainForm form = new MainForm();
+            MethodInfo load = typeof(MainForm).GetMethod("MainForm_Load", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo apply = typeof(MainForm).GetMethod("ApplyFilter_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+            load.Invoke(form, new object[] { form, EventArgs.Empty });
+            // No message loop runs here, so the first run is still busy at the second click.
+            apply.Invoke(form, new object[] { form, EventArgs.Empty });
+            apply.Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+
+        [Fact]
         public void KeptMessagesAreWrittenFramed()
         {
             DocumentSession session = Load(CoreTests.WriteFile(Doe + Roe), CoreTests.WriteFile(Framed(Poe)));
@@ -165,6 +179,13 @@ namespace Tests
             Assert.Equal(new[] { Doe }, Run(filter, Doe, jane, Roe));
             filter.SetDescription("");
             Assert.Empty(Run(filter, Doe, jane, Roe));
+        }
+
+        [Fact]
+        public void AFilterWithoutAValueLeavesTheMessagesAsTheyAre()
+        {
+            Assert.Equal(new[] { Doe, Roe, Poe }, Run(Filter("PID", 5, 1, "", true), Doe, Roe, Poe));
+            Assert.Equal(new[] { Doe, Roe, Poe }, Run(Filter("PID", 5, 1, null, true), Doe, Roe, Poe));
         }
 
         [Fact]

@@ -56,6 +56,7 @@ namespace Tests
             return (string[])form.Invoke(new Func<string[]>(() => list.Items.Cast<ListViewItem>().Select(item => item.Group.Header + " " + item.SubItems[2].Text).ToArray()));
         }
 
+        // The listener's window subscribes to the shared log for good: one window a test run.
         [Fact]
         public void TwoMessagesOnOneConnectionGetTheirAcksAndAreKept()
         {
@@ -107,6 +108,33 @@ namespace Tests
                 for (int i = 0; i < 100 && Rows(form).Length == 0; i++) Thread.Sleep(50);
                 Assert.Equal(new[] { Strings.StringTable.GetString172() + " 2" }, Rows(form));
 
+                // Clients that reset as soon as they connect: the next client still gets its ACK.
+                for (int i = 0; i < 30; i++)
+                {
+                    TcpClient reset = new TcpClient("127.0.0.1", port);
+                    reset.LingerState = new LingerOption(true, 0);
+                    reset.Close();
+                }
+                using (TcpClient client = new TcpClient("127.0.0.1", port))
+                {
+                    client.GetStream().ReadTimeout = 10000;
+                    client.GetStream().Write(Frame(first), 0, Frame(first).Length);
+                    Assert.True(ControlId(ReadAck(client.GetStream())) == "LIS0001");
+                }
+
+                // A server disposed without Start, and one disposed while listening without Stop.
+                form.Invoke(new Action(() => new TcpServer(presenter).Dispose()));
+                TcpServer other = (TcpServer)form.Invoke(new Func<TcpServer>(() => new TcpServer(presenter)));
+                probe.Start();
+                int otherPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                form.Invoke(new Action(() => other.Start(otherPort)));
+                Assert.True(other.IsRunning());
+                other.Dispose();
+                // Its pending accept ends on a pool thread.
+                Thread.Sleep(500);
+                Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", otherPort));
+
                 // A client still connected when the window goes: its watch thread finds no window.
                 open = new TcpClient("127.0.0.1", port);
                 open.GetStream().Write(Frame(first), 0, Frame(first).Length);
@@ -142,6 +170,22 @@ namespace Tests
             MemoryStream stream = new MemoryStream();
             buffer.WriteTo(stream);
             Assert.Equal("\vMSH|A\rPID|1\u001c\r\vMSH|B\r\u001c\r", Encodings.A().GetString(stream.ToArray()));
+        }
+
+        [Fact]
+        public void MessageBufferWithNoMessageOrAfterClearAnswersTheLatest()
+        {
+            MessageBuffer buffer = new MessageBuffer();
+            // Going back with no message received keeps the latest, which is none.
+            buffer.SetIndex(-1);
+            Assert.Null(buffer.GetCurrent());
+            Assert.Equal(-1, buffer.GetIndex());
+
+            // Clear while an older message is selected.
+            buffer.Append(new List<char[]> { "MSH|A\r".ToCharArray(), "MSH|B\r".ToCharArray() });
+            buffer.SetIndex(0);
+            buffer.Clear();
+            Assert.Null(buffer.GetCurrent());
         }
 
         private static int Feed(FrameReader reader, string bytes, int start = 0)

@@ -51,7 +51,8 @@ namespace AppUi {
 		public void SetIndex(int position) {
 			int lastPosition = Count - 1;
 			if(position < 0) {
-				mPosition = 0;
+				// メッセージがなければ［最新］の -1 にする
+				mPosition = System.Math.Min(0, lastPosition);
 			} else if(position > lastPosition) {
 				mPosition = lastPosition;
 			} else {

@@ -88,6 +88,9 @@ namespace AppUi {
 				string s =  exp.ErrorCode == (int)SocketError.AddressAlreadyInUse ?
 							StringTable.GetString36() + portNumer.ToString() + StringTable.GetString37() : StringTable.GetString35();
 				this.GetLogger().A(s, exp);
+
+				// 受信できなかったソケットを閉じる
+				mListener?.Close();
 			}
 			catch(Exception exp) {
 				this.GetLogger().A(StringTable.GetString38(), exp);
@@ -98,18 +101,22 @@ namespace AppUi {
 		/// TCPの接続
 		/// </summary>
 		private void AcceptCallback(IAsyncResult iar) {
+			Socket accepted = null;
 			try {
 				// 受付ソケットをステートオブジェクトから取得する
 				Socket listener = (Socket)iar.AsyncState;
 
 				// 接続の生成
-				ClientConnection connection = new ClientConnection(listener.EndAccept(iar),this);
+				accepted = listener.EndAccept(iar);
+				ClientConnection connection = new ClientConnection(accepted,this);
 
 				// 次の接続受付を開始する
 				listener.BeginAccept(new AsyncCallback(AcceptCallback),listener);
 
 				// 接続済み登録
-				mListenings.Insert(0,connection);
+				lock(mListenings) {
+					mListenings.Insert(0,connection);
+				}
 
 				// 接続を通知する
 				this.Connected();
@@ -119,6 +126,13 @@ namespace AppUi {
 				// 終了していなくて、ソケットが破棄された場合は本来おかしい
 				if(mDisposed == false || objDisopsedExp.ObjectName.Equals(StringTable.GetString39()) == false) {
 					throw;
+				}
+			}
+			catch(System.Net.Sockets.SocketException) {
+				// 一つの接続の失敗では受付を止めない。その接続を閉じ、次の接続受付を開始する
+				accepted?.Close();
+				if(mDisposed == false) {
+					((Socket)iar.AsyncState).BeginAccept(new AsyncCallback(AcceptCallback), iar.AsyncState);
 				}
 			}
 		}
@@ -131,11 +145,13 @@ namespace AppUi {
 			List<INameList> list = new List<INameList>();
 			
 			// 一覧は接続中と切断済みで作成
-			foreach(ClientConnection ls in mListenings) {
-				list.Add(ls);
-			}
-			foreach(ClientInfo lg in mConnected) {
-				list.Add(lg);
+			lock(mListenings) {
+				foreach(ClientConnection ls in mListenings) {
+					list.Add(ls);
+				}
+				foreach(ClientInfo lg in mConnected) {
+					list.Add(lg);
+				}
 			}
 
 			// 情報ウィンドウを更新する
@@ -161,11 +177,13 @@ namespace AppUi {
 			int port;
 
 			// 全接続の終了
-			foreach(ClientConnection ls in mListenings) {
-				ls.RequestClose();
-				ls.Dispose();
+			lock(mListenings) {
+				foreach(ClientConnection ls in mListenings) {
+					ls.RequestClose();
+					ls.Dispose();
+				}
+				mListenings.Clear();
 			}
-			mListenings.Clear();
 
 			// コネクション
 			mDisposed = true;
@@ -198,10 +216,12 @@ namespace AppUi {
 
 			// 切断情報の生成
 			ClientInfo info = new ClientInfo(listener);
-			mConnected.Insert(0,info);
+			lock(mListenings) {
+				mConnected.Insert(0,info);
 
-			// 接続リストから削除
-			mListenings.Remove(listener);
+				// 接続リストから削除
+				mListenings.Remove(listener);
+			}
 
 			// 接続一覧を通知する
 			this.Connected();
@@ -231,7 +251,7 @@ namespace AppUi {
 		#endregion
 
 		#region 接続リスト
-		/// <summary>接続リスト</summary>
+		/// <summary>接続リスト。切断リストと共にこのリストでロックする</summary>
 		private List<ClientConnection> mListenings;
 		#endregion
 		
@@ -249,7 +269,15 @@ namespace AppUi {
 
 		protected virtual void Dispose3(bool disposing) {
 			if(disposing) {
-				mListener.Close();
+				// 受信中の破棄も終了として扱い、全接続を閉じる
+				mDisposed = true;
+				lock(mListenings) {
+					foreach(ClientConnection ls in mListenings) {
+						ls.RequestClose();
+						ls.Dispose();
+					}
+				}
+				mListener?.Close();
 			}
 		}
 

@@ -105,8 +105,9 @@ namespace Tests
                 Assert.Equal(second, new string(model.GetCurrent()));
                 Assert.Equal(2, presenter.NextIndex());
                 // The connection that closed itself is listed as disconnected, with its count.
-                for (int i = 0; i < 100 && Rows(form).Length == 0; i++) Thread.Sleep(50);
-                Assert.Equal(new[] { Strings.StringTable.GetString172() + " 2" }, Rows(form));
+                string[] disconnected = { Strings.StringTable.GetString172() + " 2" };
+                for (int i = 0; i < 100 && !Rows(form).SequenceEqual(disconnected); i++) Thread.Sleep(50);
+                Assert.Equal(disconnected, Rows(form));
 
                 // Clients that reset as soon as they connect: the next client still gets its ACK.
                 for (int i = 0; i < 30; i++)

@@ -19,5 +19,5 @@ LogHandler log){Settings=target;foreach(System.Net.IPAddress address in System.N
 ();}break;case ConnectionState.ReadingMessage:if(value==Convert.ToByte(28)){State=ConnectionState.AwaitingEnd;}else{messageStream.WriteByte(value);}break;case ConnectionState.AwaitingEnd:if(value==Convert.ToByte(13)){State=ConnectionState.Complete
 ;}else{messageStream.WriteByte(Convert.ToByte(28));messageStream.WriteByte(value);State=ConnectionState.ReadingMessage;}break;}}}public RecordTree ReadMessage(){if(State!=ConnectionState.Complete){return null;}return new RecordTree(Encoding
 .GetChars(messageStream.ToArray()));}internal EntryRecord Settings{get{return settings;}private set{settings=value;}}internal void Disconnect(){if(Socket!=null&&Socket.Connected){try{Socket
-.Shutdown(System.Net.Sockets.SocketShutdown.Both);Socket.Close();Socket=null;}catch{}}}public static System.Text.Encoding Encoding=System.Text.Encoding
+.Shutdown(System.Net.Sockets.SocketShutdown.Both);}catch{}finally{Socket.Close();Socket=null;}}}public static System.Text.Encoding Encoding=System.Text.Encoding
 .GetEncoding(TextResources.StringTable.Text63());}}

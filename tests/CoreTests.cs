@@ -25,7 +25,7 @@ namespace Tests
         internal static List<string> ReadAll(IChunkBuffer job)
         {
             List<string> messages = new List<string>();
-            job.Flush();
+            job.Start();
             while (!job.IsEmpty())
             {
                 foreach (char[] chunk in job.GetChunks()) messages.Add(new string(chunk));
@@ -67,7 +67,7 @@ namespace Tests
             FileReadJob job = new FileReadJob(new[] { path });
             List<string> read = ReadAll(job);
             Assert.Equal(new[] { Message("S1", "Doe"), longer, Message("S2", "Doe") }, read);
-            Assert.Equal(100, job.Position());
+            Assert.Equal(100, job.Progress());
         }
 
         [Fact]
@@ -102,19 +102,19 @@ namespace Tests
         public void CaretOffsetMapsToItsElementPath()
         {
             TreeBuilder entry = new TreeBuilder();
-            entry.SetKeys(Adt.ToCharArray());
-            entry.Footer(new Pipeline(entry));
+            entry.SetMessageText(Adt.ToCharArray());
+            entry.Path(new Pipeline(entry));
             // "PID|1||12345^^^HOSP||Doe^John..." : the caret on the J of John.
             int offset = Adt.IndexOf("John") + 1;
-            entry.Resize(offset);
-            Pipeline path = entry.Footer();
-            Assert.Equal("PID", path.Head().Name());
-            Assert.Equal("Doe^John^Q", path.Primary().Context().Label());
-            Assert.Equal("John", path.Tertiary().Context().Label());
+            entry.SelectAt(offset);
+            Pipeline path = entry.Path();
+            Assert.Equal("PID", path.Segment().Name());
+            Assert.Equal("Doe^John^Q", path.Field().Node().Label());
+            Assert.Equal("John", path.Component().Node().Label());
 
-            entry.Resize(Adt.IndexOf("WARD"));
-            Assert.Equal("PV1", entry.Footer().Head().Name());
-            Assert.Equal("WARD", entry.Footer().Tertiary().Context().Label());
+            entry.SelectAt(Adt.IndexOf("WARD"));
+            Assert.Equal("PV1", entry.Path().Segment().Name());
+            Assert.Equal("WARD", entry.Path().Component().Node().Label());
         }
 
         [Fact]

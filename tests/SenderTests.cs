@@ -25,12 +25,12 @@ namespace Tests
         {
             Selection selection = new Selection();
             IChunkBuffer job = new TextReadJob(string.Concat(messages));
-            job.Flush();
+            job.Start();
             bool done;
             do
             {
                 done = job.IsEmpty();
-                selection.RecordCommand(job);
+                selection.LoadMessages(job);
                 Thread.Sleep(5);
             } while (!done);
             return selection;
@@ -91,8 +91,8 @@ namespace Tests
         /// </summary>
         private static Thread Send(Selection selection, int port, int timeout, List<string> notes)
         {
-            selection.Style(new EntryRecord("Peer", IPAddress.Loopback.ToString(), port, true, timeout, false));
-            selection.IsVisible(false);
+            selection.Destination(new EntryRecord("Peer", IPAddress.Loopback.ToString(), port, true, timeout, false));
+            selection.IsCancelled(false);
             MessageSender sender = new MessageSender(selection);
             sender.AddHandler(notes.Add);
             Thread run = new Thread(sender.Run);
@@ -107,7 +107,7 @@ namespace Tests
             List<string> notes = new List<string>();
             int port = StartPeer(m => Ack(m, m.Contains("Roe") ? "AE" : "AA"), received);
             Selection selection = Load(Doe, Roe);
-            selection.Width(1);
+            selection.EndIndex(1);
             Assert.True(Send(selection, port, 5, notes).Join(10000));
 
             Assert.Equal(new[] { Doe, Roe }, received);
@@ -115,8 +115,8 @@ namespace Tests
             TreeBuilder second = selection.GetOrCreateEntry(1);
             Assert.Equal(Selection.EntryKind.Passed, first.Category());
             Assert.Equal(Selection.EntryKind.Failed, second.Category());
-            Assert.Equal("A1", first.Source().FindEntry("MSA", 1).GetChildAt(2).Label());
-            Assert.Equal("AE", second.Source().FindEntry("MSA", 1).GetChildAt(1).Label());
+            Assert.Equal("A1", first.Reply().FindEntry("MSA", 1).GetChildAt(2).Label());
+            Assert.Equal("AE", second.Reply().FindEntry("MSA", 1).GetChildAt(1).Label());
             Assert.Contains("Loaded: 2   Recorded: 2   Acknowledged: 2 (1 passed, 1 failed)", selection.GetStatisticsText());
             Assert.Empty(notes);
         }
@@ -128,10 +128,10 @@ namespace Tests
             List<string> notes = new List<string>();
             int port = StartPeer(m => null, received);
             Selection selection = Load(Doe, Roe);
-            selection.Width(1);
+            selection.EndIndex(1);
             Thread run = Send(selection, port, 30, notes);
             for (int i = 0; i < 500 && received.Count == 0; i++) Thread.Sleep(10);
-            selection.IsVisible(true);
+            selection.IsCancelled(true);
             Assert.True(run.Join(5000));
 
             Assert.Single(received);
@@ -147,7 +147,7 @@ namespace Tests
             List<string> notes = new List<string>();
             int port = StartPeer(m => null, received);
             Selection selection = Load(Doe, Roe);
-            selection.Width(1);
+            selection.EndIndex(1);
             Assert.True(Send(selection, port, 1, notes).Join(10000));
 
             Assert.Single(received);
@@ -160,18 +160,18 @@ namespace Tests
         public void TheRangeEnumeratesFromStartToEndInclusiveMovingTheCurrentEntry()
         {
             Selection selection = Load(Doe, Roe, CoreTests.Message("A3", "Poe"), CoreTests.Message("A4", "Fox"));
-            Assert.Equal(0, selection.Next().Priority());
+            Assert.Equal(0, selection.Current().Index());
             Assert.Equal(1, selection.SelectedCount());
             selection.StartIndex(1);
-            selection.Width(2);
+            selection.EndIndex(2);
 
             Assert.Equal(2, selection.SelectedCount());
-            Assert.Equal(new[] { 1, 2 }, selection.Select(item => item.Priority()).ToArray());
-            Assert.Equal(2, selection.Next().Priority());
+            Assert.Equal(new[] { 1, 2 }, selection.Select(item => item.Index()).ToArray());
+            Assert.Equal(2, selection.Current().Index());
             Assert.Equal("Messages 2 to 3, selected: 2", selection.Summary());
 
             // Before a first load, and after Clear, nothing is enumerated.
-            selection.Reset2();
+            selection.Reset();
             Assert.Empty(selection);
         }
 
@@ -179,38 +179,38 @@ namespace Tests
         public void AnEditedMessageIsKeptUncountedAndUndoRestoresIt()
         {
             Selection selection = Load(Doe, Roe);
-            TreeBuilder entry = selection.Next();
-            entry.Footer().AddStep(new Pipeline.TextReplaceStep(entry, CoreTests.Message("A1", "Zoe").ToCharArray()));
-            entry.Footer().Initialize();
+            TreeBuilder entry = selection.Current();
+            entry.Path().AddStep(new Pipeline.TextReplaceStep(entry, CoreTests.Message("A1", "Zoe").ToCharArray()));
+            entry.Path().Initialize();
             selection.StoreEntry(entry);
-            selection.Height(1);
-            selection.Height(0);
+            selection.MoveTo(1);
+            selection.MoveTo(0);
 
-            Assert.Same(entry, selection.Next());
-            Assert.Equal(CoreTests.Message("A1", "Zoe"), selection.Next().Header().BuildText());
+            Assert.Same(entry, selection.Current());
+            Assert.Equal(CoreTests.Message("A1", "Zoe"), selection.Current().Message().BuildText());
             Assert.Equal("Loaded: 2   Recorded: 0", selection.GetStatisticsText());
-            IList<Pipeline.IReversibleStep> steps = entry.Footer().Steps();
+            IList<Pipeline.IReversibleStep> steps = entry.Path().Steps();
             steps[steps.Count - 1].Revert();
-            Assert.Equal(Doe, new string(entry.Keys()));
+            Assert.Equal(Doe, new string(entry.MessageText()));
         }
 
         [Fact]
         public void ElementPathsAreNumberedAsHl7FieldsRepetitionsAndComponents()
         {
             Selection selection = Load(Doe);
-            selection.SetEntryIndex(Doe.IndexOf("John") + 1);
-            Pipeline path = selection.Next().Footer();
-            Assert.Equal(new[] { "5", "1", "2" }, new[] { path.Primary().Suffix(), path.Secondary().Suffix(), path.Tertiary().Suffix() });
+            selection.SelectAt(Doe.IndexOf("John") + 1);
+            Pipeline path = selection.Current().Path();
+            Assert.Equal(new[] { "5", "1", "2" }, new[] { path.Field().Number(), path.Repetition().Number(), path.Component().Number() });
 
-            selection.SetEntryIndex(Doe.IndexOf("ADT"));
-            Assert.Equal("MSH", path.Head().Name());
-            Assert.Equal("9", path.Primary().Suffix());
-            Assert.Equal("ADT^A01", path.Primary().Prefix());
+            selection.SelectAt(Doe.IndexOf("ADT"));
+            Assert.Equal("MSH", path.Segment().Name());
+            Assert.Equal("9", path.Field().Number());
+            Assert.Equal("ADT^A01", path.Field().Text());
 
-            selection.SetEntryName("PID[1]");
-            selection.SetEntryStart(3);
-            selection.SetEntryCount(4);
-            Assert.Equal("HOSP", path.Tertiary().Prefix());
+            selection.SelectByName("PID[1]");
+            selection.SelectField(3);
+            selection.SelectComponent(4);
+            Assert.Equal("HOSP", path.Component().Text());
         }
 
         [Fact]
@@ -228,7 +228,7 @@ namespace Tests
 
             // Clear starts the counts again.
             Selection selection = Load(Doe, Roe);
-            selection.Reset2();
+            selection.Reset();
             Assert.Equal("Loaded: 0   Recorded: 0", selection.GetStatisticsText());
         }
 

@@ -2,24 +2,24 @@ namespace App
 {
     internal class Selection : IItemSequence, System.Collections.Generic.IEnumerable<IItem>, System.Collections.IEnumerable
     {
-        private TreeBuilder current;
+        private TreeBuilder currentEntry;
         private int startIndex;
         private int endIndex;
-        private EntryRecord style;
-        private bool visible;
+        private EntryRecord destination;
+        private bool cancelled;
         private string label;
 
-        public TreeBuilder Next()
+        public TreeBuilder Current()
         {
-            return current;
+            return currentEntry;
         }
 
-        private void SetCurrent(TreeBuilder value)
+        private void SetCurrentEntry(TreeBuilder value)
         {
-            current = value;
+            currentEntry = value;
         }
 
-        public int Width()
+        public int StartIndex()
         {
             return startIndex;
         }
@@ -29,56 +29,56 @@ namespace App
             startIndex = value;
         }
 
-        public int Height()
+        public int EndIndex()
         {
             return endIndex;
         }
 
-        public void Width(int value)
+        public void EndIndex(int value)
         {
             endIndex = value;
         }
 
-        public EntryRecord Style()
+        public EntryRecord Destination()
         {
-            return style;
+            return destination;
         }
 
-        public void Style(EntryRecord value)
+        public void Destination(EntryRecord value)
         {
-            style = value;
+            destination = value;
         }
 
-        public bool IsVisible()
+        public bool IsCancelled()
         {
-            return visible;
+            return cancelled;
         }
 
-        public void IsVisible(bool value)
+        public void IsCancelled(bool value)
         {
-            visible = value;
+            cancelled = value;
         }
 
         public string Summary()
         {
             // Both bounds are shown one-based (+1), while the count is the inclusive difference of
             // the zero-based bounds.
-            return TextResources.StringTable.Text246() + (Width() + 1).ToString() + TextResources.StringTable.Text247() + (Height() + 1).ToString() + TextResources.StringTable.Text248() + SelectedCount().ToString();
+            return TextResources.StringTable.Text246() + (StartIndex() + 1).ToString() + TextResources.StringTable.Text247() + (EndIndex() + 1).ToString() + TextResources.StringTable.Text248() + SelectedCount().ToString();
         }
 
         public int SelectedCount()
         {
-            // Reset2 sets the end index to -1, so nothing is selected until a first batch has been
+            // Reset sets the end index to -1, so nothing is selected until a first batch has been
             // recorded.
-            if (Height() < 0)
+            if (EndIndex() < 0)
             {
                 return 0;
             }
             // The range is inclusive: start 2 and end 4 give 4 - 2 + 1 = 3 selected entries.
-            return Height() - Width() + 1;
+            return EndIndex() - StartIndex() + 1;
         }
 
-        internal int HistoryCount()
+        internal int MessageCount()
         {
             return lines.Count;
         }
@@ -95,7 +95,7 @@ namespace App
 
         public Selection()
         {
-            Reset2();
+            Reset();
         }
 
         public System.Collections.Generic.IEnumerator<IItem> GetEnumerator()
@@ -103,58 +103,56 @@ namespace App
             return new SelectionEnumerator(this);
         }
 
-        internal void RecordCommand(IChunkBuffer buffer)
+        internal void LoadMessages(IChunkBuffer buffer)
         {
-            // The cursor statistic adds up the number of lines each buffer contributes, so it
+            // The loaded statistic adds up the number of messages each buffer contributes, so it
             // grows across calls until the counters are rebuilt.
-            statistics.Cursor(statistics.Cursor() + lines.AddLines(buffer));
-            // Only the first buffer that brings lines while nothing is selected moves the
+            statistics.Loaded(statistics.Loaded() + lines.AddLines(buffer));
+            // Only the first buffer that brings messages while nothing is selected moves the
             // selection to entry 0. Later buffers leave the current selection alone.
-            if (Next() == null && HistoryCount() > 0)
+            if (Current() == null && MessageCount() > 0)
             {
-                Height(0);
-                string prefix = TextResources.StringTable.Text81();
+                MoveTo(0);
                 // The status text is one-based, so entry 0 is reported as 1.
-                int number = Next().Priority() + 1;
-                MainForm.StatusUpdater.SetBusyText(prefix + number.ToString());
-                // Start and end both become the current entry's priority, which gives a one-entry
+                MainForm.StatusUpdater.SetBusyText(TextResources.StringTable.Text81() + (Current().Index() + 1).ToString());
+                // Start and end both become the current entry's index, which gives a one-entry
                 // selection.
-                Width(number = Next().Priority());
-                StartIndex(number);
+                EndIndex(Current().Index());
+                StartIndex(Current().Index());
             }
         }
 
-        internal void SetEntryIndex(int value)
+        internal void SelectAt(int value)
         {
-            Next().Resize(value);
+            Current().SelectAt(value);
         }
 
-        internal void SetEntryName(string name)
+        internal void SelectByName(string name)
         {
-            Next().SelectByName(name);
+            Current().SelectByName(name);
         }
 
-        internal void SetEntryStart(int value)
+        internal void SelectField(int value)
         {
-            Next().SelectChild(value);
+            Current().SelectField(value);
         }
 
         /// <summary>
         /// These setters take one-based values and pass them on zero-based, hence the -1.
         /// </summary>
-        internal void SetEntryEnd(int value)
+        internal void SelectRepetition(int value)
         {
-            Next().SelectPeer(value - 1);
+            Current().SelectRepetition(value - 1);
         }
 
-        internal void SetEntryCount(int value)
+        internal void SelectComponent(int value)
         {
-            Next().SelectLeaf(value - 1);
+            Current().SelectComponent(value - 1);
         }
 
-        internal void SetEntryDepth(int value)
+        internal void SelectSubcomponent(int value)
         {
-            Next().SelectItem(value - 1);
+            Current().SelectSubcomponent(value - 1);
         }
 
         internal void CopyToClipboard()
@@ -163,13 +161,13 @@ namespace App
             {
                 // The source text is added only when the entry has a code. Otherwise only the
                 // header is copied, and a ready message is shown.
-                if (Next().Code() != null)
+                if (Current().ReplyText() != null)
                 {
-                    System.Windows.Forms.Clipboard.SetText(Next().Header().ToString() + TextResources.StringTable.Text249() + Next().Source().ToString());
+                    System.Windows.Forms.Clipboard.SetText(Current().Message().ToString() + TextResources.StringTable.Text249() + Current().Reply().ToString());
                 }
                 else
                 {
-                    System.Windows.Forms.Clipboard.SetText(Next().Header().ToString());
+                    System.Windows.Forms.Clipboard.SetText(Current().Message().ToString());
                     MainForm.StatusUpdater.SetReadyText(TextResources.StringTable.Text250());
                 }
             }
@@ -180,17 +178,18 @@ namespace App
         }
 
         /// <summary>
-        /// Despite the name, this moves the current entry to the given index and creates a fresh
-        /// entry if none is stored there.
+        /// Moves the current entry to the given index and creates a fresh entry if none is stored
+        /// there.
         /// </summary>
-        public void Height(int index)
+        public void MoveTo(int index)
         {
-            SetCurrent(GetOrCreateEntry(index));
-            // An entry with keys gets its selection pipeline, with an empty list of edit steps.
-            if (current.Footer() == null && current.Keys() != null)
+            SetCurrentEntry(GetOrCreateEntry(index));
+            // An entry with message text gets its selection pipeline, with an empty list of edit
+            // steps.
+            if (currentEntry.Path() == null && currentEntry.MessageText() != null)
             {
-                current.Footer(new Pipeline(current));
-                current.Footer().Steps(new System.Collections.Generic.List<Pipeline.IReversibleStep>());
+                currentEntry.Path(new Pipeline(currentEntry));
+                currentEntry.Path().Steps(new System.Collections.Generic.List<Pipeline.IReversibleStep>());
             }
         }
 
@@ -199,12 +198,12 @@ namespace App
         /// </summary>
         internal void StoreEntry(TreeBuilder entry)
         {
-            entries[entry.Priority()] = entry;
+            entries[entry.Index()] = entry;
         }
 
         /// <summary>
         /// A newly created entry is not added to the dictionary. It is stored only when it is
-        /// passed back through IItemSequence.Next(IItem), so repeated calls for an unstored index
+        /// passed back through IItemSequence.Record(IItem), so repeated calls for an unstored index
         /// return distinct objects.
         /// </summary>
         internal TreeBuilder GetOrCreateEntry(int index)
@@ -217,11 +216,11 @@ namespace App
             else
             {
                 entry = new TreeBuilder();
-                entry.Priority(index);
+                entry.Index(index);
                 entry.Category(Selection.EntryKind.Idle);
-                // A new entry starts as Idle, with its keys taken from the buffered line at the
-                // same index.
-                entry.SetKeys(lines[index]);
+                // A new entry starts as Idle, with its message text taken from the buffered line at
+                // the same index.
+                entry.SetMessageText(lines[index]);
             }
             return entry;
         }
@@ -238,17 +237,14 @@ namespace App
         /// Clears lines, entries and the run statistics and sets the end index and start index to
         /// -1, which makes SelectedCount return 0.
         /// </summary>
-        internal void Reset2()
+        internal void Reset()
         {
             lines.Clear();
             entries.Clear();
             statistics = new RunStatistics();
-            SetCurrent(null);
-            int index;
-            // Width(int) sets the end index, not the start index, so together these two calls set
-            // both bounds to -1.
-            Width(index = -1);
-            StartIndex(index);
+            SetCurrentEntry(null);
+            EndIndex(-1);
+            StartIndex(-1);
         }
 
         public string Label()
@@ -266,19 +262,19 @@ namespace App
             return statistics.ToString();
         }
 
-        IItem IItemSequence.Next()
+        IItem IItemSequence.Current()
         {
-            return Next();
+            return Current();
         }
 
         /// <summary>
-        /// Storing an entry always counts it in the statistics, even when the same priority is
+        /// Storing an entry always counts it in the statistics, even when the same index is
         /// stored again, so resubmitting an entry counts it twice.
         /// </summary>
-        void IItemSequence.Next(IItem item)
+        void IItemSequence.Record(IItem item)
         {
             TreeBuilder entry = item as TreeBuilder;
-            entries[entry.Priority()] = entry;
+            entries[entry.Index()] = entry;
             statistics.Record(entry);
         }
 
@@ -303,8 +299,8 @@ namespace App
                 this.owner = owner;
                 // The bounds are captured once at construction, so later changes to the selection
                 // do not affect an enumeration that is already running.
-                start = this.owner.Width();
-                end = this.owner.Height();
+                start = this.owner.StartIndex();
+                end = this.owner.EndIndex();
                 position = start;
             }
 
@@ -312,7 +308,7 @@ namespace App
             {
                 get
                 {
-                    return owner.Next();
+                    return owner.Current();
                 }
             }
 
@@ -334,7 +330,7 @@ namespace App
                 bool hasNext = position >= 0 && position <= end;
                 if (hasNext)
                 {
-                    owner.Height(position++);
+                    owner.MoveTo(position++);
                 }
                 return hasNext;
             }
@@ -343,7 +339,7 @@ namespace App
             {
                 // Reset restarts from the owner's current start index, which can differ from the
                 // start captured in the constructor.
-                position = owner.Width();
+                position = owner.StartIndex();
             }
         }
 
@@ -362,7 +358,7 @@ namespace App
 
     public class RunStatistics
     {
-        private int cursor;
+        private int loaded;
         private int total;
         private int skipped;
         private int ignored;
@@ -371,19 +367,19 @@ namespace App
         private int blocked;
         private long totalTicks;
 
-        internal int Cursor()
+        internal int Loaded()
         {
-            return cursor;
+            return loaded;
         }
 
-        internal void Cursor(int value)
+        internal void Loaded(int value)
         {
-            cursor = value;
+            loaded = value;
         }
 
         public override string ToString()
         {
-            string text = TextResources.StringTable.Text64() + this.Cursor().ToString() + TextResources.StringTable.Text65() + total.ToString();
+            string text = TextResources.StringTable.Text64() + this.Loaded().ToString() + TextResources.StringTable.Text65() + total.ToString();
             // The average time covers only passed and failed entries, since only those add ticks.
             // Skipped, ignored and blocked entries are counted in the total, but not in the
             // average.
@@ -441,61 +437,61 @@ namespace App
     public class Pipeline
     {
         private ILayout layout;
-        private NamedNode head;
-        private IToken primary;
-        private IToken secondary;
-        private IToken tertiary;
-        private IToken quaternary;
+        private NamedNode segment;
+        private IToken field;
+        private IToken repetition;
+        private IToken component;
+        private IToken subcomponent;
         private System.Collections.Generic.IList<Pipeline.IReversibleStep> steps;
 
-        public NamedNode Head()
+        public NamedNode Segment()
         {
-            return head;
+            return segment;
         }
 
-        public void Head(NamedNode value)
+        public void Segment(NamedNode value)
         {
-            head = value;
+            segment = value;
         }
 
-        public IToken Primary()
+        public IToken Field()
         {
-            return primary;
+            return field;
         }
 
-        public void Primary(IToken value)
+        public void Field(IToken value)
         {
-            primary = value;
+            field = value;
         }
 
-        public IToken Secondary()
+        public IToken Repetition()
         {
-            return secondary;
+            return repetition;
         }
 
-        public void Secondary(IToken value)
+        public void Repetition(IToken value)
         {
-            secondary = value;
+            repetition = value;
         }
 
-        public IToken Tertiary()
+        public IToken Component()
         {
-            return tertiary;
+            return component;
         }
 
-        public void Tertiary(IToken value)
+        public void Component(IToken value)
         {
-            tertiary = value;
+            component = value;
         }
 
-        public IToken Quaternary()
+        public IToken Subcomponent()
         {
-            return quaternary;
+            return subcomponent;
         }
 
-        public void Quaternary(IToken value)
+        public void Subcomponent(IToken value)
         {
-            quaternary = value;
+            subcomponent = value;
         }
 
         /// <summary>
@@ -503,7 +499,7 @@ namespace App
         /// </summary>
         public bool ContainsReference(IToken token)
         {
-            return (object)Head() == (object)token || (object)Primary() == (object)token || (object)Secondary() == (object)token || (object)Tertiary() == (object)token || (object)Quaternary() == (object)token;
+            return (object)Segment() == (object)token || (object)Field() == (object)token || (object)Repetition() == (object)token || (object)Component() == (object)token || (object)Subcomponent() == (object)token;
         }
 
         public Pipeline(ILayout layout)
@@ -513,16 +509,16 @@ namespace App
         }
 
         /// <summary>
-        /// Takes the first row as head and then follows Previous() four times. Every link in that
-        /// chain must be non-null, or a later call throws.
+        /// Takes the first row as segment and then follows FirstMember() four times. Every link in
+        /// that chain must be non-null, or a later call throws.
         /// </summary>
         internal void Initialize()
         {
-            Head(layout.Rows()[0]);
-            Primary(Head().Previous());
-            Secondary(Primary().Previous());
-            Tertiary(Secondary().Previous());
-            Quaternary(Tertiary().Previous());
+            Segment(layout.Rows()[0]);
+            Field(Segment().FirstMember());
+            Repetition(Field().FirstMember());
+            Component(Repetition().FirstMember());
+            Subcomponent(Component().FirstMember());
         }
 
         internal System.Collections.Generic.IList<Pipeline.IReversibleStep> Steps()
@@ -588,9 +584,9 @@ namespace App
 
             internal TextReplaceStep(TreeBuilder target, char[] replacement)
             {
-                // Both arrays are cloned so that later changes to the entry's keys or the caller's
+                // Both arrays are cloned so that later changes to the entry's text or the caller's
                 // array cannot change what Apply or Revert restores.
-                SetOriginal((char[])target.Keys().Clone());
+                SetOriginal((char[])target.MessageText().Clone());
                 SetReplacement((char[])replacement.Clone());
                 Target(target);
                 IsApplied(false);
@@ -598,13 +594,13 @@ namespace App
 
             public override void Apply()
             {
-                Target().SetKeys(Replacement());
+                Target().SetMessageText(Replacement());
                 IsApplied(true);
             }
 
             public override void Revert()
             {
-                Target().SetKeys(Original());
+                Target().SetMessageText(Original());
                 IsApplied(false);
             }
 

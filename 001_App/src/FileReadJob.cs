@@ -6,7 +6,7 @@ using System.Threading;
 namespace App
 {	
 	/// <summary>
-	/// Reads files on a background thread and feeds them to a splitter; callers poll Position,
+	/// Reads files on a background thread and feeds them to a splitter; callers poll Progress,
 	/// IsEmpty and GetChunks.
 	/// </summary>
 	public class FileReadJob : IChunkBuffer
@@ -24,17 +24,17 @@ namespace App
 			files = paths;
 		}
 
-		public int Position()
+		public int Progress()
 		{
 			return progress;
 		}
 
-		public int Capacity()
+		public int MessageTotal()
 		{
 			return splitter.MessageTotal();
 		}
 
-		public void Flush()
+		public void Start()
 		{
 			new Thread(ReadAll).Start();
 		}

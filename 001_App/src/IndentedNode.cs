@@ -8,7 +8,7 @@ namespace App
     /// </summary>
     public class IndentedNode : TreeNode, ITextBlock
     {
-        private int size = 1;
+        private int occurrence = 1;
 
         public IndentedNode(string text) : base(text, null)
         {
@@ -30,19 +30,19 @@ namespace App
             return base.GetChildAt(1).Label();
         }
 
-        public int Size()
+        public int Occurrence()
         {
-            return size;
+            return occurrence;
         }
 
-        public void Size(int value)
+        public void Occurrence(int value)
         {
-            size = value;
+            occurrence = value;
         }
 
         public string Path()
         {
-            return Title() + TextResources.StringTable.Text218() + Size().ToString() + TextResources.StringTable.Text219();
+            return Title() + TextResources.StringTable.Text218() + Occurrence().ToString() + TextResources.StringTable.Text219();
         }
 
         /// <summary>

@@ -5,51 +5,51 @@ namespace App
 {
   internal interface IItemSequence : IEnumerable<IItem>
   {
-    int Width();
-    void Width(int value);
-    int Height();
-    void Height(int value);
-    IItem Next();
-    void Next(IItem value);
-    EntryRecord Style();
-    void Style(EntryRecord value);
-    bool IsVisible();
-    void IsVisible(bool value);
+    int StartIndex();
+    void EndIndex(int value);
+    int EndIndex();
+    void MoveTo(int value);
+    IItem Current();
+    void Record(IItem value);
+    EntryRecord Destination();
+    void Destination(EntryRecord value);
+    bool IsCancelled();
+    void IsCancelled(bool value);
   }
   internal interface IItem
   {
     Selection.EntryKind Category();
     void Category(Selection.EntryKind value);
-    RecordTree Header();
-    RecordTree Source();
-    int Priority();
-    void Priority(int value);
-    char[] Code();
-    void Code(char[] value);
+    RecordTree Message();
+    RecordTree Reply();
+    int Index();
+    void Index(int value);
+    char[] ReplyText();
+    void ReplyText(char[] value);
     TimeSpan Duration();
     void Duration(TimeSpan value);
   }
   public interface ILayout
   {
-    RecordTree Header();
-    Pipeline Footer();
-    void Footer(Pipeline value);
+    RecordTree Message();
+    Pipeline Path();
+    void Path(Pipeline value);
     IList<NamedNode> Rows();
-    void Resize(int value);
+    void SelectAt(int value);
   }
   public interface IChunkBuffer
   {
-    int Capacity();
-    int Position();
+    int MessageTotal();
+    int Progress();
     bool IsEmpty();
     IList<char[]> GetChunks();
-    void Flush();
+    void Start();
   }
   internal interface ITextBlock
   {
     string Title();
-    int Size();
-    void Size(int value);
+    int Occurrence();
+    void Occurrence(int value);
     IList<IndentedNode> Items();
   }
   public delegate void LogHandler(string value);
@@ -70,19 +70,19 @@ namespace App
   }
   public interface IToken
   {
-    char Marker();
-    INode Context();
-    string Prefix();
-    int Index();
-    void Index(int value);
-    string Suffix();
-    void Suffix(string value);
-    int Total();
+    char Separator();
+    INode Node();
+    string Text();
+    int Offset();
+    void Offset(int value);
+    string Number();
+    void Number(string value);
+    int Length();
     IList<IToken> Members();
     void Members(IList<IToken> value);
-    IToken Previous();
-    IToken Root();
-    void Root(IToken value);
+    IToken FirstMember();
+    IToken Parent();
+    void Parent(IToken value);
   }
   /// <summary>
   /// No member has the value 0, so default(SizeUnit), such as an unset field, holds a value that

@@ -177,15 +177,15 @@ namespace App
         public void Render(UiFlags flags)
         {
             rendering = true;
-            TreeBuilder entry = selection.Next();
+            TreeBuilder entry = selection.Current();
             if ((flags & UiFlags.List) != 0)
             {
                 lvMessages.BeginUpdate();
-                while (lvMessages.Items.Count > selection.HistoryCount())
+                while (lvMessages.Items.Count > selection.MessageCount())
                 {
                     lvMessages.Items.RemoveAt(lvMessages.Items.Count - 1);
                 }
-                while (lvMessages.Items.Count < selection.HistoryCount())
+                while (lvMessages.Items.Count < selection.MessageCount())
                 {
                     lvMessages.Items.Add(new ListViewItem(new string[] { (lvMessages.Items.Count + 1).ToString(), "", "" }));
                 }
@@ -194,23 +194,23 @@ namespace App
                     TreeBuilder item = selection.GetOrCreateEntry(i);
                     lvMessages.Items[i].SubItems[1].Text = item.Category().ToString();
                     lvMessages.Items[i].SubItems[2].Text = item.Duration() == TimeSpan.Zero ? "" : item.Duration().TotalMilliseconds.ToString("0");
-                    lvMessages.Items[i].Selected = entry != null && i == entry.Priority();
+                    lvMessages.Items[i].Selected = entry != null && i == entry.Index();
                 }
                 lvMessages.EndUpdate();
             }
-            if ((flags & UiFlags.Message) != 0 && (entry != shownEntry || entry == null || entry.Keys() != shownKeys || entry.Code() != shownCode))
+            if ((flags & UiFlags.Message) != 0 && (entry != shownEntry || entry == null || entry.MessageText() != shownKeys || entry.ReplyText() != shownCode))
             {
                 shownEntry = entry;
-                shownKeys = entry == null ? null : entry.Keys();
-                shownCode = entry == null ? null : entry.Code();
+                shownKeys = entry == null ? null : entry.MessageText();
+                shownCode = entry == null ? null : entry.ReplyText();
                 // A view holds one character per segment end, as the element offsets count it.
-                rtbMessage.Text = entry == null ? "" : entry.Header().BuildText().Replace('\r', '\n');
-                rtbReply.Text = shownCode == null ? "" : entry.Source().BuildText().Replace('\r', '\n');
+                rtbMessage.Text = entry == null ? "" : entry.Message().BuildText().Replace('\r', '\n');
+                rtbReply.Text = shownCode == null ? "" : entry.Reply().BuildText().Replace('\r', '\n');
                 navigator = null;
                 if (shownCode != null)
                 {
-                    navigator = new ItemNavigator(entry.Source());
-                    navigator.Footer(new Pipeline(navigator));
+                    navigator = new ItemNavigator(entry.Reply());
+                    navigator.Path(new Pipeline(navigator));
                 }
                 cbSegment.Items.Clear();
                 if (entry != null)
@@ -226,12 +226,12 @@ namespace App
             {
                 tsSummary.Text = selection.Summary();
                 tsStatistics.Text = selection.GetStatisticsText();
-                nudFrom.Value = selection.Width() + 1;
-                nudTo.Value = selection.Height() + 1;
+                nudFrom.Value = selection.StartIndex() + 1;
+                nudTo.Value = selection.EndIndex() + 1;
                 tsSend.Enabled = lvMessages.Enabled = messageSender == null;
                 tsStop.Enabled = messageSender != null;
                 tsApply.Enabled = tsCopy.Enabled = rtbMessage.Enabled = cbSegment.Enabled = nudField.Enabled = nudRepeat.Enabled = nudComponent.Enabled = nudSubcomponent.Enabled = entry != null;
-                tsUndo.Enabled = entry != null && entry.Footer() != null && entry.Footer().Steps().Count > 0;
+                tsUndo.Enabled = entry != null && entry.Path() != null && entry.Path().Steps().Count > 0;
             }
             rendering = false;
         }
@@ -242,29 +242,29 @@ namespace App
         /// </summary>
         private void ShowPath(Pipeline path)
         {
-            if (path.Head() == null)
+            if (path.Segment() == null)
             {
                 lblPath.Text = "";
                 return;
             }
-            string text = path.Head().Entry().Path();
-            IToken last = path.Head();
-            foreach (IToken token in new IToken[] { path.Primary(), path.Secondary(), path.Tertiary(), path.Quaternary() })
+            string text = path.Segment().Entry().Path();
+            IToken last = path.Segment();
+            foreach (IToken token in new IToken[] { path.Field(), path.Repetition(), path.Component(), path.Subcomponent() })
             {
                 if (token == null)
                 {
                     break;
                 }
-                text = text + StringTable.Text79() + token.Suffix();
+                text = text + StringTable.Text79() + token.Number();
                 last = token;
             }
-            lblPath.Text = text + StringTable.Text80() + last.Prefix();
+            lblPath.Text = text + StringTable.Text80() + last.Text();
         }
 
         private void StartRead(IChunkBuffer job)
         {
             readJob = job;
-            readJob.Flush();
+            readJob.Start();
             tmrPoll.Start();
         }
 
@@ -291,7 +291,7 @@ namespace App
             if (readJob != null)
             {
                 bool done = readJob.IsEmpty();
-                selection.RecordCommand(readJob);
+                selection.LoadMessages(readJob);
                 if (done)
                 {
                     readJob = null;
@@ -324,7 +324,7 @@ namespace App
 
         private void tsClear_Click(object sender, EventArgs e)
         {
-            selection.Reset2();
+            selection.Reset();
             selection.NotifyListeners(UiFlags.All);
         }
 
@@ -339,8 +339,8 @@ namespace App
             cbDestination.Items.Clear();
             cbDestination.Items.AddRange(SaveDestinations(destination, known).ToArray());
             cbDestination.SelectedIndex = 0;
-            selection.Style(destination);
-            selection.IsVisible(false);
+            selection.Destination(destination);
+            selection.IsCancelled(false);
             messageSender = new MessageSender(selection);
             messageSender.AddHandler(new Notifier.MessageHandler(StatusUpdater.SetReadyText));
             new Thread(messageSender.Run).Start();
@@ -350,7 +350,7 @@ namespace App
 
         private void tsStop_Click(object sender, EventArgs e)
         {
-            selection.IsVisible(true);
+            selection.IsCancelled(true);
         }
 
         /// <summary>
@@ -359,20 +359,20 @@ namespace App
         /// </summary>
         private void tsApply_Click(object sender, EventArgs e)
         {
-            TreeBuilder entry = selection.Next();
-            entry.Footer().AddStep(new Pipeline.TextReplaceStep(entry, rtbMessage.Text.Replace('\n', '\r').ToCharArray()));
-            entry.Footer().Initialize();
+            TreeBuilder entry = selection.Current();
+            entry.Path().AddStep(new Pipeline.TextReplaceStep(entry, rtbMessage.Text.Replace('\n', '\r').ToCharArray()));
+            entry.Path().Initialize();
             selection.StoreEntry(entry);
             selection.NotifyListeners(UiFlags.All);
         }
 
         private void tsUndo_Click(object sender, EventArgs e)
         {
-            TreeBuilder entry = selection.Next();
-            IList<Pipeline.IReversibleStep> steps = entry.Footer().Steps();
+            TreeBuilder entry = selection.Current();
+            IList<Pipeline.IReversibleStep> steps = entry.Path().Steps();
             steps[steps.Count - 1].Revert();
             steps.RemoveAt(steps.Count - 1);
-            entry.Footer().Initialize();
+            entry.Path().Initialize();
             selection.NotifyListeners(UiFlags.All);
         }
 
@@ -407,7 +407,7 @@ namespace App
             {
                 return;
             }
-            selection.Height(lvMessages.SelectedIndices[0]);
+            selection.MoveTo(lvMessages.SelectedIndices[0]);
             selection.NotifyListeners(UiFlags.Message | UiFlags.Status);
         }
 
@@ -424,8 +424,7 @@ namespace App
         {
             if (!rendering)
             {
-                // Width(int) sets the end of the range.
-                selection.Width((int)nudTo.Value - 1);
+                selection.EndIndex((int)nudTo.Value - 1);
                 selection.NotifyListeners(UiFlags.Status);
             }
         }
@@ -434,8 +433,8 @@ namespace App
         {
             if (!rendering)
             {
-                selection.SetEntryIndex(rtbMessage.SelectionStart);
-                ShowPath(selection.Next().Footer());
+                selection.SelectAt(rtbMessage.SelectionStart);
+                ShowPath(selection.Current().Path());
             }
         }
 
@@ -443,8 +442,8 @@ namespace App
         {
             if (!rendering && navigator != null)
             {
-                navigator.Resize(rtbReply.SelectionStart);
-                ShowPath(navigator.Footer());
+                navigator.SelectAt(rtbReply.SelectionStart);
+                ShowPath(navigator.Path());
             }
         }
 
@@ -452,39 +451,39 @@ namespace App
         {
             if (!rendering)
             {
-                selection.SetEntryName(cbSegment.Text);
-                ShowPath(selection.Next().Footer());
+                selection.SelectByName(cbSegment.Text);
+                ShowPath(selection.Current().Path());
             }
         }
 
         private void nudField_ValueChanged(object sender, EventArgs e)
         {
-            selection.SetEntryStart((int)nudField.Value);
-            ShowPath(selection.Next().Footer());
+            selection.SelectField((int)nudField.Value);
+            ShowPath(selection.Current().Path());
         }
 
         private void nudRepeat_ValueChanged(object sender, EventArgs e)
         {
-            selection.SetEntryEnd((int)nudRepeat.Value);
-            ShowPath(selection.Next().Footer());
+            selection.SelectRepetition((int)nudRepeat.Value);
+            ShowPath(selection.Current().Path());
         }
 
         private void nudComponent_ValueChanged(object sender, EventArgs e)
         {
-            selection.SetEntryCount((int)nudComponent.Value);
-            ShowPath(selection.Next().Footer());
+            selection.SelectComponent((int)nudComponent.Value);
+            ShowPath(selection.Current().Path());
         }
 
         private void nudSubcomponent_ValueChanged(object sender, EventArgs e)
         {
-            selection.SetEntryDepth((int)nudSubcomponent.Value);
-            ShowPath(selection.Next().Footer());
+            selection.SelectSubcomponent((int)nudSubcomponent.Value);
+            ShowPath(selection.Current().Path());
         }
 
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             // A run still waiting for a reply ends at its next check.
-            selection.IsVisible(true);
+            selection.IsCancelled(true);
         }
 
         protected override void Dispose(bool disposing)

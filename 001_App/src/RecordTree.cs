@@ -122,15 +122,15 @@ namespace App
 			ITextBlock previous;
 			if (lastByTitle.TryGetValue(block.Title(), out previous))
 			{
-				block.Size(previous.Size() + 1);
+				block.Occurrence(previous.Occurrence() + 1);
 				lastByTitle[block.Title()] = block;
 			}
 			else
 			{
-				block.Size(1);
+				block.Occurrence(1);
 				lastByTitle.Add(block.Title(), block);
 			}
-			entries.Add(new KeyValuePair<string, ITextBlock>(this.KeyFor(block.Title(), block.Size()), block));
+			entries.Add(new KeyValuePair<string, ITextBlock>(this.KeyFor(block.Title(), block.Occurrence()), block));
 		}
 
 		private void Add(IndentedNode node)

@@ -12,24 +12,24 @@ namespace App
 		protected INode source;
 
 
-		public INode Context()
+		public INode Node()
 		{
 			return source;
 		}
 
 		private IList<IToken> members;
 
-		private IToken root;
+		private IToken parent;
 
-		private int index = 0;
+		private int offset = 0;
 
-		private string suffix;
+		private string number;
 
 		public SegmentNode(INode node, int position, string label)
 		{
 			source = node;
-			this.Index(position);
-			this.Suffix(label);
+			this.Offset(position);
+			this.Number(label);
 			this.Members(new List<IToken>());
 			if (node.Children() != null && node.Children().Count > 0)
 			{
@@ -43,39 +43,39 @@ namespace App
 				}
 				foreach (INode child in node.Children())
 				{
-					SegmentNode childNode = new SegmentNode(child, Index() + offset, (number).ToString() ?? TextResources.StringTable.Text3());
-					childNode.Root(this);
+					SegmentNode childNode = new SegmentNode(child, Offset() + offset, (number).ToString() ?? TextResources.StringTable.Text3());
+					childNode.Parent(this);
 					this.Members().Add(childNode);
 					// The header's first children are adjacent and have no separator between them,
 					// so no extra character is added for them.
 					if (node is HeaderLine && number < 2)
 					{
-						offset += childNode.Total();
+						offset += childNode.Length();
 					}
 					else
 					{
 						// The extra 1 accounts for the separator after each child; for example,
 						// children of length 3 and 2 start at offsets 0 and 4.
-						offset += childNode.Total() + 1;
+						offset += childNode.Length() + 1;
 					}
 					number++;
 				}
 			}
 		}
 
-		public string Prefix()
+		public string Text()
 		{
-			return this.Context().Label();
+			return this.Node().Label();
 		}
 
 		public override string ToString()
 		{
-			return Prefix();
+			return Text();
 		}
 
-		public char Marker()
+		public char Separator()
 		{
-			return RecordTree.SeparatorFor(this.Context());
+			return RecordTree.SeparatorFor(this.Node());
 		}
 
 		public static SegmentNode EmptyRoot = new SegmentNode(TreeNode.Empty, 0, TextResources.StringTable.Text3());
@@ -90,45 +90,45 @@ namespace App
 			members = value;
 		}
 
-		public IToken Root()
+		public IToken Parent()
 		{
-			return root;
+			return parent;
 		}
 
-		public void Root(IToken value)
+		public void Parent(IToken value)
 		{
-			root = value;
+			parent = value;
 		}
 
-		public int Index()
+		public int Offset()
 		{
-			return index;
+			return offset;
 		}
 
-		public void Index(int value)
+		public void Offset(int value)
 		{
-			index = value;
+			offset = value;
 		}
 
-		public string Suffix()
+		public string Number()
 		{
-			return suffix;
+			return number;
 		}
 
-		public void Suffix(string value)
+		public void Number(string value)
 		{
-			suffix = value;
+			number = value;
 		}
 
-		public int Total()
+		public int Length()
 		{
-			return this.Context().Label().Length;
+			return this.Node().Label().Length;
 		}
 
 		/// <summary>
 		/// Returns the first child, not a sibling, and null when there are no children.
 		/// </summary>
-		public IToken Previous()
+		public IToken FirstMember()
 		{
 			if (this.Members() != null && this.Members().Count > 0)
 			{

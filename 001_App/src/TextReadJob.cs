@@ -19,17 +19,17 @@ namespace App
 			this.text = text;
 		}
 
-		public int Position()
+		public int Progress()
 		{
 			return progress;
 		}
 
-		public int Capacity()
+		public int MessageTotal()
 		{
 			return splitter.MessageTotal();
 		}
 
-		public void Flush()
+		public void Start()
 		{
 			new Thread(ReadAll).Start();
 		}

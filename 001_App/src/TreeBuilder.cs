@@ -1,67 +1,67 @@
 namespace App
 {
 	/// <summary>
-	/// Holds a message's text and keys and maps cursor positions and numeric choices to the
+	/// Holds a message's text and its reply and maps cursor positions and numeric choices to the
 	/// selection pipeline.
 	/// </summary>
 	internal class TreeBuilder : ILayout, IItem
 	{
-		private int priority;
-		private char[] keys;
-		private char[] code;
+		private int index;
+		private char[] messageText;
+		private char[] replyText;
 		private Selection.EntryKind category;
 
 		private Pipeline pipeline;
 
 		private System.TimeSpan duration;
 
-		public int Priority()
+		public int Index()
 		{
-			return priority;
+			return index;
 		}
 
-		public void Priority(int value)
+		public void Index(int value)
 		{
-			priority = value;
+			index = value;
 		}
 
-		public char[] Keys()
+		public char[] MessageText()
 		{
-			return keys;
+			return messageText;
 		}
 
-		public void SetKeys(char[] value)
+		public void SetMessageText(char[] value)
 		{
-			keys = value;
+			messageText = value;
 		}
 
-		public char[] Code()
+		public char[] ReplyText()
 		{
-			return code;
+			return replyText;
 		}
 
-		public void Code(char[] value)
+		public void ReplyText(char[] value)
 		{
-			code = value;
+			replyText = value;
 		}
 
 		/// <summary>
 		/// Each call parses a new tree, so the result is not cached.
 		/// </summary>
-		public RecordTree Source()
+		public RecordTree Reply()
 		{
-			if (this.Code() != null)
+			if (this.ReplyText() != null)
 			{
-				return new RecordTree(this.Code());
+				return new RecordTree(this.ReplyText());
 			}
 			return null;
 		}
 
-		public RecordTree Header()
+		public RecordTree Message()
 		{
-			if (this.Keys() != null)
+			if (this.MessageText() != null)
 			{
-				return new RecordTree(this.Keys());
+				return new RecordTree(this.MessageText());
 			}
 			return null;
 		}
@@ -76,12 +76,12 @@ namespace App
 			category = value;
 		}
 
-		public Pipeline Footer()
+		public Pipeline Path()
 		{
 			return pipeline;
 		}
 
-		public void Footer(Pipeline value)
+		public void Path(Pipeline value)
 		{
 			pipeline = value;
 		}
@@ -94,7 +94,7 @@ namespace App
 		{
 			System.Collections.Generic.List<NamedNode> rows = new System.Collections.Generic.List<NamedNode>();
 			int offset = 0;
-			foreach (IndentedNode entry in this.Header().CollectEntries())
+			foreach (IndentedNode entry in this.Message().CollectEntries())
 			{
 				NamedNode row = new NamedNode(entry, offset);
 				rows.Add(row);
@@ -107,42 +107,42 @@ namespace App
 		/// Walks the levels from segment down to subcomponent and stops at the first element that
 		/// contains the position; deeper levels are reset to null as each level is matched.
 		/// </summary>
-		public void Resize(int position)
+		public void SelectAt(int position)
 		{
 			TreeBuilder builder = this; 
-			Pipeline selection = builder.Footer();
-			selection.Head(null);
+			Pipeline selection = builder.Path();
+			selection.Segment(null);
 			foreach (NamedNode row in builder.Rows())
 			{
 				// Bounds are inclusive at both ends, so a position on the separator after an
 				// element still selects that element.
-				if (position >= row.Index() && position <= row.Index() + row.Total())
+				if (position >= row.Offset() && position <= row.Offset() + row.Length())
 				{
-					selection.Head(row);
-					selection.Primary(null);
+					selection.Segment(row);
+					selection.Field(null);
 					foreach (SegmentNode field in row.Members())
 					{
-						if (position >= field.Index() && position <= field.Index() + field.Total())
+						if (position >= field.Offset() && position <= field.Offset() + field.Length())
 						{
-							selection.Primary(field);
-							selection.Secondary(null);
+							selection.Field(field);
+							selection.Repetition(null);
 							foreach (SegmentNode repeat in field.Members())
 							{
-								if (position >= repeat.Index() && position <= repeat.Index() + repeat.Total())
+								if (position >= repeat.Offset() && position <= repeat.Offset() + repeat.Length())
 								{
-									selection.Secondary(repeat);
-									selection.Tertiary(null);
+									selection.Repetition(repeat);
+									selection.Component(null);
 									foreach (SegmentNode component in repeat.Members())
 									{
-										if (position >= component.Index() && position <= component.Index() + component.Total())
+										if (position >= component.Offset() && position <= component.Offset() + component.Length())
 										{
-											selection.Tertiary(component);
-											selection.Quaternary(null);
+											selection.Component(component);
+											selection.Subcomponent(null);
 											foreach (SegmentNode subcomponent in component.Members())
 											{
-												if (position >= subcomponent.Index() && position <= subcomponent.Index() + subcomponent.Total())
+												if (position >= subcomponent.Offset() && position <= subcomponent.Offset() + subcomponent.Length())
 												{
-													selection.Quaternary(subcomponent);
+													selection.Subcomponent(subcomponent);
 													return;
 												}
 											}
@@ -165,82 +165,82 @@ namespace App
 			{
 				if (row.Entry().Path().Equals(name))
 				{
-					this.Footer().Head(row);
+					this.Path().Segment(row);
 					// Follows first children down through the levels; an element without children
-					// makes Previous return null and the next call throws.
-					this.Footer().Primary(row.Previous());
-					this.Footer().Secondary(row.Previous().Previous());
-					this.Footer().Tertiary(row.Previous().Previous().Previous());
-					this.Footer().Quaternary(row.Previous().Previous().Previous().Previous());
+					// makes FirstMember return null and the next call throws.
+					this.Path().Field(row.FirstMember());
+					this.Path().Repetition(row.FirstMember().FirstMember());
+					this.Path().Component(row.FirstMember().FirstMember().FirstMember());
+					this.Path().Subcomponent(row.FirstMember().FirstMember().FirstMember().FirstMember());
 					return;
 				}
 			}
 		}
-		internal void SelectChild(int number)
+		internal void SelectField(int number)
 		{
-			if (this.Footer().Head() == null)
+			if (this.Path().Segment() == null)
 			{
 				return;
 			}
 			int index = 0;
-			foreach (SegmentNode child in this.Footer().Head().Members())
+			foreach (SegmentNode child in this.Path().Segment().Members())
 			{
 				// Every child is checked but only the one whose index matches is selected; an
 				// index out of range changes nothing.
 				if (number == index++)
 				{
-					this.Footer().Primary(child);
-					this.Footer().Secondary(child.Previous());
-					this.Footer().Tertiary(child.Previous().Previous());
-					this.Footer().Quaternary(child.Previous().Previous().Previous());
+					this.Path().Field(child);
+					this.Path().Repetition(child.FirstMember());
+					this.Path().Component(child.FirstMember().FirstMember());
+					this.Path().Subcomponent(child.FirstMember().FirstMember().FirstMember());
 				}
 			}
 		}
-		internal void SelectPeer(int number)
+		internal void SelectRepetition(int number)
 		{
-			if (this.Footer().Primary() == null)
+			if (this.Path().Field() == null)
 			{
 				return;
 			}
 			int index = 0;
-			foreach (SegmentNode child in this.Footer().Primary().Members())
+			foreach (SegmentNode child in this.Path().Field().Members())
 			{
 				if (number == index++)
 				{
-					this.Footer().Secondary(child);
-					this.Footer().Tertiary(child.Previous());
-					this.Footer().Quaternary(child.Previous().Previous());
+					this.Path().Repetition(child);
+					this.Path().Component(child.FirstMember());
+					this.Path().Subcomponent(child.FirstMember().FirstMember());
 				}
 			}
 		}
-		internal void SelectLeaf(int number)
+		internal void SelectComponent(int number)
 		{
-			if (this.Footer().Secondary() == null)
+			if (this.Path().Repetition() == null)
 			{
 				return;
 			}
 			int index = 0;
-			foreach (SegmentNode child in this.Footer().Secondary().Members())
+			foreach (SegmentNode child in this.Path().Repetition().Members())
 			{
 				if (number == index++)
 				{
-					this.Footer().Tertiary(child);
-					this.Footer().Quaternary(child.Previous());
+					this.Path().Component(child);
+					this.Path().Subcomponent(child.FirstMember());
 				}
 			}
 		}
-		internal void SelectItem(int number)
+		internal void SelectSubcomponent(int number)
 		{
-			if (this.Footer().Tertiary() == null)
+			if (this.Path().Component() == null)
 			{
 				return;
 			}
 			int index = 0;
-			foreach (SegmentNode child in this.Footer().Tertiary().Members())
+			foreach (SegmentNode child in this.Path().Component().Members())
 			{
 				if (number == index++)
 				{
-					this.Footer().Quaternary(child);
+					this.Path().Subcomponent(child);
 				}
 			}
 		}
@@ -253,11 +253,11 @@ namespace App
 			duration = value;
 		}
 		/// <summary>
-		/// Clears the message text and category but keeps the keys, priority and duration.
+		/// Clears the reply text and category but keeps the message text, index and duration.
 		/// </summary>
 		internal void Reset()
 		{
-			this.Code(null);
+			this.ReplyText(null);
 			this.Category(Selection.EntryKind.Idle);
 		}
 	}

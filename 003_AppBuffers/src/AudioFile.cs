@@ -138,7 +138,7 @@ namespace App.Buffers
             List<char[]> list = new List<char[]>();
             this.SetResults(list);
             FileReadJob job = new FileReadJob(new string[] { this.File().FullName });
-            job.Flush();
+            job.Start();
             while (!job.IsEmpty())
             {
                 list.AddRange(job.GetChunks());

@@ -29,12 +29,12 @@ namespace App.Buffers
                 if (tree == null)
                 {
                     tree = new ItemNavigator(new RecordTree(src));
-                    tree.Footer(new Pipeline(tree));
+                    tree.Path(new Pipeline(tree));
                 }
                 Pipeline path = FindMatch(tree, offsets.GetItem(i));
-                if (path != null && path.Head().Name() == filter.GetCode()
-                    && path.Head().Members().IndexOf(path.Primary()) == filter.GetLevel()
-                    && path.Secondary().Members().IndexOf(path.Tertiary()) + 1 == component)
+                if (path != null && path.Segment().Name() == filter.GetCode()
+                    && path.Segment().Members().IndexOf(path.Field()) == filter.GetLevel()
+                    && path.Repetition().Members().IndexOf(path.Component()) + 1 == component)
                 {
                     return true;
                 }

@@ -76,8 +76,8 @@ namespace App.Buffers
         /// </summary>
         private Pipeline FindMatch(ItemNavigator target, int patternIndex)
         {
-            target.Resize(patternIndex);
-            return target.Footer().Head() != null ? target.Footer() : null;
+            target.SelectAt(patternIndex);
+            return target.Path().Segment() != null ? target.Path() : null;
         }
 
     }

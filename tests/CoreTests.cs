@@ -156,7 +156,7 @@ namespace Tests
         {
             EntryRecord record = new EntryRecord(new EntryRecord("Lab", "localhost", 2575, true, 30, false).Serialize());
             Assert.Equal(new object[] { "Lab", "localhost", 2575, true, 30, false },
-                new object[] { record.Title(), record.Location(), record.Line(), record.Enabled(), record.Level(), record.Selected() });
+                new object[] { record.Title(), record.Host(), record.Port(), record.WaitForAck(), record.Timeout(), record.StopOnFailure() });
         }
     }
 }

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using App;
 using AppUi;
 using Xunit;
-using Encodings = A.Encodings;
+using Encodings = App.Shared.Encodings;
 using MainForm = AppUi.MainForm;
 
 // RecordTree keeps its separators in one static array, so parses must not run side by side.
@@ -43,7 +43,7 @@ namespace Tests
 
         private static string ControlId(byte[] ack)
         {
-            string text = Encodings.A().GetString(ack, 1, ack.Length - 3);
+            string text = Encodings.Hl7().GetString(ack, 1, ack.Length - 3);
             return new RecordTree(text.ToCharArray()).FindEntry("MSA", 1).GetChildAt(2).Label();
         }
 
@@ -96,7 +96,7 @@ namespace Tests
                     Assert.True(ControlId(ReadAck(stream)) == "LIS0001");
                     Assert.True(ControlId(ReadAck(stream)) == "LIS0002");
                     // The window must outlive the connection: its close is shown in the status bar.
-                    A.Logger.A().Shown += text => closed.Set();
+                    App.Shared.Logger.Instance().Shown += text => closed.Set();
                 }
                 Assert.True(closed.WaitOne(10000));
                 MessageBuffer model = presenter.GetModel();
@@ -170,7 +170,7 @@ namespace Tests
             buffer.Append(new List<char[]> { "MSH|A\rPID|1".ToCharArray(), "MSH|B\r".ToCharArray() });
             MemoryStream stream = new MemoryStream();
             buffer.WriteTo(stream);
-            Assert.Equal("\vMSH|A\rPID|1\u001c\r\vMSH|B\r\u001c\r", Encodings.A().GetString(stream.ToArray()));
+            Assert.Equal("\vMSH|A\rPID|1\u001c\r\vMSH|B\r\u001c\r", Encodings.Hl7().GetString(stream.ToArray()));
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace App.Buffers
         {
             PowerOfTwoValue curBars = (PowerOfTwoValue)SendMessage(control.Handle, 0x1000 + 55, 0, 0);
 
-            curBars |= PowerOfTwoValue.Bit16 | PowerOfTwoValue.Bit15;
+            curBars |= PowerOfTwoValue.DoubleBuffer | PowerOfTwoValue.BorderSelect;
             SendMessage(control.Handle, 0x1000 + 54, 0, (Int32)curBars);
         }
 
@@ -46,8 +46,8 @@ namespace App.Buffers
             // Subtracting the masked bit clears it only when it is set. Subtracting the bit itself
             // when absent would borrow from other bits; with 0b0101 and bit 0b0010, the mask is 0,
             // so nothing changes.
-            curBars -= (curBars & PowerOfTwoValue.Bit16);
-            curBars -= (curBars & PowerOfTwoValue.Bit15);
+            curBars -= (curBars & PowerOfTwoValue.DoubleBuffer);
+            curBars -= (curBars & PowerOfTwoValue.BorderSelect);
             SendMessage(control.Handle, 0x1000 + 54, 0, (Int32)curBars);
         }
 
@@ -59,7 +59,7 @@ namespace App.Buffers
     [Flags]
     public enum PowerOfTwoValue
     {
-        Bit15 = 0x8000,
-        Bit16 = 0x10000,
+        BorderSelect = 0x8000,
+        DoubleBuffer = 0x10000,
     }
 }

@@ -9,15 +9,15 @@ namespace App
 		private const char FieldSeparator = '\t';
 
 		private string title;
-		private string location;
-		private int line;
-		private bool enabled;
-		private bool selected;
-		private int level;
+		private string host;
+		private int port;
+		private bool waitForAck;
+		private bool stopOnFailure;
+		private int timeout;
 
-		public EntryRecord(string title, string location, int line, bool enabled, int level, bool selected)
+		public EntryRecord(string title, string host, int port, bool waitForAck, int timeout, bool stopOnFailure)
 		{
-			this.Assign(title, location, line, enabled, level, selected);
+			this.Assign(title, host, port, waitForAck, timeout, stopOnFailure);
 		}
 
 		public EntryRecord(string serialized) {
@@ -37,54 +37,54 @@ namespace App
 			title = value;
 		}
 
-		public string Location()
+		public string Host()
 		{
-			return location;
+			return host;
 		}
 
-		private void SetLocation(string value)
+		private void SetHost(string value)
 		{
-			location = value;
+			host = value;
 		}
 
-		public int Line()
+		public int Port()
 		{
-			return line;
+			return port;
 		}
 
-		private void SetLine(int value)
+		private void SetPort(int value)
 		{
-			line = value;
+			port = value;
 		}
 
-		public bool Enabled()
+		public bool WaitForAck()
 		{
-			return enabled;
+			return waitForAck;
 		}
 
-		public void SetEnabled(bool value)
+		public void SetWaitForAck(bool value)
 		{
-			enabled = value;
+			waitForAck = value;
 		}
 
-		public bool Selected()
+		public bool StopOnFailure()
 		{
-			return selected;
+			return stopOnFailure;
 		}
 
-		public void SetSelected(bool value)
+		public void SetStopOnFailure(bool value)
 		{
-			selected = value;
+			stopOnFailure = value;
 		}
 
-		public int Level()
+		public int Timeout()
 		{
-			return level;
+			return timeout;
 		}
 
-		public void SetLevel(int value)
+		public void SetTimeout(int value)
 		{
-			level = value;
+			timeout = value;
 		}
 
 		public override string ToString()
@@ -94,23 +94,23 @@ namespace App
 
 		public string Serialize() {
 			return this.Title() + TextResources.StringTable.Text224() 
-				+ this.Location() + TextResources.StringTable.Text224() 
-				+ Line().ToString() + TextResources.StringTable.Text224() 
-				+ (Enabled() ? TextResources.StringTable.Text223() : TextResources.StringTable.Text225()) + TextResources.StringTable.Text224()
-				+ Level().ToString() + TextResources.StringTable.Text224()
-				+ (Selected() ? TextResources.StringTable.Text223() : TextResources.StringTable.Text225()); 
+				+ this.Host() + TextResources.StringTable.Text224() 
+				+ Port().ToString() + TextResources.StringTable.Text224() 
+				+ (WaitForAck() ? TextResources.StringTable.Text223() : TextResources.StringTable.Text225()) + TextResources.StringTable.Text224()
+				+ Timeout().ToString() + TextResources.StringTable.Text224()
+				+ (StopOnFailure() ? TextResources.StringTable.Text223() : TextResources.StringTable.Text225()); 
 		}
 
-		private void Assign(string newTitle, string newLocation, int newLine, bool newEnabled, int newLevel, bool newSelected)
+		private void Assign(string newTitle, string newHost, int newPort, bool newWaitForAck, int newTimeout, bool newStopOnFailure)
 		{
 			// Tabs in title and location become spaces so the tab-separated format can be split
 			// back correctly.
 			SetTitle(newTitle.Replace('\t', ' '));
-			SetLocation(newLocation.Replace('\t', ' '));
-			SetLine(newLine);
-			SetEnabled(newEnabled);
-			SetLevel(newLevel);
-			SetSelected(newSelected);
+			SetHost(newHost.Replace('\t', ' '));
+			SetPort(newPort);
+			SetWaitForAck(newWaitForAck);
+			SetTimeout(newTimeout);
+			SetStopOnFailure(newStopOnFailure);
 		}
 	}
 }

@@ -48,35 +48,35 @@ namespace App
         /// <summary>
         /// Goes through base for the field, then each nested level is indexed as given.
         /// </summary>
-        public INode GetAt4(int field, int repeat, int component, int subcomponent)
+        public INode GetAt(int field, int repeat, int component, int subcomponent)
         {
             return base.GetChildAt(field + 1).GetChildAt(repeat).GetChildAt(component).GetChildAt(subcomponent);
         }
 
-        public void SetAt4(int field, int repeat, int component, int subcomponent, INode value)
+        public void SetAt(int field, int repeat, int component, int subcomponent, INode value)
         {
             base.GetChildAt(field + 1).GetChildAt(repeat).GetChildAt(component).SetChildAt(subcomponent, value);
         }
 
-        public INode GetAt3(int field, int component, int subcomponent)
+        public INode GetAt(int field, int component, int subcomponent)
         {
             // Repeat 1 is used, so a single-repeat field can be reached without naming a repeat.
-            return this.GetAt4(field, 1, component, subcomponent);
+            return this.GetAt(field, 1, component, subcomponent);
         }
 
-        public void SetAt3(int field, int component, int subcomponent, INode value)
+        public void SetAt(int field, int component, int subcomponent, INode value)
         {
-            this.SetAt4(field, 1, component, subcomponent, value);
+            this.SetAt(field, 1, component, subcomponent, value);
         }
 
-        public INode GetAt2(int field, int component)
+        public INode GetAt(int field, int component)
         {
             // Uses this class's overridden accessor, so the field index shifts differently from
-            // GetAt4 and SetAt4.
+            // the four-level GetAt and SetAt.
             return this.GetChildAt(field).GetChildAt(1).GetChildAt(component).GetChildAt(1);
         }
 
-        public void SetAt2(int field, int component, INode value)
+        public void SetAt(int field, int component, INode value)
         {
             this.GetChildAt(field).GetChildAt(1).GetChildAt(component).SetChildAt(1, value);
         }

@@ -17,20 +17,20 @@ namespace App
         private static bool useDefault = true;
         private static Logger currentLogger;
         private static SizeUnit currentProvider;
-        public static void Log2(string path, Alignment level)
+        public static void Write(string text, Alignment level)
         {
             bool flag = useDefault;
             if (flag)
             {
-                LogTo(SizeUnit.Pixels, path, level);
+                LogTo(SizeUnit.Pixels, text, level);
             }
             else
             {
-                currentLogger.Log(path, level);
+                currentLogger.Log(text, level);
             }
         }
 
-        public static void LogInfo()
+        public static void InitializeAtInfoLevel()
         {
             InitializeWithLevel(Alignment.Middle);
         }
@@ -46,14 +46,14 @@ namespace App
         /// converts to 1 or more; otherwise Left is used. Empty path or file name parts fall back
         /// to those of the executable.
         /// </summary>
-        public static void Initialize(string path, string filename, Alignment level)
+        public static void Initialize(string fileName, string directory, Alignment level)
         {
             // An instance is needed only to call InitializeDefault, which registers the Pixels
             // logger; every setter below depends on that entry.
-            Log FileLog = new Log();
-            FileLog.InitializeDefault();
-            SetCurrentName(SizeUnit.Pixels);
-            SetAppender(Visibility.Shown);
+            Log log = new Log();
+            log.InitializeDefault();
+            SetCurrentProvider(SizeUnit.Pixels);
+            SetMode(Visibility.Shown);
             bool flag = System.Convert.ToInt32(GetLevel()) < 1;
             if (flag)
             {
@@ -64,30 +64,30 @@ namespace App
                 SetLevel(level);
             }
             string[] array = GetExecutablePathParts();
-            bool flag2 = path == string.Empty;
+            bool flag2 = fileName == string.Empty;
             if (flag2)
             {
                 // Index 1 of the split path is the bare file name and index 0 is the directory.
-                // They go to SetFilePath and SetLayout respectively, as in InitializeWithLevel.
-                SetFilePath(array[1]);
+                // They go to SetLabel and SetDirectory respectively, as in InitializeWithLevel.
+                SetLabel(array[1]);
             }
             else
             {
-                SetFilePath(path);
+                SetLabel(fileName);
             }
-            bool flag3 = filename == string.Empty;
+            bool flag3 = directory == string.Empty;
             if (flag3)
             {
-                SetLayout(array[0]);
+                SetDirectory(array[0]);
             }
             else
             {
-                SetLayout(filename);
+                SetDirectory(directory);
             }
-            SetFilter(Direction.Backward);
-            SetMaxSize(1000);
-            SetOption(Status.Pending);
-            SetTarget(Theme.Default);
+            SetRotation(Direction.Backward);
+            SetThreshold(1000);
+            SetDatePattern(Status.Pending);
+            SetStampPlacement(Theme.Default);
             // Start must come last, because the logger builds its file path from the properties
             // set above.
             Start();
@@ -143,30 +143,30 @@ namespace App
         /// <summary>
         /// Throws if the provider has no registered logger, because the lookup returns null.
         /// </summary>
-        public static void LogTo(SizeUnit provider, string path, Alignment level)
+        public static void LogTo(SizeUnit provider, string text, Alignment level)
         {
-            ((Logger)loggers[Convert.ToString(provider)]).Log(path, level);
+            ((Logger)loggers[Convert.ToString(provider)]).Log(text, level);
         }
 
-        public static void LogToWithCategory(SizeUnit provider, string path, Alignment level,Priority typeConfig)
+        public static void LogFormattedTo(SizeUnit provider, string text, Alignment level,Priority format)
         {
-            ((Logger)loggers[Convert.ToString(provider)]).LogFormatted(path, level, typeConfig);
+            ((Logger)loggers[Convert.ToString(provider)]).LogFormatted(text, level, format);
         }
 
-        public static void LogWithCategory(string path, Alignment level, Priority typeConfig)
+        public static void LogFormatted(string text, Alignment level, Priority format)
         {
             bool flag = useDefault;
             if (flag)
             {
-                LogToWithCategory(SizeUnit.Pixels, path, level, typeConfig);
+                LogFormattedTo(SizeUnit.Pixels, text, level, format);
             }
             else
             {
-                currentLogger.LogFormatted(path, level, typeConfig);
+                currentLogger.LogFormatted(text, level, format);
             }
         }
 
-        public static SizeUnit GetCurrentName()
+        public static SizeUnit GetCurrentProvider()
         {
             return currentProvider;
         }
@@ -174,7 +174,7 @@ namespace App
         /// <summary>
         /// Switching to an unregistered provider leaves currentLogger null.
         /// </summary>
-        public static void SetCurrentName(SizeUnit value)
+        public static void SetCurrentProvider(SizeUnit value)
         {
             currentProvider = value;
             currentLogger = (Logger)loggers[Convert.ToString(currentProvider)];
@@ -213,7 +213,7 @@ namespace App
             }
         }
 
-        public static Visibility GetLayout()
+        public static Visibility GetMode()
         {
             bool flag = useDefault;
             Visibility result;
@@ -228,7 +228,7 @@ namespace App
             return result;
         }
 
-        public static void SetAppender(Visibility value)
+        public static void SetMode(Visibility value)
         {
             bool flag = useDefault;
             if (flag)
@@ -241,7 +241,7 @@ namespace App
             }
         }
 
-        public static string GetFilePath()
+        public static string GetLabel()
         {
             bool flag = useDefault;
             string result;
@@ -256,7 +256,7 @@ namespace App
             return result;
         }
 
-        public static void SetFilePath(string value)
+        public static void SetLabel(string value)
         {
             bool flag = useDefault;
             if (flag)
@@ -269,7 +269,7 @@ namespace App
             }
         }
 
-        public static string GetConversionPattern2()
+        public static string GetDirectory()
         {
             bool flag = useDefault;
             string result;
@@ -284,7 +284,7 @@ namespace App
             return result;
         }
 
-        public static void SetLayout(string value)
+        public static void SetDirectory(string value)
         {
             bool flag = useDefault;
             if (flag)
@@ -297,7 +297,7 @@ namespace App
             }
         }
 
-        public static string GetConversionPattern()
+        public static string GetFilePath()
         {
             bool flag = useDefault;
             string result;
@@ -312,7 +312,7 @@ namespace App
             return result;
         }
 
-        public static void SetConversionPattern(string value)
+        public static void SetFilePath(string value)
         {
             bool flag = useDefault;
             if (flag)
@@ -325,7 +325,7 @@ namespace App
             }
         }
 
-        public static string GetDatePattern()
+        public static string GetSourceName()
         {
             bool flag = useDefault;
             string result;
@@ -340,7 +340,7 @@ namespace App
             return result;
         }
 
-        public static void SetDatePattern(string value)
+        public static void SetSourceName(string value)
         {
             bool flag = useDefault;
             if (flag)
@@ -353,7 +353,7 @@ namespace App
             }
         }
 
-        public static Status GetOption()
+        public static Status GetDatePattern()
         {
             bool flag = useDefault;
             Status result;
@@ -368,7 +368,7 @@ namespace App
             return result;
         }
 
-        public static void SetOption(Status value)
+        public static void SetDatePattern(Status value)
         {
             bool flag = useDefault;
             if (flag)
@@ -381,7 +381,7 @@ namespace App
             }
         }
 
-        public static Theme GetTarget()
+        public static Theme GetStampPlacement()
         {
             bool flag = useDefault;
             Theme result;
@@ -396,7 +396,7 @@ namespace App
             return result;
         }
 
-        public static void SetTarget(Theme value)
+        public static void SetStampPlacement(Theme value)
         {
             bool flag = useDefault;
             if (flag)
@@ -409,7 +409,7 @@ namespace App
             }
         }
 
-        public static Direction GetFilter()
+        public static Direction GetRotation()
         {
             bool flag = useDefault;
             Direction result;
@@ -424,7 +424,7 @@ namespace App
             return result;
         }
 
-        public static void SetFilter(Direction value)
+        public static void SetRotation(Direction value)
         {
             bool flag = useDefault;
             if (flag)
@@ -437,7 +437,7 @@ namespace App
             }
         }
 
-        public static Priority GetCategory()
+        public static Priority GetStampFormat()
         {
             bool flag = useDefault;
             Priority result;
@@ -452,7 +452,7 @@ namespace App
             return result;
         }
 
-        public static void SetCategory(Priority value)
+        public static void SetStampFormat(Priority value)
         {
             bool flag = useDefault;
             if (flag)
@@ -465,7 +465,7 @@ namespace App
             }
         }
 
-        public static int GetMaxSize()
+        public static int GetThreshold()
         {
             bool flag = useDefault;
             int result;
@@ -480,7 +480,7 @@ namespace App
             return result;
         }
 
-        public static void SetMaxSize(int value)
+        public static void SetThreshold(int value)
         {
             bool flag = useDefault;
             if (flag)
@@ -529,16 +529,16 @@ namespace App
             ((Logger)loggers[Convert.ToString(provider)]).DeleteFile();
         }
 
-        public static void LogWithKind(string Text, Polarity typeConfig)
+        public static void LogWithKind(string text, Polarity kind)
         {
             bool flag = useDefault;
             if (flag)
             {
-                LogWithKindTo(SizeUnit.Pixels, Text, typeConfig);
+                LogWithKindTo(SizeUnit.Pixels, text, kind);
             }
             else
             {
-                LogWithKindTo(currentProvider, Text, typeConfig);
+                LogWithKindTo(currentProvider, text, kind);
             }
         }
 
@@ -546,24 +546,24 @@ namespace App
         /// Builds the line from string-table fragments chosen by polarity. An unlisted polarity
         /// logs an empty string.
         /// </summary>
-        public static void LogWithKindTo(SizeUnit provider, string Text, Polarity typeConfig)
+        public static void LogWithKindTo(SizeUnit provider, string text, Polarity kind)
         {
-            string path = "";
+            string line = "";
             DateTime now = DateTime.Now;
-            switch (typeConfig)
+            switch (kind)
             {
                 case Polarity.Negative:
-                    path = StringTable.Text35() + AppDomain.CurrentDomain.FriendlyName + StringTable.Text36() + Text + StringTable.Text37() + now.ToString(StringTable.Text38()) + StringTable.Text39() + now.ToString(StringTable.Text40());
+                    line = StringTable.Text35() + AppDomain.CurrentDomain.FriendlyName + StringTable.Text36() + text + StringTable.Text37() + now.ToString(StringTable.Text38()) + StringTable.Text39() + now.ToString(StringTable.Text40());
                     break;
                 case Polarity.Neutral:
-                    path = StringTable.Text41() + Text + StringTable.Text42() + now.ToString(StringTable.Text40());
+                    line = StringTable.Text41() + text + StringTable.Text42() + now.ToString(StringTable.Text40());
                     break;
                 case Polarity.Positive:
-                    path = StringTable.Text43() + Text + StringTable.Text44() + now.ToString(StringTable.Text40());
+                    line = StringTable.Text43() + text + StringTable.Text44() + now.ToString(StringTable.Text40());
                     break;
             }
 
-            LogToWithCategory(provider, path, Alignment.Middle, Priority.Low);
+            LogFormattedTo(provider, line, Alignment.Middle, Priority.Low);
         }
 
         public static Logger GetLogger(SizeUnit provider)
@@ -592,7 +592,7 @@ namespace App
             {
                 currentLogger = new Logger();
                 loggers.Add(Convert.ToString(provider), currentLogger);
-                SetCurrentName(provider);
+                SetCurrentProvider(provider);
                 bool flag3 = loggers.Count > 1 | provider != SizeUnit.Pixels;
                 if (flag3)
                 {

@@ -65,8 +65,8 @@ namespace App
         private MessageSender messageSender;
         private ItemNavigator navigator;
         private TreeBuilder shownEntry;
-        private char[] shownKeys;
-        private char[] shownCode;
+        private char[] shownMessageText;
+        private char[] shownReplyText;
         private bool rendering;
 
         private IContainer components;
@@ -198,16 +198,16 @@ namespace App
                 }
                 lvMessages.EndUpdate();
             }
-            if ((flags & UiFlags.Message) != 0 && (entry != shownEntry || entry == null || entry.MessageText() != shownKeys || entry.ReplyText() != shownCode))
+            if ((flags & UiFlags.Message) != 0 && (entry != shownEntry || entry == null || entry.MessageText() != shownMessageText || entry.ReplyText() != shownReplyText))
             {
                 shownEntry = entry;
-                shownKeys = entry == null ? null : entry.MessageText();
-                shownCode = entry == null ? null : entry.ReplyText();
+                shownMessageText = entry == null ? null : entry.MessageText();
+                shownReplyText = entry == null ? null : entry.ReplyText();
                 // A view holds one character per segment end, as the element offsets count it.
                 rtbMessage.Text = entry == null ? "" : entry.Message().BuildText().Replace('\r', '\n');
-                rtbReply.Text = shownCode == null ? "" : entry.Reply().BuildText().Replace('\r', '\n');
+                rtbReply.Text = shownReplyText == null ? "" : entry.Reply().BuildText().Replace('\r', '\n');
                 navigator = null;
-                if (shownCode != null)
+                if (shownReplyText != null)
                 {
                     navigator = new ItemNavigator(entry.Reply());
                     navigator.Path(new Pipeline(navigator));
@@ -297,8 +297,8 @@ namespace App
                     readJob = null;
                 }
             }
-            // Running is true again once a run has ended (MessageSender's flags are inverted).
-            if (messageSender != null && messageSender.Running)
+            // Finished is set once a run has ended.
+            if (messageSender != null && messageSender.Finished)
             {
                 messageSender = null;
             }
@@ -394,11 +394,11 @@ namespace App
         private void cbDestination_SelectedIndexChanged(object sender, EventArgs e)
         {
             EntryRecord destination = (EntryRecord)cbDestination.SelectedItem;
-            txtHost.Text = destination.Location();
-            nudPort.Value = destination.Line();
-            chkWait.Checked = destination.Enabled();
-            nudTimeout.Value = destination.Level();
-            chkStop.Checked = destination.Selected();
+            txtHost.Text = destination.Host();
+            nudPort.Value = destination.Port();
+            chkWait.Checked = destination.WaitForAck();
+            nudTimeout.Value = destination.Timeout();
+            chkStop.Checked = destination.StopOnFailure();
         }
 
         private void lvMessages_SelectedIndexChanged(object sender, EventArgs e)

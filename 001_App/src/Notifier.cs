@@ -18,7 +18,7 @@ namespace App
         /// </summary>
         internal Notifier()
         {
-            Log.LogInfo();
+            Log.InitializeAtInfoLevel();
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace App
             {
                 try
                 {
-                    Log.Log2(text, Alignment.Middle);
+                    Log.Write(text, Alignment.Middle);
                 }
                 catch (Exception exception)
                 {

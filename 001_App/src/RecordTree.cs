@@ -61,25 +61,25 @@ namespace App
 			separators = value;
 		}
 
-		internal ITextBlock FindNode(string title, int size)
+		internal ITextBlock FindNode(string title, int occurrence)
 		{
 			ITextBlock block = null;
-			entries.TryGetValue(this.KeyFor(title, size), out block);
+			entries.TryGetValue(this.KeyFor(title, occurrence), out block);
 			return block;
 		}
 
 		/// <summary>
-		/// A segment's first occurrence has size 1, the second size 2, and so on, so each key is
+		/// A segment's first occurrence is 1, the second 2, and so on, so each key is
 		/// unique per occurrence.
 		/// </summary>
-		private string KeyFor(string title, int size)
+		private string KeyFor(string title, int occurrence)
 		{
-			return title + TextResources.StringTable.Text218() + size.ToString() + TextResources.StringTable.Text219();
+			return title + TextResources.StringTable.Text218() + occurrence.ToString() + TextResources.StringTable.Text219();
 		}
 
-		public IndentedNode FindEntry(string title, int size)
+		public IndentedNode FindEntry(string title, int occurrence)
 		{
-			return this.FindNode(title, size) as IndentedNode;
+			return this.FindNode(title, occurrence) as IndentedNode;
 		}
 
 		private void Parse(string text)
@@ -114,8 +114,8 @@ namespace App
 		}
 
 		/// <summary>
-		/// Numbers repeated titles in arrival order: a third segment with the same title gets size
-		/// 3. A duplicate key throws from the dictionary.
+		/// Numbers repeated titles in arrival order: a third segment with the same title gets
+		/// occurrence 3. A duplicate key throws from the dictionary.
 		/// </summary>
 		private void Add(ITextBlock block)
 		{

@@ -1,8 +1,7 @@
 using System;
 using System.Text;
-using App;
 
-namespace A
+namespace App.Shared
 {
     /// <summary>
     /// The suite's shared log: every line goes to the log file through Log. User-level events and
@@ -19,10 +18,10 @@ namespace A
 
         private Logger()
         {
-            Log.LogInfo();
+            Log.InitializeAtInfoLevel();
         }
 
-        public static Logger A()
+        public static Logger Instance()
         {
             return instance;
         }
@@ -30,7 +29,7 @@ namespace A
         /// <summary>
         /// A user-level event.
         /// </summary>
-        public void a(string text)
+        public void LogEvent(string text)
         {
             this.Write(text, Alignment.Middle);
             this.Shown?.Invoke(text);
@@ -39,7 +38,7 @@ namespace A
         /// <summary>
         /// A detail line.
         /// </summary>
-        public void A(string text)
+        public void LogDetail(string text)
         {
             this.Write(text, Alignment.Middle);
         }
@@ -47,7 +46,7 @@ namespace A
         /// <summary>
         /// An error.
         /// </summary>
-        public void A(string text, Exception exception)
+        public void LogError(string text, Exception exception)
         {
             this.Write(text + " " + exception.Message, Alignment.Left);
             this.Shown?.Invoke(text);
@@ -57,7 +56,7 @@ namespace A
         {
             lock (this)
             {
-                Log.Log2(text, level);
+                Log.Write(text, level);
             }
         }
     }
@@ -67,7 +66,7 @@ namespace A
         /// <summary>
         /// The encoding of HL7 text on the wire and in files, the one SocketConnection uses.
         /// </summary>
-        public static Encoding A()
+        public static Encoding Hl7()
         {
             return SocketConnection.Encoding;
         }

@@ -11,10 +11,10 @@ namespace App{
 /// </summary>
 internal class SocketConnection{private System.Net.Sockets.Socket socket;private System.IO.MemoryStream messageStream;private ConnectionState state;private EntryRecord settings;public 
 System.Net.Sockets.Socket Socket{get{return socket;}private set{socket=value;}}public ConnectionState State{get{return state;}set{state=value;}}public enum ConnectionState{Idle=0,ReadingMessage=1,AwaitingEnd=2,Complete=3}public byte[] receiveBuffer=new byte[1024];public enum ControlChar{StartByte=11,Separator=28,EndByte=13}internal SocketConnection(EntryRecord target,
-LogHandler log){Settings=target;foreach(System.Net.IPAddress address in System.Net.Dns.GetHostAddresses(target.Location())){try{if(address.AddressFamily==System.Net.Sockets.AddressFamily
-.InterNetwork && System.Net.Sockets.Socket.SupportsIPv4){System.Net.IPEndPoint endPoint=new System.Net.IPEndPoint(address,target.Line());Socket=new System.Net.Sockets.Socket
+LogHandler log){Settings=target;foreach(System.Net.IPAddress address in System.Net.Dns.GetHostAddresses(target.Host())){try{if(address.AddressFamily==System.Net.Sockets.AddressFamily
+.InterNetwork && System.Net.Sockets.Socket.SupportsIPv4){System.Net.IPEndPoint endPoint=new System.Net.IPEndPoint(address,target.Port());Socket=new System.Net.Sockets.Socket
 (System.Net.Sockets.AddressFamily.InterNetwork,System.Net.Sockets.SocketType.Stream,System.Net.Sockets.ProtocolType.Tcp);Socket.Connect
-(endPoint);return;}}catch{log(TextResources.StringTable.Text60()+ address.ToString()+ TextResources.StringTable.Text61());}}log(TextResources.StringTable.Text62()+ target.Location() + TextResources.StringTable.Text61());}public void ProcessBytes(int count){for(int index
+(endPoint);return;}}catch{log(TextResources.StringTable.Text60()+ address.ToString()+ TextResources.StringTable.Text61());}}log(TextResources.StringTable.Text62()+ target.Host() + TextResources.StringTable.Text61());}public void ProcessBytes(int count){for(int index
 =0;index<count;index++){byte value=receiveBuffer[index];switch(State){case ConnectionState.Complete:break;case ConnectionState.Idle:if(value==Convert.ToByte(11)){State=ConnectionState.ReadingMessage;messageStream=new System.IO.MemoryStream
 ();}break;case ConnectionState.ReadingMessage:if(value==Convert.ToByte(28)){State=ConnectionState.AwaitingEnd;}else{messageStream.WriteByte(value);}break;case ConnectionState.AwaitingEnd:if(value==Convert.ToByte(13)){State=ConnectionState.Complete
 ;}else{messageStream.WriteByte(Convert.ToByte(28));messageStream.WriteByte(value);State=ConnectionState.ReadingMessage;}break;}}}public RecordTree ReadMessage(){if(State!=ConnectionState.Complete){return null;}return new RecordTree(Encoding

@@ -55,7 +55,7 @@ namespace AppUi {
 		/// </summary>
 		/// <param name="message">メッセージ文字列</param>
 		private void Log(string message) {
-			mServer.GetLogger().A(message);
+			mServer.GetLogger().LogDetail(message);
 		}
 
 		/// <summary>
@@ -204,7 +204,7 @@ namespace AppUi {
 		/// </summary>
 		/// <param name="exception">例外</param>
 		private void LogError(Exception exception) {
-			mServer.GetLogger().A(StringTable.GetString163() + GetRemoteAddress() + StringTable.GetString164(), exception);
+			mServer.GetLogger().LogError(StringTable.GetString163() + GetRemoteAddress() + StringTable.GetString164(), exception);
 		}
 
 		/// <summary>

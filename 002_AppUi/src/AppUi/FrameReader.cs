@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
-using A;
+using App.Shared;
 
 namespace AppUi {
     /// <summary>
@@ -101,7 +101,7 @@ namespace AppUi {
 			return Encoding.GetChars(mReceiveStream.ToArray());
 		}
 
-        public static Encoding Encoding = Encodings.A();
+        public static Encoding Encoding = Encodings.Hl7();
 
         public enum ReadState {
             Idle = 0,

@@ -661,7 +661,7 @@ namespace AppUi
             this.splitMain.SplitterDistance = this.splitMain.Width - (col1.Width + col2.Width + col3.Width + this.splitMain.SplitterWidth + this.splitMain.Margin.Horizontal);
             this.lvAuditHistory.Refresh();
 
-            global::A.Logger.A().a(Strings.StringTable.GetString55());
+            App.Shared.Logger.Instance().LogEvent(Strings.StringTable.GetString55());
         }
         /// <summary>
         /// 是否退出
@@ -703,7 +703,7 @@ namespace AppUi
         /// <param name="e"></param>
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            global::A.Logger.A().a(Strings.StringTable.GetString58());
+            App.Shared.Logger.Instance().LogEvent(Strings.StringTable.GetString58());
             // Exit also closes any other open forms, such as the about box.
             Application.Exit();//again close all
         }

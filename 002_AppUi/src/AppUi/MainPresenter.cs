@@ -27,7 +27,7 @@ namespace AppUi {
 			// The server reports its state to the status bar as soon as it exists.
 			mServer = new TcpServer(this);
 			// User-level events and errors of the log are shown in the status bar.
-			global::A.Logger.A().Shown += mStatus.SetStatusMessage;
+			App.Shared.Logger.Instance().Shown += mStatus.SetStatusMessage;
 		}
 
 		internal MainForm.NavigationPresenter GetPrinter() {

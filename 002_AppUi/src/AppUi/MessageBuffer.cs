@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
-using A;
+using App.Shared;
 
 
 namespace AppUi {
@@ -125,7 +125,7 @@ namespace AppUi {
 		/// </summary>
 		internal void WriteTo(System.IO.Stream stream) {
 			
-			using(StreamWriter writer = new StreamWriter(stream, Encodings.A())) {
+			using(StreamWriter writer = new StreamWriter(stream, Encodings.Hl7())) {
 				// 受信したメッセージをシンクロする
 				lock(mMessages) {
 					foreach(char[] chars in mMessages) {

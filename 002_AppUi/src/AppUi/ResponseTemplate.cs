@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
-using A;
+using App.Shared;
 using a;
 using StringTable = Strings.StringTable;
 
@@ -31,7 +31,7 @@ namespace AppUi {
 						mReportText = strbld.ToString();
 					}
 
-					Logger.A().A(StringTable.GetString27() + s);
+					Logger.Instance().LogDetail(StringTable.GetString27() + s);
 				} else {
 					mReportText = mCopyrightText;
 				}

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using A;
+using App.Shared;
 using a;
 using StringTable = Strings.StringTable;
 
@@ -46,7 +46,7 @@ namespace AppUi {
 		/// </summary>
 		/// <returns></returns>
 		internal Logger GetLogger() {
-			return Logger.A();
+			return Logger.Instance();
 		}
 
 		/// <summary>
@@ -87,13 +87,13 @@ namespace AppUi {
 				// ポートが使われていた場合の処理
 				string s =  exp.ErrorCode == (int)SocketError.AddressAlreadyInUse ?
 							StringTable.GetString36() + portNumer.ToString() + StringTable.GetString37() : StringTable.GetString35();
-				this.GetLogger().A(s, exp);
+				this.GetLogger().LogError(s, exp);
 
 				// 受信できなかったソケットを閉じる
 				mListener?.Close();
 			}
 			catch(Exception exp) {
-				this.GetLogger().A(StringTable.GetString38(), exp);
+				this.GetLogger().LogError(StringTable.GetString38(), exp);
 			}
 		}
 
@@ -163,7 +163,7 @@ namespace AppUi {
 		/// </summary>
 		/// <param name="message"></param>
 		internal void Broadcast(string message) {
-			GetLogger().a(message);
+			GetLogger().LogEvent(message);
 			mPresenter.GetInput().SetStatusIcon(this.IsRunning());
 		}
 

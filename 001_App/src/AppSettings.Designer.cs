@@ -6,13 +6,13 @@ namespace App
 {	
 	[CompilerGenerated]
 	[GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "15.7.0.0")]
-	internal sealed class AppSettings2 : ApplicationSettingsBase
+	internal sealed class AppSettings : ApplicationSettingsBase
 	{
-		public static AppSettings2 Instance()
+		public static AppSettings Instance()
 		{
 			return defaultInstance;
 		}
 
-		private static AppSettings2 defaultInstance = (AppSettings2)SettingsBase.Synchronized(new AppSettings2());
+		private static AppSettings defaultInstance = (AppSettings)SettingsBase.Synchronized(new AppSettings());
 	}
 }

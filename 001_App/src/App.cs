@@ -22,22 +22,17 @@ namespace App
         public string GetTitle()
         {
             object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
-            bool flag = customAttributes.Length > 0;
-            string result;
-            if (flag)
+            if (customAttributes.Length > 0)
             {
                 AssemblyTitleAttribute assemblyTitleAttribute = (AssemblyTitleAttribute)customAttributes[0];
-                bool flag2 = assemblyTitleAttribute.Title != "";
-                if (flag2)
+                if (assemblyTitleAttribute.Title != "")
                 {
-                    result = assemblyTitleAttribute.Title;
-                    return result;
+                    return assemblyTitleAttribute.Title;
                 }
             }
             // CodeBase is a URI, but GetFileNameWithoutExtension still yields the last segment
             // without its extension.
-            result = Path.GetFileNameWithoutExtension(Assembly.GetExecutingAssembly().CodeBase);
-            return result;
+            return Path.GetFileNameWithoutExtension(Assembly.GetExecutingAssembly().CodeBase);
         }
 
         public string GetVersion()
@@ -52,71 +47,58 @@ namespace App
         public string GetDescription()
         {
             object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false);
-            bool flag = customAttributes.Length == 0;
-            string result;
-            if (flag)
+            if (customAttributes.Length == 0)
             {
-                result = "";
+                return "";
             }
             else
             {
-                result = ((AssemblyDescriptionAttribute)customAttributes[0]).Description;
+                return ((AssemblyDescriptionAttribute)customAttributes[0]).Description;
             }
-            return result;
         }
 
         public string GetProduct()
         {
             object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyProductAttribute), false);
-            bool flag = customAttributes.Length == 0;
-            string result;
-            if (flag)
+            if (customAttributes.Length == 0)
             {
-                result = "";
+                return "";
             }
             else
             {
-                result = ((AssemblyProductAttribute)customAttributes[0]).Product;
+                return ((AssemblyProductAttribute)customAttributes[0]).Product;
             }
-            return result;
         }
 
         public string GetCopyright()
         {
             object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
-            bool flag = customAttributes.Length == 0;
-            string result;
-            if (flag)
+            if (customAttributes.Length == 0)
             {
-                result = "";
+                return "";
             }
             else
             {
-                result = ((AssemblyCopyrightAttribute)customAttributes[0]).Copyright;
+                return ((AssemblyCopyrightAttribute)customAttributes[0]).Copyright;
             }
-            return result;
         }
 
         public string GetCompany()
         {
             object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCompanyAttribute), false);
-            bool flag = customAttributes.Length == 0;
-            string result;
-            if (flag)
+            if (customAttributes.Length == 0)
             {
-                result = "";
+                return "";
             }
             else
             {
-                result = ((AssemblyCompanyAttribute)customAttributes[0]).Company;
+                return ((AssemblyCompanyAttribute)customAttributes[0]).Company;
             }
-            return result;
         }
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && this.components != null;
-            if (flag)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
@@ -305,8 +287,7 @@ namespace App
         {
             XmlDocument xmlDocument = LoadConfigDocument();
             XmlNode xmlNode = xmlDocument.SelectSingleNode("//appSettings");
-            bool flag = xmlNode == null;
-            if (flag)
+            if (xmlNode == null)
             {
                 // A config file without an appSettings element is rejected rather than repaired.
                 throw new InvalidOperationException("appSettings section not found in config file.");
@@ -317,8 +298,7 @@ namespace App
                 // single quote makes the expression invalid. Only this section's add elements are
                 // searched.
                 XmlElement xmlElement = (XmlElement)xmlNode.SelectSingleNode(string.Format("add[@key='{0}']", key));
-                bool flag2 = xmlElement != null;
-                if (flag2)
+                if (xmlElement != null)
                 {
                     xmlElement.SetAttribute("value", value);
                 }
@@ -347,8 +327,7 @@ namespace App
             XmlNode xmlNode = xmlDocument.SelectSingleNode("//appSettings");
             try
             {
-                bool flag = xmlNode == null;
-                if (flag)
+                if (xmlNode == null)
                 {
                     throw new InvalidOperationException("appSettings section not found in config file.");
                 }
@@ -391,8 +370,7 @@ namespace App
         private static string GetConfigFilePath()
         {
             string text = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-            bool flag = !File.Exists(text);
-            if (flag)
+            if (!File.Exists(text))
             {
                 StreamWriter streamWriter = new StreamWriter(text);
                 string value = "<?xml version =\"1.0\"?>\r\n<configuration>\r\n    <appSettings>\r\n    </appSettings>\r\n</configuration>";

@@ -499,7 +499,7 @@ namespace App
         /// </summary>
         public bool ContainsReference(IToken token)
         {
-            return (object)Segment() == (object)token || (object)Field() == (object)token || (object)Repetition() == (object)token || (object)Component() == (object)token || (object)Subcomponent() == (object)token;
+            return Segment() == token || Field() == token || Repetition() == token || Component() == token || Subcomponent() == token;
         }
 
         public Pipeline(ILayout layout)

@@ -15,14 +15,14 @@ namespace App.Buffers
         /// <summary>
         /// Adds the given extended list view styles.
         /// </summary>
-        public static void AddStyles(Control control, PowerOfTwoValue bars)
+        public static void AddStyles(Control control, PowerOfTwoValue styles)
         {
             // The +55 message reads the current style bits and the +54 message writes them back,
             // so existing styles are kept.
-            PowerOfTwoValue curBars = (PowerOfTwoValue)SendMessage(control.Handle, 0x1000 + 55, 0, 0);
+            PowerOfTwoValue curStyles = (PowerOfTwoValue)SendMessage(control.Handle, 0x1000 + 55, 0, 0);
 
-            curBars |= bars;
-            SendMessage(control.Handle, 0x1000 + 54, 0, (Int32)curBars);
+            curStyles |= styles;
+            SendMessage(control.Handle, 0x1000 + 54, 0, (Int32)curStyles);
         }
 
         /// <summary>
@@ -30,10 +30,10 @@ namespace App.Buffers
         /// </summary>
         public static void EnableStyles(Control control)
         {
-            PowerOfTwoValue curBars = (PowerOfTwoValue)SendMessage(control.Handle, 0x1000 + 55, 0, 0);
+            PowerOfTwoValue curStyles = (PowerOfTwoValue)SendMessage(control.Handle, 0x1000 + 55, 0, 0);
 
-            curBars |= PowerOfTwoValue.DoubleBuffer | PowerOfTwoValue.BorderSelect;
-            SendMessage(control.Handle, 0x1000 + 54, 0, (Int32)curBars);
+            curStyles |= PowerOfTwoValue.DoubleBuffer | PowerOfTwoValue.BorderSelect;
+            SendMessage(control.Handle, 0x1000 + 54, 0, (Int32)curStyles);
         }
 
         /// <summary>
@@ -41,20 +41,20 @@ namespace App.Buffers
         /// </summary>
         public static void ClearStyles(Control control)
         {
-            PowerOfTwoValue curBars = (PowerOfTwoValue)SendMessage(control.Handle, 0x1000 + 55, 0, 0);
+            PowerOfTwoValue curStyles = (PowerOfTwoValue)SendMessage(control.Handle, 0x1000 + 55, 0, 0);
 
             // Subtracting the masked bit clears it only when it is set. Subtracting the bit itself
             // when absent would borrow from other bits; with 0b0101 and bit 0b0010, the mask is 0,
             // so nothing changes.
-            curBars -= (curBars & PowerOfTwoValue.DoubleBuffer);
-            curBars -= (curBars & PowerOfTwoValue.BorderSelect);
-            SendMessage(control.Handle, 0x1000 + 54, 0, (Int32)curBars);
+            curStyles -= (curStyles & PowerOfTwoValue.DoubleBuffer);
+            curStyles -= (curStyles & PowerOfTwoValue.BorderSelect);
+            SendMessage(control.Handle, 0x1000 + 54, 0, (Int32)curStyles);
         }
 
     }
 
     /// <summary>
-    /// List view extended style bits, each named by its power of two.
+    /// List view extended style bits.
     /// </summary>
     [Flags]
     public enum PowerOfTwoValue

@@ -19,8 +19,7 @@ namespace App
         private static SizeUnit currentProvider;
         public static void Write(string text, Alignment level)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 LogTo(SizeUnit.Pixels, text, level);
             }
@@ -37,8 +36,8 @@ namespace App
 
         public static void InitializeWithLevel(Alignment level)
         {
-            string[] array = GetExecutablePathParts();
-            Initialize(array[1], array[0], level);
+            string[] parts = GetExecutablePathParts();
+            Initialize(parts[1], parts[0], level);
         }
 
         /// <summary>
@@ -54,8 +53,7 @@ namespace App
             log.InitializeDefault();
             SetCurrentProvider(SizeUnit.Pixels);
             SetMode(Visibility.Shown);
-            bool flag = System.Convert.ToInt32(GetLevel()) < 1;
-            if (flag)
+            if (System.Convert.ToInt32(GetLevel()) < 1)
             {
                 SetLevel(Alignment.Left);
             }
@@ -63,22 +61,20 @@ namespace App
             {
                 SetLevel(level);
             }
-            string[] array = GetExecutablePathParts();
-            bool flag2 = fileName == string.Empty;
-            if (flag2)
+            string[] parts = GetExecutablePathParts();
+            if (fileName == string.Empty)
             {
                 // Index 1 of the split path is the bare file name and index 0 is the directory.
                 // They go to SetLabel and SetDirectory respectively, as in InitializeWithLevel.
-                SetLabel(array[1]);
+                SetLabel(parts[1]);
             }
             else
             {
                 SetLabel(fileName);
             }
-            bool flag3 = directory == string.Empty;
-            if (flag3)
+            if (directory == string.Empty)
             {
-                SetDirectory(array[0]);
+                SetDirectory(parts[0]);
             }
             else
             {
@@ -105,39 +101,38 @@ namespace App
         /// </summary>
         public static string[] SplitAssemblyPath(string location)
         {
-            string[] array = location.Split(new char[]
+            string[] pieces = location.Split(new char[]
             {
                 '\\', Path.DirectorySeparatorChar
             });
-            string[] array2 = new string[3];
-            array2[1] = array[array.Length - 1];
-            array = array2[1].Split(new char[]
+            string[] parts = new string[3];
+            parts[1] = pieces[pieces.Length - 1];
+            pieces = parts[1].Split(new char[]
             {
                 '.'
             });
-            bool flag = array.Length > 1;
-            if (flag)
+            if (pieces.Length > 1)
             {
                 try
                 {
-                    array2[2] = array[array.Length - 1];
+                    parts[2] = pieces[pieces.Length - 1];
                     // Strips ".ext" from the name: "app.exe" has length 7, minus 3 minus 1 gives
                     // index 3, and 4 characters are removed, leaving "app".
-                    array2[1] = array2[1].Remove(array2[1].Length - array2[2].Length - 1, array2[2].Length + 1);
+                    parts[1] = parts[1].Remove(parts[1].Length - parts[2].Length - 1, parts[2].Length + 1);
                 }
                 catch (Exception)
                 {
                 }
             }
-            int num = 0;
-            // Without an extension, array2[2] is null and reading its Length throws here, so the
+            int index = 0;
+            // Without an extension, parts[2] is null and reading its Length throws here, so the
             // path must contain a dot in its last segment.
-            while (num < location.Length - (array2[1].Length + (array2[2].Length + 1)) - 1)
+            while (index < location.Length - (parts[1].Length + (parts[2].Length + 1)) - 1)
             {
-                array2[0] += location[num];
-                num++;
+                parts[0] += location[index];
+                index++;
             }
-            return array2;
+            return parts;
         }
 
         /// <summary>
@@ -155,8 +150,7 @@ namespace App
 
         public static void LogFormatted(string text, Alignment level, Priority format)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 LogFormattedTo(SizeUnit.Pixels, text, level, format);
             }
@@ -187,23 +181,19 @@ namespace App
 
         public static Alignment GetLevel()
         {
-            bool flag = useDefault;
-            Alignment result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Level;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Level;
             }
             else
             {
-                result = currentLogger.Level;
+                return currentLogger.Level;
             }
-            return result;
         }
 
         public static void SetLevel(Alignment value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Level = value;
             }
@@ -215,23 +205,19 @@ namespace App
 
         public static Visibility GetMode()
         {
-            bool flag = useDefault;
-            Visibility result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Mode;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Mode;
             }
             else
             {
-                result = currentLogger.Mode;
+                return currentLogger.Mode;
             }
-            return result;
         }
 
         public static void SetMode(Visibility value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Mode = value;
             }
@@ -243,23 +229,19 @@ namespace App
 
         public static string GetLabel()
         {
-            bool flag = useDefault;
-            string result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Label;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Label;
             }
             else
             {
-                result = currentLogger.Label;
+                return currentLogger.Label;
             }
-            return result;
         }
 
         public static void SetLabel(string value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Label = value;
             }
@@ -271,23 +253,19 @@ namespace App
 
         public static string GetDirectory()
         {
-            bool flag = useDefault;
-            string result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Directory;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Directory;
             }
             else
             {
-                result = currentLogger.Directory;
+                return currentLogger.Directory;
             }
-            return result;
         }
 
         public static void SetDirectory(string value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Directory = value;
             }
@@ -299,23 +277,19 @@ namespace App
 
         public static string GetFilePath()
         {
-            bool flag = useDefault;
-            string result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).FilePath;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).FilePath;
             }
             else
             {
-                result = currentLogger.FilePath;
+                return currentLogger.FilePath;
             }
-            return result;
         }
 
         public static void SetFilePath(string value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).FilePath = value;
             }
@@ -327,23 +301,19 @@ namespace App
 
         public static string GetSourceName()
         {
-            bool flag = useDefault;
-            string result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).SourceName;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).SourceName;
             }
             else
             {
-                result = currentLogger.SourceName;
+                return currentLogger.SourceName;
             }
-            return result;
         }
 
         public static void SetSourceName(string value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).SourceName = value;
             }
@@ -355,23 +325,19 @@ namespace App
 
         public static Status GetDatePattern()
         {
-            bool flag = useDefault;
-            Status result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).DatePattern;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).DatePattern;
             }
             else
             {
-                result = currentLogger.DatePattern;
+                return currentLogger.DatePattern;
             }
-            return result;
         }
 
         public static void SetDatePattern(Status value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).DatePattern = value;
             }
@@ -383,23 +349,19 @@ namespace App
 
         public static Theme GetStampPlacement()
         {
-            bool flag = useDefault;
-            Theme result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).StampPlacement;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).StampPlacement;
             }
             else
             {
-                result = currentLogger.StampPlacement;
+                return currentLogger.StampPlacement;
             }
-            return result;
         }
 
         public static void SetStampPlacement(Theme value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).StampPlacement = value;
             }
@@ -411,23 +373,19 @@ namespace App
 
         public static Direction GetRotation()
         {
-            bool flag = useDefault;
-            Direction result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Rotation;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Rotation;
             }
             else
             {
-                result = currentLogger.Rotation;
+                return currentLogger.Rotation;
             }
-            return result;
         }
 
         public static void SetRotation(Direction value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Rotation = value;
             }
@@ -439,23 +397,19 @@ namespace App
 
         public static Priority GetStampFormat()
         {
-            bool flag = useDefault;
-            Priority result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).StampFormat;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).StampFormat;
             }
             else
             {
-                result = currentLogger.StampFormat;
+                return currentLogger.StampFormat;
             }
-            return result;
         }
 
         public static void SetStampFormat(Priority value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).StampFormat = value;
             }
@@ -467,23 +421,19 @@ namespace App
 
         public static int GetThreshold()
         {
-            bool flag = useDefault;
-            int result;
-            if (flag)
+            if (useDefault)
             {
-                result = ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Threshold;
+                return ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Threshold;
             }
             else
             {
-                result = currentLogger.Threshold;
+                return currentLogger.Threshold;
             }
-            return result;
         }
 
         public static void SetThreshold(int value)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 ((Logger)loggers[Convert.ToString(SizeUnit.Pixels)]).Threshold = value;
             }
@@ -495,8 +445,7 @@ namespace App
 
         public static void Start()
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 StartLogger(SizeUnit.Pixels);
             }
@@ -513,8 +462,7 @@ namespace App
 
         public static void Stop()
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 StopLogger(SizeUnit.Pixels);
             }
@@ -531,8 +479,7 @@ namespace App
 
         public static void LogWithKind(string text, Polarity kind)
         {
-            bool flag = useDefault;
-            if (flag)
+            if (useDefault)
             {
                 LogWithKindTo(SizeUnit.Pixels, text, kind);
             }
@@ -582,19 +529,16 @@ namespace App
         /// </summary>
         public void InitializeLogger(SizeUnit provider)
         {
-            bool flag = loggers == null;
-            if (flag)
+            if (loggers == null)
             {
                 loggers = new ListDictionary();
             }
-            bool flag2 = loggers.Contains(Convert.ToString(provider));
-            if (!flag2)
+            if (!loggers.Contains(Convert.ToString(provider)))
             {
                 currentLogger = new Logger();
                 loggers.Add(Convert.ToString(provider), currentLogger);
                 SetCurrentProvider(provider);
-                bool flag3 = loggers.Count > 1 | provider != SizeUnit.Pixels;
-                if (flag3)
+                if (loggers.Count > 1 | provider != SizeUnit.Pixels)
                 {
                     useDefault = false;
                 }

@@ -14,11 +14,11 @@ public class Logger{private Visibility mode;private Status datePattern;private D
 {stampFormat = value;}}public string Label{get{return label;}set{label = value;}}public string Directory{get{return directory;}set{directory = value;}}public
  string FilePath{get{return filePath;}set{filePath = value;}}public string SourceName{get{return sourceName;}set{sourceName = value;}}public Status DatePattern{get{return datePattern
 ;}set{datePattern = value;}}public Direction Rotation{get{return rotation;}set{rotation = value;}}public int Threshold{get{return threshold;}set{threshold = value;
-}}public void DeleteFile(){if(FilePath != null){File.Delete(FilePath);}}private void WriteToFile(string path,string text){Logger owner = this;System.Threading.Monitor.Enter(owner);
+}}public void DeleteFile(){if(FilePath != null){File.Delete(FilePath);}}private void WriteToFile(string path,string text){System.Threading.Monitor.Enter(this);
 // Writes are serialized on this instance, and so is the rotation before each write, so two threads
 // logging through the same Logger cannot interleave their appends or rotate the same files at once.
 // Separate Logger instances that point at the same path are not covered by this lock.
-try{StreamWriter writer = File.AppendText(path);try{writer.WriteLine(text);}finally{writer.Close();}}finally{System.Threading.Monitor.Exit(owner);}}private void WriteToEventLog(string
+try{StreamWriter writer = File.AppendText(path);try{writer.WriteLine(text);}finally{writer.Close();}}finally{System.Threading.Monitor.Exit(this);}}private void WriteToEventLog(string
  message,Alignment entryLevel){EventLogEntryType entryType;switch(entryLevel){case Alignment.Left:entryType = EventLogEntryType.Error;break;case Alignment.Center:entryType = EventLogEntryType.Warning;break;case
  Alignment.Middle:entryType = EventLogEntryType.Information;break;default:
         entryType = EventLogEntryType.Information;break;}EventLog eventLog = new EventLog();eventLog.Source = sourceName;eventLog.WriteEntry(message,entryType);eventLog.Close();}public void

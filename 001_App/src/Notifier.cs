@@ -32,8 +32,7 @@ namespace App
             do
             {
                 previous = current;
-                MessageHandler value2 = (MessageHandler)Delegate.Combine(previous, value);
-                current = Interlocked.CompareExchange(ref this.handler, value2, previous);
+                current = Interlocked.CompareExchange(ref this.handler, (MessageHandler)Delegate.Combine(previous, value), previous);
             }
             while (!ReferenceEquals(current, previous));
         }
@@ -45,8 +44,7 @@ namespace App
             do
             {
                 previous = current;
-                MessageHandler value2 = (MessageHandler)Delegate.Remove(previous, value);
-                current = Interlocked.CompareExchange(ref this.handler, value2, previous);
+                current = Interlocked.CompareExchange(ref this.handler, (MessageHandler)Delegate.Remove(previous, value), previous);
             }
             while (!ReferenceEquals(current, previous));
         }
@@ -56,8 +54,7 @@ namespace App
             // Only the "Event" message box appears when no one is subscribed; handlers fully
             // replace it.
             MessageHandler current = this.handler;
-            bool flag = current != null;
-            if (flag)
+            if (current != null)
             {
                 current(text);
             }
@@ -73,8 +70,7 @@ namespace App
         /// </summary>
         public void LogIfEnabled(string text)
         {
-            bool flag2 = Enabled;
-            if (flag2)
+            if (Enabled)
             {
                 try
                 {
@@ -88,37 +84,37 @@ namespace App
             }
         }
 
-        public void NotifyWithNumber(string text, string param2, int param1)
+        public void NotifyWithNumber(string text, string value, int number)
         {
             this.NotifyFormatted(text, new string[]
             {
-                param2,
-                param1.ToString()
+                value,
+                number.ToString()
             });
         }
 
-        public void NotifyWithPair(string text, string param1, string param2)
+        public void NotifyWithPair(string text, string first, string second)
         {
             this.NotifyFormatted(text, new string[]
             {
-                param1,
-                param2
+                first,
+                second
             });
         }
 
-        public void NotifyWithValue(string text, string param1)
+        public void NotifyWithValue(string text, string value)
         {
             this.NotifyFormatted(text, new string[]
             {
-                param1
+                value
             });
         }
 
-        public void NotifyWithCount(string text, int param1)
+        public void NotifyWithCount(string text, int count)
         {
             this.NotifyFormatted(text, new string[]
             {
-                param1.ToString()
+                count.ToString()
             });
         }
 
@@ -126,14 +122,14 @@ namespace App
         /// Replaces numbered placeholders, so "%0% of %1%" with {"3","5"} becomes "3 of 5". The
         /// result goes to the log, not to the handlers.
         /// </summary>
-        public void NotifyFormatted(string text, string[] parms)
+        public void NotifyFormatted(string text, string[] values)
         {
-            string text2 = text;
-            for (int i = 0; i < parms.Length; i++)
+            string formatted = text;
+            for (int i = 0; i < values.Length; i++)
             {
-                text2 = text2.Replace("%" + i.ToString() + "%", parms[i]);
+                formatted = formatted.Replace("%" + i.ToString() + "%", values[i]);
             }
-            this.LogIfEnabled(text2);
+            this.LogIfEnabled(formatted);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace App
 				}
 				foreach (INode child in node.Children())
 				{
-					SegmentNode childNode = new SegmentNode(child, Offset() + offset, (number).ToString() ?? TextResources.StringTable.Text3());
+					SegmentNode childNode = new SegmentNode(child, Offset() + offset, number.ToString());
 					childNode.Parent(this);
 					this.Members().Add(childNode);
 					// The header's first children are adjacent and have no separator between them,

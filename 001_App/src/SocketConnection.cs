@@ -15,9 +15,9 @@ LogHandler log){Settings=target;foreach(System.Net.IPAddress address in System.N
 .InterNetwork && System.Net.Sockets.Socket.SupportsIPv4){System.Net.IPEndPoint endPoint=new System.Net.IPEndPoint(address,target.Port());Socket=new System.Net.Sockets.Socket
 (System.Net.Sockets.AddressFamily.InterNetwork,System.Net.Sockets.SocketType.Stream,System.Net.Sockets.ProtocolType.Tcp);Socket.Connect
 (endPoint);return;}}catch{log(TextResources.StringTable.Text60()+ address.ToString()+ TextResources.StringTable.Text61());}}log(TextResources.StringTable.Text62()+ target.Host() + TextResources.StringTable.Text61());}public void ProcessBytes(int count){for(int index
-=0;index<count;index++){byte value=receiveBuffer[index];switch(State){case ConnectionState.Complete:break;case ConnectionState.Idle:if(value==Convert.ToByte(11)){State=ConnectionState.ReadingMessage;messageStream=new System.IO.MemoryStream
-();}break;case ConnectionState.ReadingMessage:if(value==Convert.ToByte(28)){State=ConnectionState.AwaitingEnd;}else{messageStream.WriteByte(value);}break;case ConnectionState.AwaitingEnd:if(value==Convert.ToByte(13)){State=ConnectionState.Complete
-;}else{messageStream.WriteByte(Convert.ToByte(28));messageStream.WriteByte(value);State=ConnectionState.ReadingMessage;}break;}}}public RecordTree ReadMessage(){if(State!=ConnectionState.Complete){return null;}return new RecordTree(Encoding
+=0;index<count;index++){byte value=receiveBuffer[index];switch(State){case ConnectionState.Complete:break;case ConnectionState.Idle:if(value==(byte)ControlChar.StartByte){State=ConnectionState.ReadingMessage;messageStream=new System.IO.MemoryStream
+();}break;case ConnectionState.ReadingMessage:if(value==(byte)ControlChar.Separator){State=ConnectionState.AwaitingEnd;}else{messageStream.WriteByte(value);}break;case ConnectionState.AwaitingEnd:if(value==(byte)ControlChar.EndByte){State=ConnectionState.Complete
+;}else{messageStream.WriteByte((byte)ControlChar.Separator);messageStream.WriteByte(value);State=ConnectionState.ReadingMessage;}break;}}}public RecordTree ReadMessage(){if(State!=ConnectionState.Complete){return null;}return new RecordTree(Encoding
 .GetChars(messageStream.ToArray()));}internal EntryRecord Settings{get{return settings;}private set{settings=value;}}internal void Disconnect(){if(Socket!=null&&Socket.Connected){try{Socket
 .Shutdown(System.Net.Sockets.SocketShutdown.Both);}catch{}finally{Socket.Close();Socket=null;}}}public static System.Text.Encoding Encoding=System.Text.Encoding
 .GetEncoding(TextResources.StringTable.Text63());}}

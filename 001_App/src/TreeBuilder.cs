@@ -109,10 +109,9 @@ namespace App
 		/// </summary>
 		public void SelectAt(int position)
 		{
-			TreeBuilder builder = this; 
-			Pipeline selection = builder.Path();
+			Pipeline selection = this.Path();
 			selection.Segment(null);
-			foreach (NamedNode row in builder.Rows())
+			foreach (NamedNode row in this.Rows())
 			{
 				// Bounds are inclusive at both ends, so a position on the separator after an
 				// element still selects that element.

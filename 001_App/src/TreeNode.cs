@@ -60,14 +60,14 @@ namespace App
         {
             get
             {
-                int num = 0;
-                INode e = this;
-                while (e.Parent != null)
+                int depth = 0;
+                INode node = this;
+                while (node.Parent != null)
                 {
-                    e = e.Parent;
-                    num++;
+                    node = node.Parent;
+                    depth++;
                 }
-                return num;
+                return depth;
             }
         }
 
@@ -76,9 +76,7 @@ namespace App
             {
                 // The label of an inner node is rebuilt from its children each time it is read, so
                 // it reflects later edits to those children.
-                bool flag = this.Children() != null && this.Children().Count > 0;
-                string result;
-                if (flag)
+                if (this.Children() != null && this.Children().Count > 0)
                 {
                     StringBuilder stringBuilder = new StringBuilder();
                     foreach (TreeNode child in this.Children())
@@ -88,31 +86,27 @@ namespace App
                     // Drops the trailing separator, which is one character. For children "A" and
                     // "B" joined by '|', the result is "A|B".
                     stringBuilder.Remove(stringBuilder.Length - 1, 1);
-                    result = stringBuilder.ToString();
+                    return stringBuilder.ToString();
                 }
                 else
                 {
-                    result = this.text;
+                    return this.text;
                 }
-                return result;
             }
         }
 
         public virtual void Label(string value)
         {
             {
-                char c = RecordTree.SeparatorFor(this);
+                char separator = RecordTree.SeparatorFor(this);
                 // A separator of '\0' marks a leaf, where the text is kept as is. Otherwise any
                 // existing children are replaced by new ones.
-                bool flag = c > '\0';
-                if (flag)
+                if (separator > '\0')
                 {
                     this.Children(new List<INode>());
-                    string[] array = value.Split(new char[] { c });
-                    foreach (string part in array)
+                    foreach (string part in value.Split(new char[] { separator }))
                     {
-                        INode item = new TreeNode(part, this);
-                        this.Children().Add(item);
+                        this.Children().Add(new TreeNode(part, this));
                     }
                 }
                 else
@@ -126,50 +120,44 @@ namespace App
         /// Indexes are 1-based. Out-of-range indexes, or a node with no children, return the shared
         /// Empty node instead of throwing.
         /// </summary>
-        public virtual INode GetChildAt(int i)
+        public virtual INode GetChildAt(int index)
         {
-            bool flag = this.Children() == null || this.Children().Count < i || i < 1;
-            INode result;
-            if (flag)
+            if (this.Children() == null || this.Children().Count < index || index < 1)
             {
-                result = TreeNode.Empty;
+                return TreeNode.Empty;
             }
             else
             {
-                result = this.Children()[i - 1];
+                return this.Children()[index - 1];
             }
-            return result;
         }
 
         /// <summary>
-        /// The index is 1-based and i &lt; 1 is ignored. An index past the end pads the list with
-        /// empty nodes first, so the new node lands at position i.
+        /// The index is 1-based and index &lt; 1 is ignored. An index past the end pads the list
+        /// with empty nodes first, so the new node lands at that index.
         /// </summary>
-        public virtual void SetChildAt(int i, INode val)
+        public virtual void SetChildAt(int index, INode value)
         {
-            int num = i - 1;
-            bool flag = num < 0;
-            if (!flag)
+            int position = index - 1;
+            if (position >= 0)
             {
-                bool flag2 = i <= this.Children().Count;
-                if (flag2)
+                if (index <= this.Children().Count)
                 {
-                    this.Children().RemoveAt(num);
-                    val.Parent = this;
-                    this.Children().Insert(num, val);
+                    this.Children().RemoveAt(position);
+                    value.Parent = this;
+                    this.Children().Insert(position, value);
                 }
                 else
                 {
-                    // Each padding slot gets an empty node of its own. In this branch val.Parent
+                    // Each padding slot gets an empty node of its own. In this branch value.Parent
                     // is not set.
-                    int num2 = this.Children().Count;
-                    while (num2 < num)
+                    int slot = this.Children().Count;
+                    while (slot < position)
                     {
-                        TreeNode item = new TreeNode("", this);
-                        this.Children().Insert(num2, item);
-                        num2++;
+                        this.Children().Insert(slot, new TreeNode("", this));
+                        slot++;
                     }
-                    this.Children().Insert(num, val);
+                    this.Children().Insert(position, value);
                 }
             }
         }

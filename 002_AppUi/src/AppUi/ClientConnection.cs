@@ -316,7 +316,7 @@ namespace AppUi {
 			return (int)this.GetState();
 		}
 
-		protected virtual void Dispose4(bool disposing) {
+		protected virtual void Dispose(bool disposing) {
 			if(disposing) {
 				Receiver.Dispose();
 			}
@@ -326,7 +326,7 @@ namespace AppUi {
 		/// 使用されているリソースに後処理を実行します。
 		/// </summary>
 		public void Dispose() {
-			Dispose4(true);
+			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
 

@@ -116,7 +116,7 @@ namespace AppUi {
             CarriageReturn = 0x0D
         }
 
-        protected virtual void Dispose2(bool disposing) {
+        protected virtual void Dispose(bool disposing) {
 			if (disposing && mReceiveStream != null) {
 					mReceiveStream.Close();
 			}
@@ -128,7 +128,7 @@ namespace AppUi {
 		/// 使用されているリソースに後処理を実行します。
 		/// </summary>
 		public void Dispose() {
-			Dispose2(true);
+			Dispose(true);
 			System.GC.SuppressFinalize(this);
 		}
 

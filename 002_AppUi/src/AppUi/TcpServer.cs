@@ -267,7 +267,7 @@ namespace AppUi {
 		
 		#endregion
 
-		protected virtual void Dispose3(bool disposing) {
+		protected virtual void Dispose(bool disposing) {
 			if(disposing) {
 				// 受信中の破棄も終了として扱い、全接続を閉じる
 				mDisposed = true;
@@ -287,7 +287,7 @@ namespace AppUi {
 		/// 使用されているリソースに後処理を実行します。
 		/// </summary>
 		public void Dispose() {
-			Dispose3(true);
+			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
 

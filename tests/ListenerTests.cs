@@ -79,7 +79,7 @@ namespace Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Assert.True((bool)form.Invoke(new Func<bool>(() => presenter.TrySelect(port))));
+            Assert.True((bool)form.Invoke(new Func<bool>(() => presenter.TryStart(port))));
             TcpClient open = null;
             try
             {
@@ -103,7 +103,7 @@ namespace Tests
                 for (int i = 0; i < 100 && model.Count < 2; i++) Thread.Sleep(50);
                 Assert.Equal(2, model.Count);
                 Assert.Equal(second, new string(model.GetCurrent()));
-                Assert.Equal(2, presenter.NextIndex());
+                Assert.Equal(2, presenter.GetPosition());
                 // The connection that closed itself is listed as disconnected, with its count.
                 string[] disconnected = { Strings.StringTable.GetString172() + " 2" };
                 for (int i = 0; i < 100 && !Rows(form).SequenceEqual(disconnected); i++) Thread.Sleep(50);
@@ -143,7 +143,7 @@ namespace Tests
             }
             finally
             {
-                form.Invoke(new Action(() => { presenter.Refresh(); form.Dispose(); }));
+                form.Invoke(new Action(() => { presenter.Stop(); form.Dispose(); }));
                 ui.Join(10000);
                 Thread.Sleep(1000);
                 open?.Close();

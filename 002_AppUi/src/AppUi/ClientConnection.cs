@@ -231,7 +231,7 @@ namespace AppUi {
 
 			// 応答は保管と通知の後: 応答に失敗しても受信メッセージは残る
 			// 応答メッセージを作成する
-			string strMessage = ResponseTemplate.RenderTemplate(message, mServer.GetSettings());
+			string strMessage = ResponseTemplate.RenderTemplate(message, mServer.GetAppInfo());
 
 			// 送信
 			mSocket.Send(this.CreateSendBuffer(strMessage));

@@ -393,7 +393,7 @@ namespace AppUi
 			presenter = new MainPresenter(new StatusPresenter(this), new NavigationPresenter(this), new LogPresenter(this), new ResultsPresenter(this), aboutBox);
 			// The buttons are refreshed once before any record exists, so navigation, save and
 			// clear start out disabled.
-			presenter.GetPrinter().RefreshControls();
+			presenter.GetNavigation().RefreshControls();
 	        
 			string[] ports = this.LoadPorts();
 			// With no stored ports the default is offered. The list therefore always has an item,
@@ -455,11 +455,11 @@ namespace AppUi
 		/// </summary>  
 		private void tsLink_Click(object sender, EventArgs e)
 		{
-			// This status icon toggles. If A() reports an active connection, it stops listening
+			// This status icon toggles. If IsRunning() reports an active connection, it stops listening
 			// and unlocks the port controls; otherwise it starts listening.
-			if (this.presenter.GetView().IsRunning())
+			if (this.presenter.GetServer().IsRunning())
 			{
-				this.presenter.Refresh();
+				this.presenter.Stop();
                 this.tlPort.Enabled = this.tsListen.Enabled = true;
                 this.tsHalt.Enabled = false;
 			}
@@ -476,7 +476,7 @@ namespace AppUi
             // The text must be numeric here. The TextChanged and Leave handlers on tlPort are what
             // keep it so.
             int port = int.Parse(this.tlPort.Text);
-            if (this.presenter.TrySelect(port))
+            if (this.presenter.TryStart(port))
             {
                 this.tlPort.Enabled = this.tsListen.Enabled = false;
                 this.tsHalt.Enabled = true;
@@ -513,13 +513,13 @@ namespace AppUi
 		/// <param name="i_selectAll">是否全选</param>
 		private void ShowOffset(bool i_selectAll)
 		{
-			this.tlOffset.Text = this.presenter.NextIndex().ToString() ?? Strings.StringTable.GetString4();
+			this.tlOffset.Text = this.presenter.GetPosition().ToString() ?? Strings.StringTable.GetString4();
 			this.tlOffset.SelectionStart = this.tlOffset.Text.Length;
 			//如果获取焦点，则为编辑模式，此时要取消选中
 			if (i_selectAll)
 			{
 				this.tlOffset.SelectAll();
-				this.presenter.SetEnabled(true);
+				this.presenter.SetEditing(true);
 			}
 		}
 
@@ -549,7 +549,7 @@ namespace AppUi
                 // The user types a one-based position, which is stored zero-based. For example,
                 // typing 3 selects index 2.
                 presenter.SetIndex(value - 1);
-                presenter.GetPrinter().RefreshOnUi();
+                presenter.GetNavigation().RefreshOnUi();
             }
             else
             {
@@ -570,14 +570,14 @@ namespace AppUi
             // KeyUp never reads its event argument, so it can be called here with null to commit
             // the value on leaving.
             this.tlOffset_KeyUp(sender, null);
-			presenter.SetEnabled(false);
+			presenter.SetEditing(false);
         }
 
 
 		private void tsFirst_Click(object sender, EventArgs e)
 		{
 			presenter.SetIndex(0);
-			presenter.GetPrinter().RefreshOnUi();
+			presenter.GetNavigation().RefreshOnUi();
 		}
 
 		private void tsPrevious_Click(object sender, EventArgs e)
@@ -594,7 +594,7 @@ namespace AppUi
 		{
 			// With records present, the last index is Count - 1.
 			presenter.SetIndex(presenter.GetModel().Count - 1);
-			presenter.GetPrinter().RefreshOnUi();
+			presenter.GetNavigation().RefreshOnUi();
 		}
 
 		private void tsNew_Click(object sender, EventArgs e)
@@ -615,7 +615,7 @@ namespace AppUi
 				Stream streams = saveLog.OpenFile();
 				if (streams != null)
 				{
-					presenter.LoadStream(streams);
+					presenter.SaveTo(streams);
 				}
 			}
 		}
@@ -679,7 +679,7 @@ namespace AppUi
             }
 			// Listening is stopped before the form closes. The pause gives the stop time to take
 			// effect before the process exits.
-			this.presenter.Refresh();
+			this.presenter.Stop();
 			Thread.Sleep(500);
         }
         /// <summary>
@@ -723,7 +723,7 @@ namespace AppUi
         /// <param name="e"></param>
         private void tsHalt_Click(object sender, EventArgs e)
         {
-            this.presenter.Refresh();
+            this.presenter.Stop();
             this.tlPort.Enabled = this.tsListen.Enabled = true;
             this.tsHalt.Enabled = false;
         }

@@ -9,40 +9,40 @@ namespace AppUi {
 	/// </summary>
 	internal class MainPresenter {
 		private readonly MainForm.StatusPresenter mStatus;
-		private readonly MainForm.NavigationPresenter mPrinter;
+		private readonly MainForm.NavigationPresenter mNavigation;
 		private readonly MainForm.LogPresenter mLog;
-		private readonly MainForm.ResultsPresenter mOutput;
-		private readonly IAppInfo mConfig;
+		private readonly MainForm.ResultsPresenter mResults;
+		private readonly IAppInfo mAppInfo;
 		private readonly MessageBuffer mModel = new MessageBuffer();
 		private readonly TcpServer mServer;
 
-		public MainPresenter(MainForm.StatusPresenter status, MainForm.NavigationPresenter printer, MainForm.LogPresenter log, MainForm.ResultsPresenter output, AboutBox config) {
+		public MainPresenter(MainForm.StatusPresenter status, MainForm.NavigationPresenter navigation, MainForm.LogPresenter log, MainForm.ResultsPresenter results, AboutBox appInfo) {
 			mStatus = status;
-			mPrinter = printer;
+			mNavigation = navigation;
 			mLog = log;
-			mOutput = output;
-			mConfig = config;
+			mResults = results;
+			mAppInfo = appInfo;
 			// The buttons read the buffer from the first refresh on.
-			mPrinter.State = mModel;
+			mNavigation.State = mModel;
 			// The server reports its state to the status bar as soon as it exists.
 			mServer = new TcpServer(this);
 			// User-level events and errors of the log are shown in the status bar.
 			global::A.Logger.A().Shown += mStatus.SetStatusMessage;
 		}
 
-		internal MainForm.NavigationPresenter GetPrinter() {
-			return mPrinter;
+		internal MainForm.NavigationPresenter GetNavigation() {
+			return mNavigation;
 		}
 
-		internal MainForm.StatusPresenter GetInput() {
+		internal MainForm.StatusPresenter GetStatus() {
 			return mStatus;
 		}
 
-		internal MainForm.ResultsPresenter GetOutput() {
-			return mOutput;
+		internal MainForm.ResultsPresenter GetResults() {
+			return mResults;
 		}
 
-		internal TcpServer GetView() {
+		internal TcpServer GetServer() {
 			return mServer;
 		}
 
@@ -50,14 +50,14 @@ namespace AppUi {
 			return mModel;
 		}
 
-		internal IAppInfo GetConfig() {
-			return mConfig;
+		internal IAppInfo GetAppInfo() {
+			return mAppInfo;
 		}
 
 		/// <summary>
 		/// Starts listening on the port; true when listening.
 		/// </summary>
-		internal bool TrySelect(int port) {
+		internal bool TryStart(int port) {
 			mServer.Start(port);
 			return mServer.IsRunning();
 		}
@@ -65,22 +65,22 @@ namespace AppUi {
 		/// <summary>
 		/// Stops listening.
 		/// </summary>
-		internal void Refresh() {
+		internal void Stop() {
 			mServer.Stop();
 		}
 
 		/// <summary>
 		/// The one-based position of the shown message.
 		/// </summary>
-		internal int NextIndex() {
+		internal int GetPosition() {
 			return mModel.GetIndex() + 1;
 		}
 
 		/// <summary>
 		/// Sets whether the position box is being edited.
 		/// </summary>
-		internal void SetEnabled(bool editing) {
-			mPrinter.IsBusy = editing;
+		internal void SetEditing(bool editing) {
+			mNavigation.IsBusy = editing;
 		}
 
 		/// <summary>
@@ -93,7 +93,7 @@ namespace AppUi {
 
 		internal void MoveBy(int delta) {
 			this.SetIndex(mModel.GetIndex() + delta);
-			mPrinter.RefreshOnUi();
+			mNavigation.RefreshOnUi();
 		}
 
 		/// <summary>
@@ -102,13 +102,13 @@ namespace AppUi {
 		internal void Reset() {
 			mModel.Clear();
 			mLog.ClearLog();
-			mPrinter.RefreshControls();
+			mNavigation.RefreshControls();
 		}
 
 		/// <summary>
 		/// Saves all received messages to the stream.
 		/// </summary>
-		internal void LoadStream(Stream stream) {
+		internal void SaveTo(Stream stream) {
 			mModel.WriteTo(stream);
 		}
 
@@ -127,7 +127,7 @@ namespace AppUi {
 				mModel.SetIndex(mModel.Count - 1);
 				mLog.WriteOnUi(mModel.GetCurrent());
 			}
-			mPrinter.RefreshOnUi();
+			mNavigation.RefreshOnUi();
 		}
 	}
 }

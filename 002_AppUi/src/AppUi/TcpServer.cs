@@ -22,7 +22,7 @@ namespace AppUi {
 			// 画面の制御を保持し、状態を通知する
 			mPresenter = presenter;
 			this.SetRunning(false);
-			mPresenter.GetInput().SetStatusIcon(this.IsRunning());
+			mPresenter.GetStatus().SetStatusIcon(this.IsRunning());
 		}
 
 		/// <summary>
@@ -53,8 +53,8 @@ namespace AppUi {
 		/// アプリケーション情報
 		/// </summary>
 		/// <returns></returns>
-		internal IAppInfo GetSettings() {
-			return mPresenter.GetConfig();
+		internal IAppInfo GetAppInfo() {
+			return mPresenter.GetAppInfo();
 		}
 
 		/// <summary>
@@ -76,7 +76,7 @@ namespace AppUi {
 				mListener.Listen(START_LISTEN_QUEUE_COUNT);					// 接続待ちキューを指定して Listenを開始
 				mListener.BeginAccept(new AsyncCallback(AcceptCallback), mListener);		// 接続受付を開始する
 				this.SetRunning(true);					// 状態を受信中にする
-				mPresenter.GetInput().SetStatusIcon(this.IsRunning());
+				mPresenter.GetStatus().SetStatusIcon(this.IsRunning());
 
 				// 受信開始のメッセージ
 				this.Broadcast(StringTable.GetString33() + portNumer.ToString() + StringTable.GetString34());
@@ -155,7 +155,7 @@ namespace AppUi {
 			}
 
 			// 情報ウィンドウを更新する
-			mPresenter.GetOutput().ShowResults(list);
+			mPresenter.GetResults().ShowResults(list);
 		}
 		
 		/// <summary>
@@ -164,7 +164,7 @@ namespace AppUi {
 		/// <param name="message"></param>
 		internal void Broadcast(string message) {
 			GetLogger().a(message);
-			mPresenter.GetInput().SetStatusIcon(this.IsRunning());
+			mPresenter.GetStatus().SetStatusIcon(this.IsRunning());
 		}
 
 		/// <summary>
@@ -190,7 +190,7 @@ namespace AppUi {
 			port = (mListener.LocalEndPoint as System.Net.IPEndPoint).Port;
 			mListener.Close();
 			this.SetRunning(false);
-			mPresenter.GetInput().SetStatusIcon(this.IsRunning());
+			mPresenter.GetStatus().SetStatusIcon(this.IsRunning());
 
 			// 受信終了のメッセージ
 			this.Broadcast(StringTable.GetString33() + port.ToString() + StringTable.GetString40());

@@ -173,8 +173,8 @@ namespace AppUi
         /// </summary>  
         internal class NavigationPresenter : MainForm.PresenterBase
         {
-            private bool isBusy;
-            private MessageBuffer state;
+            private bool isEditing;
+            private MessageBuffer buffer;
 
             /// <summary>
             /// 构造函数
@@ -200,19 +200,19 @@ namespace AppUi
             /// <summary>
             /// 是否处于编辑模式
             /// </summary>
-            internal bool IsBusy
+            internal bool IsEditing
             {
-                get { return this.isBusy; }
-                set { this.isBusy = value; }
+                get { return this.isEditing; }
+                set { this.isEditing = value; }
             }
 
             /// <summary>
             /// 记录缓冲区
             /// </summary>
-            internal MessageBuffer State
+            internal MessageBuffer Buffer
             {
-                get { return this.state; }
-                set { this.state = value; }
+                get { return this.buffer; }
+                set { this.buffer = value; }
             }
 
             /// <summary>
@@ -223,15 +223,15 @@ namespace AppUi
                 // The buffer index is zero-based and the display is one-based. For example, index
                 // 0 of 5 records shows "1" + separator + "5": First and Previous are disabled,
                 // while Next and Last are enabled.
-                int position = this.State.GetIndex() + 1;
+                int position = this.Buffer.GetIndex() + 1;
                 // While the user is typing in the offset box, its text is left alone so the edit
                 // is not overwritten.
-                if (!this.IsBusy)
+                if (!this.IsEditing)
                 {
-                    this.mainForm.tlOffset.Text = position.ToString() + Strings.StringTable.GetString170() + this.State.Count.ToString();
+                    this.mainForm.tlOffset.Text = position.ToString() + Strings.StringTable.GetString170() + this.Buffer.Count.ToString();
                 }
-                this.mainForm.tsNew.Enabled = this.mainForm.tsSaveAs.Enabled = this.mainForm.tsClear.Enabled = this.mainForm.tlOffset.Enabled = this.State.Count > 0;
-                this.mainForm.tsLast.Enabled = this.mainForm.tsNext.Enabled = position < this.State.Count;
+                this.mainForm.tsNew.Enabled = this.mainForm.tsSaveAs.Enabled = this.mainForm.tsClear.Enabled = this.mainForm.tlOffset.Enabled = this.Buffer.Count > 0;
+                this.mainForm.tsLast.Enabled = this.mainForm.tsNext.Enabled = position < this.Buffer.Count;
                 this.mainForm.tsFirst.Enabled = this.mainForm.tsPrevious.Enabled = position > 1;
                 // The save button stays disabled whenever ShowAppInfo has marked it with the
                 // disabled tip, even if records exist. The tooltip text is the flag, so changing

@@ -23,7 +23,7 @@ namespace AppUi {
 			mResults = results;
 			mAppInfo = appInfo;
 			// The buttons read the buffer from the first refresh on.
-			mNavigation.State = mModel;
+			mNavigation.Buffer = mModel;
 			// The server reports its state to the status bar as soon as it exists.
 			mServer = new TcpServer(this);
 			// User-level events and errors of the log are shown in the status bar.
@@ -80,7 +80,7 @@ namespace AppUi {
 		/// Sets whether the position box is being edited.
 		/// </summary>
 		internal void SetEditing(bool editing) {
-			mNavigation.IsBusy = editing;
+			mNavigation.IsEditing = editing;
 		}
 
 		/// <summary>

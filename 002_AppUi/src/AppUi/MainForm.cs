@@ -268,8 +268,7 @@ namespace AppUi
                 //检查是否可以跨线程访问控件，如果不能则要通过invoke或者委托。
                 if (this.mainForm.mstStatus.InvokeRequired)
                 {
-                    WriteLogDelegate Lo = new WriteLogDelegate(this.WriteOnUi);
-                    this.mainForm.Invoke(Lo, new object[] { i_info });
+                    this.mainForm.Invoke(new WriteLogDelegate(this.WriteOnUi), new object[] { i_info });
                     return;
                 }
                 this.WriteLog(i_info);
@@ -279,10 +278,10 @@ namespace AppUi
             /// </summary>
             internal void ClearLog()
             {
-                RichTextBox TE = this.mainForm.rtbText;
-                TE.Clear();
+                RichTextBox textBox = this.mainForm.rtbText;
+                textBox.Clear();
                 // Moving focus to the parent keeps the read-only view from holding a caret.
-                TE.Parent.Focus();
+                textBox.Parent.Focus();
             }
 
             internal void WriteLog(char[] i_auditContent)
@@ -612,10 +611,10 @@ namespace AppUi
 			saveLog.RestoreDirectory = true;//还原到指定目录
 			if (saveLog.ShowDialog() == DialogResult.OK)
 			{
-				Stream streams = saveLog.OpenFile();
-				if (streams != null)
+				Stream stream = saveLog.OpenFile();
+				if (stream != null)
 				{
-					presenter.SaveTo(streams);
+					presenter.SaveTo(stream);
 				}
 			}
 		}
@@ -778,10 +777,10 @@ namespace AppUi
                 try
                 {
                     //检测端口是否正确，且端口号大于1023
-                    int pc = 0;
+                    int number = 0;
                     // Only ports from 1024 to 65535 are accepted. Invalid stored values are
                     // skipped without stopping the loop.
-                    if (int.TryParse(port, out pc) && pc > 1023 && pc < 65536)
+                    if (int.TryParse(port, out number) && number > 1023 && number < 65536)
                     {
                         ports.Add(port);
                     }
@@ -1063,7 +1062,7 @@ namespace AppUi
             // 
             // tlLinkHelp
             // 
-            this.tlLinkHelp.Image = (System.Drawing.Image)ImageResources.GetImage();
+            this.tlLinkHelp.Image = ImageResources.GetImage();
             this.tlLinkHelp.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tlLinkHelp.Name = Strings.StringTable.GetString105();
             this.tlLinkHelp.Size = new System.Drawing.Size(106, 22);
@@ -1074,7 +1073,7 @@ namespace AppUi
             // tlHelpPic
             // 
             this.tlHelpPic.AutoSize = false;
-            this.tlHelpPic.Image = (System.Drawing.Image)ImageResources.GetIcon();
+            this.tlHelpPic.Image = ImageResources.GetIcon();
             this.tlHelpPic.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tlHelpPic.Name = Strings.StringTable.GetString108();
             this.tlHelpPic.Size = new System.Drawing.Size(119, 22);

@@ -17,11 +17,11 @@ namespace AppUi {
 			}
 		}
 
-		internal static Bitmap GetImage() {
+		internal static Bitmap GetLinkHelp() {
 			return (Bitmap)ResourceManager.GetObject("LinkHelp");
 		}
 
-		internal static Bitmap GetIcon() {
+		internal static Bitmap GetHelpPic() {
 			return (Bitmap)ResourceManager.GetObject("HelpPic");
 		}
 	}

@@ -1062,7 +1062,7 @@ namespace AppUi
             // 
             // tlLinkHelp
             // 
-            this.tlLinkHelp.Image = ImageResources.GetImage();
+            this.tlLinkHelp.Image = ImageResources.GetLinkHelp();
             this.tlLinkHelp.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tlLinkHelp.Name = Strings.StringTable.GetString105();
             this.tlLinkHelp.Size = new System.Drawing.Size(106, 22);
@@ -1073,7 +1073,7 @@ namespace AppUi
             // tlHelpPic
             // 
             this.tlHelpPic.AutoSize = false;
-            this.tlHelpPic.Image = ImageResources.GetIcon();
+            this.tlHelpPic.Image = ImageResources.GetHelpPic();
             this.tlHelpPic.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tlHelpPic.Name = Strings.StringTable.GetString108();
             this.tlHelpPic.Size = new System.Drawing.Size(119, 22);

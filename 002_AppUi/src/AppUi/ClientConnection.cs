@@ -30,7 +30,7 @@ namespace AppUi {
 			this.SetIPEndPoint(endPoint.Address?.ToString() + StringTable.GetString157() + endPoint.Port.ToString());
 
 			// 受信完了の通知先を登録する
-			this.Closed += new ItemCallback(server.RemoveClient);
+			this.Received += new ItemCallback(server.OnReceived);
 
 			// 受信を開始する
 			this.ReceiveBegin();
@@ -48,7 +48,7 @@ namespace AppUi {
 		/// <summary>
 		/// 受信完了を通知する
 		/// </summary>
-		public event ItemCallback Closed;
+		public event ItemCallback Received;
 
 		/// <summary>
 		/// 文字列をログに出力する
@@ -106,7 +106,7 @@ namespace AppUi {
 						this.SetState(Phase.Running);
 
 						// 受信終了を通知する
-						Closed(this);
+						Received(this);
 					}
 
 				}
@@ -227,7 +227,7 @@ namespace AppUi {
 			this.SetState(Phase.Initial);
 
 			// 受信終了を通知する
-			Closed(this);
+			Received(this);
 
 			// 応答は保管と通知の後: 応答に失敗しても受信メッセージは残る
 			// 応答メッセージを作成する

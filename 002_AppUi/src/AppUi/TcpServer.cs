@@ -16,8 +16,8 @@ namespace AppUi {
 		/// </summary>
 		/// <param name="presenter">画面の制御</param>
 		public TcpServer(MainPresenter presenter) {
-			mListenings = new List<ClientConnection>();
-			mConnected = new List<ClientInfo>();
+			mConnections = new List<ClientConnection>();
+			mDisconnected = new List<ClientInfo>();
 
 			// 画面の制御を保持し、状態を通知する
 			mPresenter = presenter;
@@ -85,9 +85,9 @@ namespace AppUi {
 			catch(System.Net.Sockets.SocketException exp) {
 				
 				// ポートが使われていた場合の処理
-				string s =  exp.ErrorCode == (int)SocketError.AddressAlreadyInUse ?
+				string message =  exp.ErrorCode == (int)SocketError.AddressAlreadyInUse ?
 							StringTable.GetString36() + portNumer.ToString() + StringTable.GetString37() : StringTable.GetString35();
-				this.GetLogger().A(s, exp);
+				this.GetLogger().A(message, exp);
 
 				// 受信できなかったソケットを閉じる
 				mListener?.Close();
@@ -114,12 +114,12 @@ namespace AppUi {
 				listener.BeginAccept(new AsyncCallback(AcceptCallback),listener);
 
 				// 接続済み登録
-				lock(mListenings) {
-					mListenings.Insert(0,connection);
+				lock(mConnections) {
+					mConnections.Insert(0,connection);
 				}
 
 				// 接続を通知する
-				this.Connected();
+				this.ShowConnections();
 			}
 			catch(System.ObjectDisposedException objDisopsedExp) {
 
@@ -141,16 +141,16 @@ namespace AppUi {
 		/// <summary>
 		/// 接続一覧を通知する
 		/// </summary>
-		private void Connected() {
+		private void ShowConnections() {
 			List<INameList> list = new List<INameList>();
 			
 			// 一覧は接続中と切断済みで作成
-			lock(mListenings) {
-				foreach(ClientConnection ls in mListenings) {
-					list.Add(ls);
+			lock(mConnections) {
+				foreach(ClientConnection connection in mConnections) {
+					list.Add(connection);
 				}
-				foreach(ClientInfo lg in mConnected) {
-					list.Add(lg);
+				foreach(ClientInfo info in mDisconnected) {
+					list.Add(info);
 				}
 			}
 
@@ -177,12 +177,12 @@ namespace AppUi {
 			int port;
 
 			// 全接続の終了
-			lock(mListenings) {
-				foreach(ClientConnection ls in mListenings) {
-					ls.RequestClose();
-					ls.Dispose();
+			lock(mConnections) {
+				foreach(ClientConnection connection in mConnections) {
+					connection.RequestClose();
+					connection.Dispose();
 				}
-				mListenings.Clear();
+				mConnections.Clear();
 			}
 
 			// コネクション
@@ -194,37 +194,37 @@ namespace AppUi {
 
 			// 受信終了のメッセージ
 			this.Broadcast(StringTable.GetString33() + port.ToString() + StringTable.GetString40());
-			this.Connected();
+			this.ShowConnections();
 		}
 
 		/// <summary>
 		/// 接続の受信を画面に通知する
 		/// </summary>
 		/// <param name="connection"></param>
-		public void RemoveClient(ClientConnection connection) {
+		public void OnReceived(ClientConnection connection) {
 			mPresenter.Dispatch(connection);
-			this.Connected();
+			this.ShowConnections();
 		}
 	
 		/// <summary>
 		/// 切断された接続を処理する
 		/// </summary>
-		/// <param name="listener"></param>
-		internal void CloseClient(ClientConnection listener) {
+		/// <param name="connection"></param>
+		internal void CloseClient(ClientConnection connection) {
 			// ログに出力
-			this.Broadcast(StringTable.GetString41() + listener.GetRemoteAddress() + StringTable.GetString42());
+			this.Broadcast(StringTable.GetString41() + connection.GetRemoteAddress() + StringTable.GetString42());
 
 			// 切断情報の生成
-			ClientInfo info = new ClientInfo(listener);
-			lock(mListenings) {
-				mConnected.Insert(0,info);
+			ClientInfo info = new ClientInfo(connection);
+			lock(mConnections) {
+				mDisconnected.Insert(0,info);
 
 				// 接続リストから削除
-				mListenings.Remove(listener);
+				mConnections.Remove(connection);
 			}
 
 			// 接続一覧を通知する
-			this.Connected();
+			this.ShowConnections();
 		}
 
 
@@ -252,12 +252,12 @@ namespace AppUi {
 
 		#region 接続リスト
 		/// <summary>接続リスト。切断リストと共にこのリストでロックする</summary>
-		private List<ClientConnection> mListenings;
+		private List<ClientConnection> mConnections;
 		#endregion
 		
 		#region 切断リスト
 		/// <summary>切断リスト</summary>
-		private List<ClientInfo> mConnected;
+		private List<ClientInfo> mDisconnected;
 		#endregion
 		
 		#region 画面の制御
@@ -271,10 +271,10 @@ namespace AppUi {
 			if(disposing) {
 				// 受信中の破棄も終了として扱い、全接続を閉じる
 				mDisposed = true;
-				lock(mListenings) {
-					foreach(ClientConnection ls in mListenings) {
-						ls.RequestClose();
-						ls.Dispose();
+				lock(mConnections) {
+					foreach(ClientConnection connection in mConnections) {
+						connection.RequestClose();
+						connection.Dispose();
 					}
 				}
 				mListener?.Close();

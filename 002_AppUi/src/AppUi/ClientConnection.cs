@@ -42,7 +42,7 @@ namespace AppUi {
 			this.Log(StringTable.GetString158() + GetRemoteAddress());
 
 			// 切断監視スレッドを開始する
-			new System.Threading.Thread(new ThreadStart(this.ListenerThread)) { IsBackground = true }.Start();
+			new System.Threading.Thread(new ThreadStart(this.WatchThread)) { IsBackground = true }.Start();
 		}
 
 		/// <summary>
@@ -72,12 +72,12 @@ namespace AppUi {
 		/// <summary>
 		/// 切断を監視するスレッド
 		/// </summary>
-		private void ListenerThread() {
+		private void WatchThread() {
 			while (true) {
 				// 200ミリ秒休止
 				Thread.Sleep(200);
 
-				if(mDdisconnecte == true || IsConnected(mSocket) == false) {
+				if(mDisconnected == true || IsConnected(mSocket) == false) {
 					// ソケットを切る
 					try {
 						try {
@@ -148,7 +148,7 @@ namespace AppUi {
 				}
 				// 受信できなければ切断する
 				if (intReceiveBytes <= 0) {
-					mDdisconnecte = true;
+					mDisconnected = true;
 					return;
 				}
 				// 受信バイト数をログに出力
@@ -170,20 +170,20 @@ namespace AppUi {
 				}
 
 				// 次の受信を開始する
-				if(mDdisconnecte == false) {
+				if(mDisconnected == false) {
 					mSocket.BeginReceive(Receiver.readBuffer, 0, Receiver.readBuffer.Length, SocketFlags.None, new AsyncCallback(this.OnReceive), this);
 				}
 			}
 			catch(System.ObjectDisposedException exp) {
 				// ローカルのコネクションが閉じられた
 				if(exp.ObjectName.Equals(StringTable.GetString39()) == false) {
-					mDdisconnecte = true;
+					mDisconnected = true;
 					this.LogError(exp);
 				}
 			}
 			catch(SocketException sexp) {
 				// リモートのコネクションが閉じられた => 切断検出結果に任せる。
-				mDdisconnecte = true;
+				mDisconnected = true;
 				if(sexp.ErrorCode == (int)SocketError.ConnectionAborted || sexp.ErrorCode == (int)SocketError.ConnectionReset) { 
 					this.Log(StringTable.GetString162()); 
 				} else {
@@ -192,7 +192,7 @@ namespace AppUi {
 			}
 			catch(Exception exp) {
 				// 切断する
-				mDdisconnecte = true;
+				mDisconnected = true;
 
 				// それ以外はダメ
 				this.LogError(exp);
@@ -220,8 +220,8 @@ namespace AppUi {
 			this.AddReceiveData(chars);
 
 			// 受信数を数える
-			int received = GetId();
-			this.SetId(received + 1);
+			int received = GetReceivedCount();
+			this.SetReceivedCount(received + 1);
 
 			// 初期状態にする
 			this.SetState(Phase.Initial);
@@ -295,7 +295,7 @@ namespace AppUi {
 		/// </summary>
 		internal void RequestClose() {
 			// 切断通知
-			mDdisconnecte = true;
+			mDisconnected = true;
 		}
 
 		/// <summary>
@@ -305,7 +305,7 @@ namespace AppUi {
 			return new string[] {
 				GetRemoteAddress(),
 				GetLocalPort().ToString(),
-				GetId().ToString()
+				GetReceivedCount().ToString()
 			};
 		}
 
@@ -402,7 +402,7 @@ namespace AppUi {
 		/// <summary>
 		/// 受信メッセージ数を取得する
 		/// </summary>
-		public int GetId() {
+		public int GetReceivedCount() {
 			return mReceived;
 		}
 
@@ -410,7 +410,7 @@ namespace AppUi {
 		/// 受信メッセージ数を設定する
 		/// </summary>
 		/// <param name="received">受信メッセージ数</param>
-		private void SetId(int received) {
+		private void SetReceivedCount(int received) {
 			mReceived = received;
 		}
 
@@ -430,7 +430,7 @@ namespace AppUi {
 		private TcpServer mServer;
 
 		/// <summary>切断されたかどうか</summary>
-		private volatile bool mDdisconnecte;
+		private volatile bool mDisconnected;
 
 		/// <summary>フレームの読み取り</summary>
 		private FrameReader Receiver = new FrameReader();

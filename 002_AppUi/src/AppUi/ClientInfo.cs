@@ -10,7 +10,7 @@ namespace AppUi {
 		public ClientInfo(ClientConnection connection) {
 			this.SetRemoteAddress(connection.GetRemoteAddress());
 			this.SetLocalPort(connection.GetLocalPort());
-			this.SetId(connection.GetId());
+			this.SetReceivedCount(connection.GetReceivedCount());
 		}
 
 		#region 接続先ＩＰ接続先ポート
@@ -55,21 +55,21 @@ namespace AppUi {
 
 		#region 受信数
 		/// <summary>受信メッセージ数</summary>
-		private int mId;
+		private int mReceivedCount;
 
 		/// <summary>
 		/// 受信メッセージ数を取得する
 		/// </summary>
-		public int GetId() {
-			return mId;
+		public int GetReceivedCount() {
+			return mReceivedCount;
 		}
 
 		/// <summary>
 		/// 受信メッセージ数を設定する
 		/// </summary>
-		/// <param name="id">受信メッセージ数</param>
-		private void SetId(int id) {
-			mId = id;
+		/// <param name="receivedCount">受信メッセージ数</param>
+		private void SetReceivedCount(int receivedCount) {
+			mReceivedCount = receivedCount;
 		}
 		#endregion
 
@@ -80,7 +80,7 @@ namespace AppUi {
 			return new string[] {
 				this.GetRemoteAddress(),
 				GetLocalPort().ToString(),
-				GetId().ToString()
+				GetReceivedCount().ToString()
 			};
 		}
 

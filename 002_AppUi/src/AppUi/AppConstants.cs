@@ -1,6 +1,6 @@
 namespace AppUi {
 	internal static class AppConstants {
 		/// <summary>The segment terminator.</summary>
-		internal const char eo = '\r';
+		internal const char SegmentTerminator = '\r';
 	}
 }

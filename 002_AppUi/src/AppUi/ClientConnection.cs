@@ -237,8 +237,7 @@ namespace AppUi {
 			mSocket.Send(this.CreateSendBuffer(strMessage));
 
 			// 送信ログを残す
-			char ar = AppConstants.eo;
-			this.Log(StringTable.GetString166() + strMessage.Replace(ar.ToString(), StringTable.GetString167()));
+			this.Log(StringTable.GetString166() + strMessage.Replace(AppConstants.SegmentTerminator.ToString(), StringTable.GetString167()));
 		}
 
 		/// <summary>

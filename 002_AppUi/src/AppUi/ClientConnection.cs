@@ -280,10 +280,10 @@ namespace AppUi {
 
 			// 送信バッファの作成
 			resultBuffer = new byte[messageBuffer.Length + 3];
-			resultBuffer[0] = 0x0b;
+			resultBuffer[0] = (byte)FrameReader.FrameMarker.VerticalTab;
 			Array.Copy(messageBuffer, 0, resultBuffer, 1, messageBuffer.Length);
-			resultBuffer[resultBuffer.Length - 2] = 0x1c;
-			resultBuffer[resultBuffer.Length - 1] = 0x0d;
+			resultBuffer[resultBuffer.Length - 2] = (byte)FrameReader.FrameMarker.FileSeparator;
+			resultBuffer[resultBuffer.Length - 1] = (byte)FrameReader.FrameMarker.CarriageReturn;
 
 			// 送信バッファ
 			return resultBuffer;

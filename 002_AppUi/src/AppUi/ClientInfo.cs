@@ -88,7 +88,7 @@ namespace AppUi {
 		/// 状態を取得する
 		/// </summary>
 		public int Size() {
-			return 2;
+			return (int)Phase.Stopped;
 		}
 	}
 }

@@ -129,9 +129,9 @@ namespace AppUi {
 				// 受信したメッセージをシンクロする
 				lock(mMessages) {
 					foreach(char[] chars in mMessages) {
-						writer.Write('\x0b');
+						writer.Write((char)FrameReader.FrameMarker.VerticalTab);
 						writer.Write(chars);
-						writer.Write('\x1c');
+						writer.Write((char)FrameReader.FrameMarker.FileSeparator);
 						writer.Write('\r');
 					}
 				}

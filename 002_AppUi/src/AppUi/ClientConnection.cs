@@ -311,7 +311,7 @@ namespace AppUi {
 		/// <summary>
 		/// 状態を取得する
 		/// </summary>
-		public int Size() {
+		public int GetPhase() {
 			return (int)this.GetState();
 		}
 

@@ -87,7 +87,7 @@ namespace AppUi {
 		/// <summary>
 		/// 状態を取得する
 		/// </summary>
-		public int Size() {
+		public int GetPhase() {
 			return (int)Phase.Stopped;
 		}
 	}

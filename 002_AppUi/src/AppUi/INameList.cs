@@ -6,6 +6,6 @@ namespace AppUi {
 		string[] Names();
 
 		/// <summary>The phase, as an int.</summary>
-		int Size();
+		int GetPhase();
 	}
 }

@@ -129,10 +129,10 @@ namespace AppUi
                                     foreach (INameList result in results)
                                     {
                                         ListViewItem item;
-                                        // The record's phase comes from Size(). Only Stopped and
+                                        // The record's phase comes from GetPhase(). Only Stopped and
                                         // Running are singled out; any other phase falls into the
                                         // active group with the plain icon.
-                                        Phase phase = (Phase)result.Size();
+                                        Phase phase = (Phase)result.GetPhase();
                                         if (phase == Phase.Stopped)
                                         {
                                             item = new ListViewItem(result.Names(), 11, stoppedGroup);

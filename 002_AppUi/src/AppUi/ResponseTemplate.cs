@@ -17,44 +17,44 @@ namespace AppUi {
 		/// <param name="message">受信メッセージ</param>
 		/// <param name="info">アプリケーション情報</param>
 		public static string RenderTemplate(App.RecordTree message, IAppInfo info) {
-			if(mReportText == null) {
-				string s = info.GetAppKey() + StringTable.GetString26();
-				if(File.Exists(s) == true) {
+			if(mTemplate == null) {
+				string fileName = info.GetAppKey() + StringTable.GetString26();
+				if(File.Exists(fileName) == true) {
 					string strLine;
-					using (System.IO.StreamReader sr = File.OpenText(s)) {
+					using (System.IO.StreamReader sr = File.OpenText(fileName)) {
 						StringBuilder strbld = new StringBuilder();
 
 						while((strLine = sr.ReadLine()) != null) {
 							strbld.Append(strLine).Append('\r');
 						}
 
-						mReportText = strbld.ToString();
+						mTemplate = strbld.ToString();
 					}
 
-					Logger.A().A(StringTable.GetString27() + s);
+					Logger.A().A(StringTable.GetString27() + fileName);
 				} else {
-					mReportText = mCopyrightText;
+					mTemplate = mDefaultTemplate;
 				}
 
 			}
-			return mReportText.Replace(mCopyrightTag, DateTime.Now.ToString(StringTable.GetString28())).Replace(mMessageListTag, message.FindEntry(StringTable.GetString29(), 1).GetChildAt(10).Label());
+			return mTemplate.Replace(mDateTag, DateTime.Now.ToString(StringTable.GetString28())).Replace(mControlIdTag, message.FindEntry(StringTable.GetString29(), 1).GetChildAt(10).Label());
 		}
 
 	
 		/// <summary>対象文字列の日時タグ</summary>
-		private static readonly string mCopyrightTag = StringTable.GetString30();
+		private static readonly string mDateTag = StringTable.GetString30();
 
 		/// <summary>対象文字列のメッセージタグ</summary>
-		private static readonly string mMessageListTag = StringTable.GetString31();
+		private static readonly string mControlIdTag = StringTable.GetString31();
 
 		/// <summary>
 		/// 既定のテンプレート文字列
 		/// </summary>
-		private static readonly string mCopyrightText = StringTable.GetString32();
+		private static readonly string mDefaultTemplate = StringTable.GetString32();
 
 		/// <summary>
 		/// テンプレートのキャッシュ
 		/// </summary>
-		private static string mReportText = null;
+		private static string mTemplate = null;
 	}
 }

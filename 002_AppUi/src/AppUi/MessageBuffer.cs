@@ -21,7 +21,7 @@ namespace AppUi {
 		/// <summary>
 		/// 最新メッセージ
 		/// </summary>
-		private char[] mString;
+		private char[] mLatest;
 
 		/// <summary>
 		/// トータルメッセージ数
@@ -33,7 +33,7 @@ namespace AppUi {
 		public MessageBuffer() {
 			mMessages = new List<char[]>();
 			mPosition = -1;
-			this.SetCurrent(true);
+			this.SetAtEnd(true);
 		}
 		
 		/// <summary>
@@ -58,7 +58,7 @@ namespace AppUi {
 			} else {
 				mPosition = position;
 			}
-			this.SetCurrent(mPosition == lastPosition);
+			this.SetAtEnd(mPosition == lastPosition);
 		}
 
 		/// <summary>
@@ -67,7 +67,7 @@ namespace AppUi {
 		public char[] GetCurrent() {
 			// ［最新］選択?
 			if(this.IsAtEnd() == true) {
-				return mString;
+				return mLatest;
 			}
 			// 受信したメッセージをシンクロする
 			lock(mMessages) {
@@ -79,15 +79,15 @@ namespace AppUi {
 		/// ［最新］を選択しているかどうか
 		/// </summary>
 		public bool IsAtEnd() {
-			return mCurrent;
+			return mAtEnd;
 		}
 
 		/// <summary>
 		/// ［最新］を選択しているかどうかを保持する
 		/// </summary>
-		/// <param name="current"></param>
-		private void SetCurrent(bool current) {
-			mCurrent = current;
+		/// <param name="atEnd"></param>
+		private void SetAtEnd(bool atEnd) {
+			mAtEnd = atEnd;
 		}
 
 		/// <summary>
@@ -101,7 +101,7 @@ namespace AppUi {
 				Count = mMessages.Count;
 
 				// 最も新しいメッセージを保持する
-				mString = messages[messages.Count - 1];
+				mLatest = messages[messages.Count - 1];
 			}
 		}
 
@@ -113,10 +113,10 @@ namespace AppUi {
 			lock(mMessages) {
 				mMessages.Clear();
 				mPosition = -1;
-				this.SetCurrent(true);
+				this.SetAtEnd(true);
 
 				Count = mMessages.Count;
-				mString = null;
+				mLatest = null;
 			}
 		}
 		
@@ -142,7 +142,7 @@ namespace AppUi {
 
 		#region［最新］を選んでいるかどうか
 		/// <summary>［最新］を選択?</summary>
-		private bool mCurrent;
+		private bool mAtEnd;
 		#endregion
 		
 		#endregion

@@ -29,7 +29,7 @@ namespace AppUi {
 			lblVersion.Text = string.Format(StringTable.GetString2(), GetVersion());
 			lblCopyright.Text = GetCopyright();
 			lblCompany.Text = GetCompany();
-			textBoxDescription.Text = GetDescription() + StringTable.GetString3() + AppInfoHelper.GetStateText((IAppInfo)this);
+			textBoxDescription.Text = GetDescription() + StringTable.GetString3() + AppInfoHelper.GetStateText(this);
 		}
 
 		#region アセンブリ属性アクセス用メソッド
@@ -158,7 +158,7 @@ namespace AppUi {
 		/// <param name="e">イベント引数</param>
 		private void buttonOK_Click(System.Object sender, System.EventArgs e)
 		{
-			Clipboard.SetText(AppInfoHelper.GetInfoText((IAppInfo)this));
+			Clipboard.SetText(AppInfoHelper.GetInfoText(this));
 		}
 
 

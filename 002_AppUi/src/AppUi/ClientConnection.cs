@@ -30,7 +30,7 @@ namespace AppUi {
 			this.SetIPEndPoint(endPoint.Address?.ToString() + StringTable.GetString157() + endPoint.Port.ToString());
 
 			// 受信完了の通知先を登録する
-			this.Closed += new ItemCallback(server.RemoveClient);
+			this.Received += new ItemCallback(server.OnReceived);
 
 			// 受信を開始する
 			this.ReceiveBegin();
@@ -42,13 +42,13 @@ namespace AppUi {
 			this.Log(StringTable.GetString158() + GetRemoteAddress());
 
 			// 切断監視スレッドを開始する
-			new System.Threading.Thread(new ThreadStart(this.ListenerThread)) { IsBackground = true }.Start();
+			new System.Threading.Thread(new ThreadStart(this.WatchThread)) { IsBackground = true }.Start();
 		}
 
 		/// <summary>
 		/// 受信完了を通知する
 		/// </summary>
-		public event ItemCallback Closed;
+		public event ItemCallback Received;
 
 		/// <summary>
 		/// 文字列をログに出力する
@@ -72,12 +72,12 @@ namespace AppUi {
 		/// <summary>
 		/// 切断を監視するスレッド
 		/// </summary>
-		private void ListenerThread() {
+		private void WatchThread() {
 			while (true) {
 				// 200ミリ秒休止
 				Thread.Sleep(200);
 
-				if(mDdisconnecte == true || IsConnected(mSocket) == false) {
+				if(mDisconnected == true || IsConnected(mSocket) == false) {
 					// ソケットを切る
 					try {
 						try {
@@ -106,7 +106,7 @@ namespace AppUi {
 						this.SetState(Phase.Running);
 
 						// 受信終了を通知する
-						Closed(this);
+						Received(this);
 					}
 
 				}
@@ -148,7 +148,7 @@ namespace AppUi {
 				}
 				// 受信できなければ切断する
 				if (intReceiveBytes <= 0) {
-					mDdisconnecte = true;
+					mDisconnected = true;
 					return;
 				}
 				// 受信バイト数をログに出力
@@ -170,20 +170,20 @@ namespace AppUi {
 				}
 
 				// 次の受信を開始する
-				if(mDdisconnecte == false) {
+				if(mDisconnected == false) {
 					mSocket.BeginReceive(Receiver.readBuffer, 0, Receiver.readBuffer.Length, SocketFlags.None, new AsyncCallback(this.OnReceive), this);
 				}
 			}
 			catch(System.ObjectDisposedException exp) {
 				// ローカルのコネクションが閉じられた
 				if(exp.ObjectName.Equals(StringTable.GetString39()) == false) {
-					mDdisconnecte = true;
+					mDisconnected = true;
 					this.LogError(exp);
 				}
 			}
 			catch(SocketException sexp) {
 				// リモートのコネクションが閉じられた => 切断検出結果に任せる。
-				mDdisconnecte = true;
+				mDisconnected = true;
 				if(sexp.ErrorCode == (int)SocketError.ConnectionAborted || sexp.ErrorCode == (int)SocketError.ConnectionReset) { 
 					this.Log(StringTable.GetString162()); 
 				} else {
@@ -192,7 +192,7 @@ namespace AppUi {
 			}
 			catch(Exception exp) {
 				// 切断する
-				mDdisconnecte = true;
+				mDisconnected = true;
 
 				// それ以外はダメ
 				this.LogError(exp);
@@ -220,25 +220,24 @@ namespace AppUi {
 			this.AddReceiveData(chars);
 
 			// 受信数を数える
-			int received = GetId();
-			this.SetId(received + 1);
+			int received = GetReceivedCount();
+			this.SetReceivedCount(received + 1);
 
 			// 初期状態にする
 			this.SetState(Phase.Initial);
 
 			// 受信終了を通知する
-			Closed(this);
+			Received(this);
 
 			// 応答は保管と通知の後: 応答に失敗しても受信メッセージは残る
 			// 応答メッセージを作成する
-			string strMessage = ResponseTemplate.RenderTemplate(message, mServer.GetSettings());
+			string strMessage = ResponseTemplate.RenderTemplate(message, mServer.GetAppInfo());
 
 			// 送信
 			mSocket.Send(this.CreateSendBuffer(strMessage));
 
 			// 送信ログを残す
-			char ar = AppConstants.eo;
-			this.Log(StringTable.GetString166() + strMessage.Replace(ar.ToString(), StringTable.GetString167()));
+			this.Log(StringTable.GetString166() + strMessage.Replace(AppConstants.SegmentTerminator.ToString(), StringTable.GetString167()));
 		}
 
 		/// <summary>
@@ -281,10 +280,10 @@ namespace AppUi {
 
 			// 送信バッファの作成
 			resultBuffer = new byte[messageBuffer.Length + 3];
-			resultBuffer[0] = 0x0b;
+			resultBuffer[0] = (byte)FrameReader.FrameMarker.VerticalTab;
 			Array.Copy(messageBuffer, 0, resultBuffer, 1, messageBuffer.Length);
-			resultBuffer[resultBuffer.Length - 2] = 0x1c;
-			resultBuffer[resultBuffer.Length - 1] = 0x0d;
+			resultBuffer[resultBuffer.Length - 2] = (byte)FrameReader.FrameMarker.FileSeparator;
+			resultBuffer[resultBuffer.Length - 1] = (byte)FrameReader.FrameMarker.CarriageReturn;
 
 			// 送信バッファ
 			return resultBuffer;
@@ -295,7 +294,7 @@ namespace AppUi {
 		/// </summary>
 		internal void RequestClose() {
 			// 切断通知
-			mDdisconnecte = true;
+			mDisconnected = true;
 		}
 
 		/// <summary>
@@ -305,18 +304,18 @@ namespace AppUi {
 			return new string[] {
 				GetRemoteAddress(),
 				GetLocalPort().ToString(),
-				GetId().ToString()
+				GetReceivedCount().ToString()
 			};
 		}
 
 		/// <summary>
 		/// 状態を取得する
 		/// </summary>
-		public int Size() {
+		public int GetPhase() {
 			return (int)this.GetState();
 		}
 
-		protected virtual void Dispose4(bool disposing) {
+		protected virtual void Dispose(bool disposing) {
 			if(disposing) {
 				Receiver.Dispose();
 			}
@@ -326,7 +325,7 @@ namespace AppUi {
 		/// 使用されているリソースに後処理を実行します。
 		/// </summary>
 		public void Dispose() {
-			Dispose4(true);
+			Dispose(true);
 			GC.SuppressFinalize(this);
 		}
 
@@ -402,7 +401,7 @@ namespace AppUi {
 		/// <summary>
 		/// 受信メッセージ数を取得する
 		/// </summary>
-		public int GetId() {
+		public int GetReceivedCount() {
 			return mReceived;
 		}
 
@@ -410,7 +409,7 @@ namespace AppUi {
 		/// 受信メッセージ数を設定する
 		/// </summary>
 		/// <param name="received">受信メッセージ数</param>
-		private void SetId(int received) {
+		private void SetReceivedCount(int received) {
 			mReceived = received;
 		}
 
@@ -430,7 +429,7 @@ namespace AppUi {
 		private TcpServer mServer;
 
 		/// <summary>切断されたかどうか</summary>
-		private volatile bool mDdisconnecte;
+		private volatile bool mDisconnected;
 
 		/// <summary>フレームの読み取り</summary>
 		private FrameReader Receiver = new FrameReader();

@@ -129,10 +129,10 @@ namespace AppUi
                                     foreach (INameList result in results)
                                     {
                                         ListViewItem item;
-                                        // The record's phase comes from Size(). Only Stopped and
+                                        // The record's phase comes from GetPhase(). Only Stopped and
                                         // Running are singled out; any other phase falls into the
                                         // active group with the plain icon.
-                                        Phase phase = (Phase)result.Size();
+                                        Phase phase = (Phase)result.GetPhase();
                                         if (phase == Phase.Stopped)
                                         {
                                             item = new ListViewItem(result.Names(), 11, stoppedGroup);
@@ -173,8 +173,8 @@ namespace AppUi
         /// </summary>  
         internal class NavigationPresenter : MainForm.PresenterBase
         {
-            private bool isBusy;
-            private MessageBuffer state;
+            private bool isEditing;
+            private MessageBuffer buffer;
 
             /// <summary>
             /// 构造函数
@@ -200,19 +200,19 @@ namespace AppUi
             /// <summary>
             /// 是否处于编辑模式
             /// </summary>
-            internal bool IsBusy
+            internal bool IsEditing
             {
-                get { return this.isBusy; }
-                set { this.isBusy = value; }
+                get { return this.isEditing; }
+                set { this.isEditing = value; }
             }
 
             /// <summary>
             /// 记录缓冲区
             /// </summary>
-            internal MessageBuffer State
+            internal MessageBuffer Buffer
             {
-                get { return this.state; }
-                set { this.state = value; }
+                get { return this.buffer; }
+                set { this.buffer = value; }
             }
 
             /// <summary>
@@ -223,15 +223,15 @@ namespace AppUi
                 // The buffer index is zero-based and the display is one-based. For example, index
                 // 0 of 5 records shows "1" + separator + "5": First and Previous are disabled,
                 // while Next and Last are enabled.
-                int position = this.State.GetIndex() + 1;
+                int position = this.Buffer.GetIndex() + 1;
                 // While the user is typing in the offset box, its text is left alone so the edit
                 // is not overwritten.
-                if (!this.IsBusy)
+                if (!this.IsEditing)
                 {
-                    this.mainForm.tlOffset.Text = position.ToString() + Strings.StringTable.GetString170() + this.State.Count.ToString();
+                    this.mainForm.tlOffset.Text = position.ToString() + Strings.StringTable.GetString170() + this.Buffer.Count.ToString();
                 }
-                this.mainForm.tsNew.Enabled = this.mainForm.tsSaveAs.Enabled = this.mainForm.tsClear.Enabled = this.mainForm.tlOffset.Enabled = this.State.Count > 0;
-                this.mainForm.tsLast.Enabled = this.mainForm.tsNext.Enabled = position < this.State.Count;
+                this.mainForm.tsNew.Enabled = this.mainForm.tsSaveAs.Enabled = this.mainForm.tsClear.Enabled = this.mainForm.tlOffset.Enabled = this.Buffer.Count > 0;
+                this.mainForm.tsLast.Enabled = this.mainForm.tsNext.Enabled = position < this.Buffer.Count;
                 this.mainForm.tsFirst.Enabled = this.mainForm.tsPrevious.Enabled = position > 1;
                 // The save button stays disabled whenever ShowAppInfo has marked it with the
                 // disabled tip, even if records exist. The tooltip text is the flag, so changing
@@ -268,8 +268,7 @@ namespace AppUi
                 //检查是否可以跨线程访问控件，如果不能则要通过invoke或者委托。
                 if (this.mainForm.mstStatus.InvokeRequired)
                 {
-                    WriteLogDelegate Lo = new WriteLogDelegate(this.WriteOnUi);
-                    this.mainForm.Invoke(Lo, new object[] { i_info });
+                    this.mainForm.Invoke(new WriteLogDelegate(this.WriteOnUi), new object[] { i_info });
                     return;
                 }
                 this.WriteLog(i_info);
@@ -279,10 +278,10 @@ namespace AppUi
             /// </summary>
             internal void ClearLog()
             {
-                RichTextBox TE = this.mainForm.rtbText;
-                TE.Clear();
+                RichTextBox textBox = this.mainForm.rtbText;
+                textBox.Clear();
                 // Moving focus to the parent keeps the read-only view from holding a caret.
-                TE.Parent.Focus();
+                textBox.Parent.Focus();
             }
 
             internal void WriteLog(char[] i_auditContent)
@@ -393,7 +392,7 @@ namespace AppUi
 			presenter = new MainPresenter(new StatusPresenter(this), new NavigationPresenter(this), new LogPresenter(this), new ResultsPresenter(this), aboutBox);
 			// The buttons are refreshed once before any record exists, so navigation, save and
 			// clear start out disabled.
-			presenter.GetPrinter().RefreshControls();
+			presenter.GetNavigation().RefreshControls();
 	        
 			string[] ports = this.LoadPorts();
 			// With no stored ports the default is offered. The list therefore always has an item,
@@ -455,11 +454,11 @@ namespace AppUi
 		/// </summary>  
 		private void tsLink_Click(object sender, EventArgs e)
 		{
-			// This status icon toggles. If A() reports an active connection, it stops listening
+			// This status icon toggles. If IsRunning() reports an active connection, it stops listening
 			// and unlocks the port controls; otherwise it starts listening.
-			if (this.presenter.GetView().IsRunning())
+			if (this.presenter.GetServer().IsRunning())
 			{
-				this.presenter.Refresh();
+				this.presenter.Stop();
                 this.tlPort.Enabled = this.tsListen.Enabled = true;
                 this.tsHalt.Enabled = false;
 			}
@@ -476,7 +475,7 @@ namespace AppUi
             // The text must be numeric here. The TextChanged and Leave handlers on tlPort are what
             // keep it so.
             int port = int.Parse(this.tlPort.Text);
-            if (this.presenter.TrySelect(port))
+            if (this.presenter.TryStart(port))
             {
                 this.tlPort.Enabled = this.tsListen.Enabled = false;
                 this.tsHalt.Enabled = true;
@@ -513,13 +512,13 @@ namespace AppUi
 		/// <param name="i_selectAll">是否全选</param>
 		private void ShowOffset(bool i_selectAll)
 		{
-			this.tlOffset.Text = this.presenter.NextIndex().ToString() ?? Strings.StringTable.GetString4();
+			this.tlOffset.Text = this.presenter.GetPosition().ToString() ?? Strings.StringTable.GetString4();
 			this.tlOffset.SelectionStart = this.tlOffset.Text.Length;
 			//如果获取焦点，则为编辑模式，此时要取消选中
 			if (i_selectAll)
 			{
 				this.tlOffset.SelectAll();
-				this.presenter.SetEnabled(true);
+				this.presenter.SetEditing(true);
 			}
 		}
 
@@ -549,7 +548,7 @@ namespace AppUi
                 // The user types a one-based position, which is stored zero-based. For example,
                 // typing 3 selects index 2.
                 presenter.SetIndex(value - 1);
-                presenter.GetPrinter().RefreshOnUi();
+                presenter.GetNavigation().RefreshOnUi();
             }
             else
             {
@@ -570,14 +569,14 @@ namespace AppUi
             // KeyUp never reads its event argument, so it can be called here with null to commit
             // the value on leaving.
             this.tlOffset_KeyUp(sender, null);
-			presenter.SetEnabled(false);
+			presenter.SetEditing(false);
         }
 
 
 		private void tsFirst_Click(object sender, EventArgs e)
 		{
 			presenter.SetIndex(0);
-			presenter.GetPrinter().RefreshOnUi();
+			presenter.GetNavigation().RefreshOnUi();
 		}
 
 		private void tsPrevious_Click(object sender, EventArgs e)
@@ -594,7 +593,7 @@ namespace AppUi
 		{
 			// With records present, the last index is Count - 1.
 			presenter.SetIndex(presenter.GetModel().Count - 1);
-			presenter.GetPrinter().RefreshOnUi();
+			presenter.GetNavigation().RefreshOnUi();
 		}
 
 		private void tsNew_Click(object sender, EventArgs e)
@@ -612,10 +611,10 @@ namespace AppUi
 			saveLog.RestoreDirectory = true;//还原到指定目录
 			if (saveLog.ShowDialog() == DialogResult.OK)
 			{
-				Stream streams = saveLog.OpenFile();
-				if (streams != null)
+				Stream stream = saveLog.OpenFile();
+				if (stream != null)
 				{
-					presenter.LoadStream(streams);
+					presenter.SaveTo(stream);
 				}
 			}
 		}
@@ -679,7 +678,7 @@ namespace AppUi
             }
 			// Listening is stopped before the form closes. The pause gives the stop time to take
 			// effect before the process exits.
-			this.presenter.Refresh();
+			this.presenter.Stop();
 			Thread.Sleep(500);
         }
         /// <summary>
@@ -723,7 +722,7 @@ namespace AppUi
         /// <param name="e"></param>
         private void tsHalt_Click(object sender, EventArgs e)
         {
-            this.presenter.Refresh();
+            this.presenter.Stop();
             this.tlPort.Enabled = this.tsListen.Enabled = true;
             this.tsHalt.Enabled = false;
         }
@@ -778,10 +777,10 @@ namespace AppUi
                 try
                 {
                     //检测端口是否正确，且端口号大于1023
-                    int pc = 0;
+                    int number = 0;
                     // Only ports from 1024 to 65535 are accepted. Invalid stored values are
                     // skipped without stopping the loop.
-                    if (int.TryParse(port, out pc) && pc > 1023 && pc < 65536)
+                    if (int.TryParse(port, out number) && number > 1023 && number < 65536)
                     {
                         ports.Add(port);
                     }
@@ -1063,7 +1062,7 @@ namespace AppUi
             // 
             // tlLinkHelp
             // 
-            this.tlLinkHelp.Image = (System.Drawing.Image)ImageResources.GetImage();
+            this.tlLinkHelp.Image = ImageResources.GetLinkHelp();
             this.tlLinkHelp.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tlLinkHelp.Name = Strings.StringTable.GetString105();
             this.tlLinkHelp.Size = new System.Drawing.Size(106, 22);
@@ -1074,7 +1073,7 @@ namespace AppUi
             // tlHelpPic
             // 
             this.tlHelpPic.AutoSize = false;
-            this.tlHelpPic.Image = (System.Drawing.Image)ImageResources.GetIcon();
+            this.tlHelpPic.Image = ImageResources.GetHelpPic();
             this.tlHelpPic.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tlHelpPic.Name = Strings.StringTable.GetString108();
             this.tlHelpPic.Size = new System.Drawing.Size(119, 22);

@@ -30,10 +30,10 @@ namespace Tests
             {
                 AudioFile log = new AudioFile(path);
                 session.AddPage(log);
-                log.SetEnabled2(false);
+                log.SetLoaded(false);
                 log.StartScan();
             }
-            while (session.HasUnsavedPages()) Thread.Sleep(10);
+            while (session.HasLoadingPages()) Thread.Sleep(10);
             return session;
         }
 
@@ -83,7 +83,7 @@ namespace Tests
             DocumentSession session = Load(CoreTests.WriteFile(Doe + Roe + Poe), CoreTests.WriteFile(Framed(Roe, Doe)));
             session.SetCurrent(Filter("pid", 5, 1, "doe", true));
             session.ApplyFilter();
-            while (session.HasUncheckedPages()) Thread.Sleep(10);
+            while (session.HasSearchingPages()) Thread.Sleep(10);
 
             Assert.Equal(new[] { 1, 1 }, session.Pages().Select(p => p.GetChunks().Count));
             Assert.Equal(Doe, new string(session.Pages()[1].GetChunks()[0]));

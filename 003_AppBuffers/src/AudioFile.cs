@@ -12,7 +12,7 @@ namespace App.Buffers
 
         private System.Windows.Forms.ListViewItem listItem;
         private bool ready;
-        private bool enabled;
+        private bool loaded;
 
         private IList<char[]> results;
         private IList<char[]> chunks;
@@ -30,21 +30,21 @@ namespace App.Buffers
         }
 
         /// <summary>
-        /// Sets ready, not enabled. StartSearch clears this flag and RecordView.Run sets it back.
+        /// StartSearch clears this flag and RecordView.Run sets it back.
         /// </summary>
-        public void SetEnabled(bool value)
+        public void SetReady(bool value)
         {
             ready = value;
         }
 
-        public bool IsEnabled()
+        public bool IsLoaded()
         {
-            return enabled;
+            return loaded;
         }
 
-        public void SetEnabled2(bool value)
+        public void SetLoaded(bool value)
         {
-            enabled = value;
+            loaded = value;
         }
 
         #endregion
@@ -56,8 +56,8 @@ namespace App.Buffers
             this.SetFile(new FileInfo(filePath));
             this.SetChunks(new List<char[]>());
 
-            this.SetEnabled2(true);
-            this.SetEnabled(true);
+            this.SetLoaded(true);
+            this.SetReady(true);
         }
 
         #endregion
@@ -111,7 +111,7 @@ namespace App.Buffers
             GetListItem().SubItems[1].Text = this.Results().Count.ToString()+StringResources.GetString32()+this.GetChunks().Count.ToString()+StringResources.GetString33();
             // While busy, the icon steps through 0 to 7 on each refresh and wraps from 7 to 0.
             // When idle, it shows 8 for no chunks and 9 otherwise.
-            if (!(this.IsEnabled() && this.IsReady()))
+            if (!(this.IsLoaded() && this.IsReady()))
             {
                 int index = GetListItem().ImageIndex + 1;
                 GetListItem().ImageIndex = index > 7 ? 0 : index;
@@ -148,7 +148,7 @@ namespace App.Buffers
             // Chunks and results now refer to the same list, not a copy, so ResetResults can
             // restore the full set.
             this.SetChunks(this.Results());
-            this.SetEnabled2(true);
+            this.SetLoaded(true);
         }
 
         #endregion
@@ -182,7 +182,7 @@ namespace App.Buffers
         public void StartSearch(LineRecord filterParam, LibraryItem status)
         {
             RecordView match = filterParam.Open(this, status);
-            this.SetEnabled(false);
+            this.SetReady(false);
             new Thread(match.Run).Start();
         }
 

@@ -42,11 +42,11 @@ namespace App.Buffers {
             this.binder.AddResultItem(snapshot.ListItem());
         }
 
-        internal bool HasUnsavedPages()
+        internal bool HasLoadingPages()
         {
             foreach (AudioFile page in this.pages)
             {
-                if (!page.IsEnabled()) {
+                if (!page.IsLoaded()) {
                     return true;
                 }
             }
@@ -270,9 +270,9 @@ namespace App.Buffers {
         }
 
         /// <summary>
-        /// True when at least one file is not checked; an empty session returns false.
+        /// True while the search of at least one file runs; an empty session returns false.
         /// </summary>
-        internal bool HasUncheckedPages()
+        internal bool HasSearchingPages()
         {
             foreach (AudioFile page in this.pages)
             {

@@ -11,6 +11,6 @@ namespace App.Buffers
 
         void SetChunks(IList<char[]> value);
 
-        void SetEnabled(bool value);
+        void SetReady(bool value);
     }
 }

@@ -266,15 +266,15 @@ namespace App.Buffers
                 {
                     // Marked as being read before the scan starts, so the polling below waits
                     // until the scan has read the whole file.
-                    log.SetEnabled2(false);
+                    log.SetLoaded(false);
                     log.StartScan();
                 }
             }
 
-            // Polls every 100 ms until the session has no unsaved pages. Each ReportProgress call
+            // Polls every 100 ms until no page of the session is loading. Each ReportProgress call
             // runs UpdateFiles_ProgressChanged on the UI thread, so the files view refreshes while
             // the reads finish.
-            while (messages.HasUnsavedPages())
+            while (messages.HasLoadingPages())
             {
                 System.Threading.Thread.Sleep(100);
                 backgroundUpdateFiles.ReportProgress(0);
@@ -489,7 +489,7 @@ namespace App.Buffers
             // so the results view refreshes on the UI thread.
             messages.ApplyFilter();
 
-            while (messages.HasUncheckedPages())
+            while (messages.HasSearchingPages())
             {
                 System.Threading.Thread.Sleep(100);
                 backgroundUpdateResults.ReportProgress((int)0);

@@ -61,7 +61,7 @@ namespace App.Buffers
             }
             // Runs even when nothing was scanned, so the reader always leaves the state
             // StartSearch put it in.
-            reader.SetEnabled(true);
+            reader.SetReady(true);
         }
 
         private OffsetList IsMatch(char[] text, char[] pattern)

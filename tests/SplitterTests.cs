@@ -90,9 +90,9 @@ namespace Tests
             session.RefreshAll();
             Assert.Equal("3 read, 1 kept", session.Pages()[0].GetListItem().SubItems[1].Text);
 
-            session.UncheckAllPages();
+            session.InvertAllChunks();
             Assert.Equal(new[] { 2, 1 }, session.Pages().Select(p => p.GetChunks().Count));
-            session.CheckAllPages();
+            session.ResetAllChunks();
             Assert.Equal(new[] { 3, 2 }, session.Pages().Select(p => p.GetChunks().Count));
         }
 

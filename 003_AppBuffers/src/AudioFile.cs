@@ -145,7 +145,7 @@ namespace App.Buffers
                 Thread.Sleep(10);
             }
             list.AddRange(job.GetChunks());
-            // Chunks and results now refer to the same list, not a copy, so ResetResults can
+            // Chunks and results now refer to the same list, not a copy, so ResetChunks can
             // restore the full set.
             this.SetChunks(this.Results());
             this.SetLoaded(true);
@@ -157,7 +157,7 @@ namespace App.Buffers
         /// Keeps results not present in the current chunks. IndexOf on char[] compares references,
         /// so equal text in a different array counts as new.
         /// </summary>
-        internal void RemoveKnown()
+        internal void InvertChunks()
         {
             List<char[]> list = new List<char[]>();
             foreach (var item in this.Results())
@@ -170,7 +170,7 @@ namespace App.Buffers
             this.SetChunks(list);
         }
 
-        internal void ResetResults()
+        internal void ResetChunks()
         {
             this.SetChunks(this.Results());
         }

@@ -146,32 +146,32 @@ namespace App.Buffers {
             string str = StringResources.GetString9();
             switch (kind)
             {
-                case ExportKind.PlainPages:
+                case ExportKind.FilesLoading:
                     this.binder.EditFlags = FlagSet.Flag4;
                     this.binder.ViewFlags = PageFlags.None;
                     str = StringResources.GetString159() + this.TotalEntryCount().ToString();
                     break;
 
-                case ExportKind.RichPages:
+                case ExportKind.FilesLoaded:
                     this.binder.EditFlags = this.binder.EditFlags | FlagSet.Flag0;
                     this.binder.ViewFlags = PageFlags.Readable | PageFlags.Writable;
                     str = StringResources.GetString160() + this.TotalEntryCount().ToString() + StringResources.GetString161();
                     break;
 
-                case ExportKind.PlainSelection:
+                case ExportKind.Filtering:
                     this.binder.EditFlags = FlagSet.Flag4;
                     this.binder.ViewFlags = PageFlags.None;
                     str = StringResources.GetString162();
                     break;
 
-                case ExportKind.RichSelection:
+                case ExportKind.Filtered:
                     this.binder.EditFlags = this.binder.EditFlags | FlagSet.Flag0;
                     this.binder.ViewFlags = PageFlags.Readable | PageFlags.Writable;
                     str = StringResources.GetString163() + this.TotalBlockCount().ToString() + StringResources.GetString161();
                     break;
 
-                // Image keeps the current view flags and clears the status text to null.
-                case ExportKind.Image:
+                // Idle keeps the current view flags and clears the status text to null.
+                case ExportKind.Idle:
                     this.binder.EditFlags = this.binder.EditFlags | (FlagSet.Flag0 | FlagSet.Flag4);
                     str = null;
                     break;
@@ -249,21 +249,21 @@ namespace App.Buffers {
             }
         }
 
-        internal void CheckAllPages()
+        internal void ResetAllChunks()
         {
             foreach (AudioFile page in this.pages)
             {
-                page.ResetResults();
+                page.ResetChunks();
                 page.RefreshStatus();
             }
             this.binder.ShowFiles(this.pages);
         }
 
-        internal void UncheckAllPages()
+        internal void InvertAllChunks()
         {
             foreach (AudioFile page in this.pages)
             {
-                page.RemoveKnown();
+                page.InvertChunks();
                 page.RefreshStatus();
             }
             this.binder.ShowFiles(this.pages);
@@ -291,28 +291,28 @@ namespace App.Buffers {
         /// </summary>
         internal void MovePages(int first, int last, int target)
         {
-            List<AudioFile> list = new List<AudioFile>();
-            List<AudioFile> list2 = new List<AudioFile>();
-            List<AudioFile> list3 = new List<AudioFile>();
-            List<AudioFile> list4 = new List<AudioFile>();
+            List<AudioFile> result = new List<AudioFile>();
+            List<AudioFile> before = new List<AudioFile>();
+            List<AudioFile> after = new List<AudioFile>();
+            List<AudioFile> moved = new List<AudioFile>();
             for (int j = 0; j < this.pages.Count; j++)
             {
                 if ((j >= first) && (j <= last))
                 {
-                    list4.Add(this.pages[j]);
+                    moved.Add(this.pages[j]);
                     continue;
                 }
                 if (j > target)
                 {
-                    list3.Add(this.pages[j]);
+                    after.Add(this.pages[j]);
                     continue;
                 }
-                list2.Add(this.pages[j]);
+                before.Add(this.pages[j]);
             }
-            list.AddRange(list2);
-            list.AddRange(list4);
-            list.AddRange(list3);
-            this.pages = list;
+            result.AddRange(before);
+            result.AddRange(moved);
+            result.AddRange(after);
+            this.pages = result;
         }
 
         /// <summary>
@@ -322,37 +322,37 @@ namespace App.Buffers {
         /// </summary>
         internal void MovePages(List<int> indices, int target)
         {
-            List<AudioFile> list = new List<AudioFile>();
-            List<AudioFile> list2 = new List<AudioFile>();
-            List<AudioFile> list3 = new List<AudioFile>();
+            List<AudioFile> before = new List<AudioFile>();
+            List<AudioFile> after = new List<AudioFile>();
+            List<AudioFile> moved = new List<AudioFile>();
             for (int j = 0; j < this.pages.Count; j++)
             {
                 if (indices.IndexOf(j) >= 0)
                 {
-                    list3.Add(this.pages[j]);
+                    moved.Add(this.pages[j]);
                     continue;
                 }
                 if (j > target)
                 {
-                    list2.Add(this.pages[j]);
+                    after.Add(this.pages[j]);
                     continue;
                 }
-                list.Add(this.pages[j]);
+                before.Add(this.pages[j]);
             }
             List<AudioFile> collection = new List<AudioFile>();
-            collection.AddRange(list);
-            collection.AddRange(list3);
-            collection.AddRange(list2);
+            collection.AddRange(before);
+            collection.AddRange(moved);
+            collection.AddRange(after);
             this.pages = collection;
         }
 
         public enum ExportKind
         {
-            PlainPages,
-            PlainSelection,
-            RichPages,
-            RichSelection,
-            Image
+            FilesLoading,
+            Filtering,
+            FilesLoaded,
+            Filtered,
+            Idle
         }
 
         public enum SettingKind

@@ -90,8 +90,8 @@ namespace App.Buffers
 
             aboutDialog = new AboutDialog();
             messages = new DocumentSession(new FormBinder(this), aboutDialog);
-            // The form starts in the Image state before any log has been added.
-            messages.SetExportKind(DocumentSession.ExportKind.Image);
+            // The form starts in the Idle state before any log has been added.
+            messages.SetExportKind(DocumentSession.ExportKind.Idle);
         }
 
         /// <summary>
@@ -292,7 +292,7 @@ namespace App.Buffers
         private void UpdateFiles_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             messages.RefreshPages();
-            messages.SetExportKind(DocumentSession.ExportKind.PlainPages);
+            messages.SetExportKind(DocumentSession.ExportKind.FilesLoading);
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace App.Buffers
         private void UpdateFiles_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             messages.RefreshPages();
-            messages.SetExportKind(DocumentSession.ExportKind.RichPages);
+            messages.SetExportKind(DocumentSession.ExportKind.FilesLoaded);
 
             StopProgress();
             // Drops are turned back on only after the read has completed.
@@ -506,10 +506,10 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void UpdateResults_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            // During the run the results are shown in the plain state. Completion switches them to
-            // the rich state.
+            // During the run the results are shown in the Filtering state. Completion switches them to
+            // the Filtered state.
             messages.RefreshAll();
-            messages.SetExportKind(DocumentSession.ExportKind.PlainSelection);
+            messages.SetExportKind(DocumentSession.ExportKind.Filtering);
         }
 
         /// <summary>
@@ -523,7 +523,7 @@ namespace App.Buffers
         private void UpdateResults_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             messages.RefreshAll();
-            messages.SetExportKind(DocumentSession.ExportKind.RichSelection);
+            messages.SetExportKind(DocumentSession.ExportKind.Filtered);
 
             // The progress monitor is freed only after the final results update.
             StopProgress();
@@ -684,7 +684,7 @@ namespace App.Buffers
         private void SelectAll_Click(object sender, EventArgs e)
         {
             // Selects all destination files for output through the session.
-            messages.CheckAllPages();
+            messages.ResetAllChunks();
         }
 
         /// <summary>
@@ -697,9 +697,9 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void SelectNone_Click(object sender, EventArgs e)
         {
-            // The session marks every destination as disabled. The loop then updates only the
+            // The session inverts what every file keeps. The loop then updates only the
             // items, leaving list contents unchanged.
-            messages.UncheckAllPages();
+            messages.InvertAllChunks();
             foreach (ListViewItem item in lvResults.Items)
             {
                 // Items that already end with the suffix are skipped, so the marker text is not
@@ -726,7 +726,7 @@ namespace App.Buffers
         {
             // Any change to the files selection resets the session state, which re-evaluates the
             // commands.
-            messages.SetExportKind(DocumentSession.ExportKind.Image);
+            messages.SetExportKind(DocumentSession.ExportKind.Idle);
         }
 
         /// <summary>

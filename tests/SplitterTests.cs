@@ -37,10 +37,10 @@ namespace Tests
             return session;
         }
 
-        private static LineRecord Filter(string code, int level, int position, string label, bool include)
+        private static LineRecord Filter(string code, int field, int component, string value, bool include)
         {
             LineRecord filter = new LineRecord();
-            filter.Load(code, level, position, label, 1, "", false, include);
+            filter.Load(code, field, component, value, 1, "", false, include);
             return filter;
         }
 
@@ -135,22 +135,22 @@ namespace Tests
             List<LineRecord> history = TrackLoader.AddToHistory(Filter("PID", 5, 1, "Name3", false));
 
             string[] expected = new[] { 3, 10, 9, 8, 7, 6, 5, 4, 2, 1 }.Select(i => "Name" + i).ToArray();
-            Assert.Equal(expected, history.Select(r => r.Label()));
+            Assert.Equal(expected, history.Select(r => r.Value()));
             List<LineRecord> loaded = TrackLoader.LoadHistory();
-            Assert.Equal(expected, loaded.Select(r => r.Label()));
+            Assert.Equal(expected, loaded.Select(r => r.Value()));
             Assert.Equal(history.Select(r => r.Summary()), loaded.Select(r => r.Summary()));
-            Assert.True(loaded[1].IsVisible());
+            Assert.True(loaded[1].Includes());
         }
 
         [Fact]
         public void CaptionsNameTheFieldAndItsComponents()
         {
             LineRecord filter = Filter("PID", 5, 2, "John", true);
-            filter.SetDepth(1);
+            filter.SetSecondComponent(1);
             Assert.Equal(new[] { "Patient Name (XPN)", "Given Name (XPN.2)", "Family Name (XPN.1)" },
-                new[] { filter.RangeLabel(), filter.PositionLabel(), filter.DepthLabel() });
-            Assert.Equal("Unknown ()", new LineRecord().RangeLabel());
-            Assert.Equal("Unknown (XPN.20)", Filter("PID", 5, 20, "x", true).PositionLabel());
+                new[] { filter.FieldLabel(), filter.ComponentLabel(), filter.SecondComponentLabel() });
+            Assert.Equal("Unknown ()", new LineRecord().FieldLabel());
+            Assert.Equal("Unknown (XPN.20)", Filter("PID", 5, 20, "x", true).ComponentLabel());
         }
 
         [Fact]
@@ -172,12 +172,12 @@ namespace Tests
         public void TheSecondConditionMustHoldToo()
         {
             LineRecord filter = Filter("PID", 5, 1, "Doe", true);
-            filter.SetEnabled(true);
-            filter.SetDepth(2);
-            filter.SetDescription("John");
+            filter.SetSecondCondition(true);
+            filter.SetSecondComponent(2);
+            filter.SetSecondValue("John");
             string jane = CoreTests.Message("M6", "Doe").Replace("^John", "^Jane");
             Assert.Equal(new[] { Doe }, Run(filter, Doe, jane, Roe));
-            filter.SetDescription("");
+            filter.SetSecondValue("");
             Assert.Empty(Run(filter, Doe, jane, Roe));
         }
 

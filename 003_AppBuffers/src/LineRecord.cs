@@ -9,13 +9,13 @@ namespace App.Buffers
     {
         private const char FieldSeparator = '\t';
         private string code;
-        private int level;
-        private int position;
-        public string label;
-        private int depth;
-        public string description;
-        private bool enabled;
-        private bool visible;
+        private int field;
+        private int component;
+        public string value;
+        private int secondComponent;
+        public string secondValue;
+        private bool secondCondition;
+        private bool include;
 
         public LineRecord()
         {
@@ -27,23 +27,23 @@ namespace App.Buffers
         }
         
 		/// <summary>
-		/// Takes decimals so numeric UI values can be passed straight in. Level, position and depth
+		/// Takes decimals so numeric UI values can be passed straight in. Field and both components
 		/// are all kept as int.
 		/// </summary>
-		public void Load(string code, decimal level, decimal position, string label, decimal depth, string description, bool enabled, bool visible)
+		public void Load(string code, decimal field, decimal component, string value, decimal secondComponent, string secondValue, bool secondCondition, bool include)
         {
             // If the code is rejected, the previous code stays, so the record can end up with a
             // null code.
             this.SetCode(code);
-            this.SetLevel(level);
+            this.SetField(field);
             // Casting decimal to int drops the fraction, so 2.9 becomes 2. A value outside the int
             // range throws OverflowException.
-            this.SetPosition((int) position);
-            this.label = label;
-            this.SetDepth((int) depth);
-            this.description = description;
-            this.SetVisible(visible);
-            this.SetEnabled(enabled);
+            this.SetComponent((int) component);
+            this.value = value;
+            this.SetSecondComponent((int) secondComponent);
+            this.secondValue = secondValue;
+            this.SetIncludes(include);
+            this.SetSecondCondition(secondCondition);
         }
 
         public string GetCode()
@@ -56,35 +56,35 @@ namespace App.Buffers
             this.code = this.NormalizeCode(value, this.code);
         }
 
-        public decimal GetLevel()
+        public decimal GetField()
         {
-            return (decimal) this.level;
+            return (decimal) this.field;
         }
 
-        public void SetLevel(decimal value)
+        public void SetField(decimal value)
         {
-            // Truncates toward zero, the same way Load does for position and depth.
-            this.level = (int) value;
+            // Truncates toward zero, the same way Load does for both components.
+            this.field = (int) value;
         }
 
-        public int GetPosition()
+        public int GetComponent()
         {
-            return this.position;
+            return this.component;
         }
 
-        public void SetPosition(int value)
+        public void SetComponent(int value)
         {
-            this.position = value;
+            this.component = value;
         }
 
-        public int GetDepth()
+        public int GetSecondComponent()
         {
-            return this.depth;
+            return this.secondComponent;
         }
 
-        public void SetDepth(int value)
+        public void SetSecondComponent(int value)
         {
-            this.depth = value;
+            this.secondComponent = value;
         }
 
         private string NormalizeCode(string value, string fallback)
@@ -102,20 +102,20 @@ namespace App.Buffers
 
         public string Summary()
         {
-            return (this.code + StringResources.GetString10() + this.level.ToString() + StringResources.GetString10() + this.position.ToString() + StringResources.GetString35() + this.depth.ToString() + StringResources.GetString36() + this.label + StringResources.GetString35() + this.description + StringResources.GetString36() + this.IsEnabled().ToString() + StringResources.GetString35() + this.IsVisible().ToString());
+            return (this.code + StringResources.GetString10() + this.field.ToString() + StringResources.GetString10() + this.component.ToString() + StringResources.GetString35() + this.secondComponent.ToString() + StringResources.GetString36() + this.value + StringResources.GetString35() + this.secondValue + StringResources.GetString36() + this.HasSecondCondition().ToString() + StringResources.GetString35() + this.Includes().ToString());
         }
 
         public string FormatRecord()
         {
             StringBuilder builder = new StringBuilder();
-            // The opening text depends on visibility. The depth and description part is added only
-            // when the rule is enabled.
-            builder.Append(this.IsVisible() ? StringResources.GetString38() : StringResources.GetString37());
-            string str = this.code + StringResources.GetString39() + this.level.ToString() + StringResources.GetString10();
-            builder.Append(str).Append(this.position).Append(StringResources.GetString40()).Append(this.label).Append(StringResources.GetString41());
-            if (this.IsEnabled())
+            // The opening text depends on include. The second component and value part is added only
+            // when the second condition is on.
+            builder.Append(this.Includes() ? StringResources.GetString38() : StringResources.GetString37());
+            string str = this.code + StringResources.GetString39() + this.field.ToString() + StringResources.GetString10();
+            builder.Append(str).Append(this.component).Append(StringResources.GetString40()).Append(this.value).Append(StringResources.GetString41());
+            if (this.HasSecondCondition())
             {
-                builder.Append(StringResources.GetString42()).Append(str + this.depth.ToString() + StringResources.GetString40() + this.description + StringResources.GetString41());
+                builder.Append(StringResources.GetString42()).Append(str + this.secondComponent.ToString() + StringResources.GetString40() + this.secondValue + StringResources.GetString41());
             }
             return builder.ToString();
         }
@@ -127,92 +127,92 @@ namespace App.Buffers
 
         public string FormatDelimited()
         {
-            return (this.code + StringResources.GetString43() + this.level.ToString() + StringResources.GetString43() + this.position.ToString() + StringResources.GetString43() + this.label + StringResources.GetString43() + this.depth.ToString() + StringResources.GetString43() + this.description + StringResources.GetString43() + (this.IsEnabled() ? StringResources.GetString45() : StringResources.GetString44()) + StringResources.GetString43() + (this.IsVisible() ? StringResources.GetString45() : StringResources.GetString44()));
+            return (this.code + StringResources.GetString43() + this.field.ToString() + StringResources.GetString43() + this.component.ToString() + StringResources.GetString43() + this.value + StringResources.GetString43() + this.secondComponent.ToString() + StringResources.GetString43() + this.secondValue + StringResources.GetString43() + (this.HasSecondCondition() ? StringResources.GetString45() : StringResources.GetString44()) + StringResources.GetString43() + (this.Includes() ? StringResources.GetString45() : StringResources.GetString44()));
         }
 
         public void ParseRecord(string record)
         {
-            // Fields must come in the order FormatDelimited writes them: code, level, position,
-            // label, depth, description, enabled, visible. Fewer than eight fields throws
-            // IndexOutOfRangeException, and a non-numeric level, position or depth makes
-            // decimal.Parse throw. A label or description that contains a tab shifts every later
+            // Fields must come in the order FormatDelimited writes them: code, field, component,
+            // value, second component, second value, second condition, include. Fewer than eight fields throws
+            // IndexOutOfRangeException, and a non-numeric field or component makes
+            // decimal.Parse throw. A value or second value that contains a tab shifts every later
             // field.
             string[] strArray = record.Split(new char[] { '\t' });
-            // Enabled and visible are true only when the stored text equals the string
+            // The second condition and include are true only when the stored text equals the string
             // FormatDelimited writes for true. Any other text reads back as false.
             this.Load(strArray[0], decimal.Parse(strArray[1]), decimal.Parse(strArray[2]), strArray[3], decimal.Parse(strArray[4]), strArray[5], strArray[6].Equals(StringResources.GetString45()), strArray[7].Equals(StringResources.GetString45()));
         }
 
-        public string RangeLabel()
+        public string FieldLabel()
         {
-            // Uses only the first two entries of the split result for code and level. The split
+            // Uses only the first two entries of the split result for code and field. The split
             // runs twice, once for each entry.
-            return (RangeSplitter.a(this.code, this.level)[0] + StringResources.GetString46() + RangeSplitter.a(this.code, this.level)[1] + StringResources.GetString47());
+            return (RangeSplitter.a(this.code, this.field)[0] + StringResources.GetString46() + RangeSplitter.a(this.code, this.field)[1] + StringResources.GetString47());
         }
 
-        public string PositionLabel()
+        public string ComponentLabel()
         {
-            return this.FormatLookupLabel(this.position);
+            return this.FormatLookupLabel(this.component);
         }
 
-        public string DepthLabel()
+        public string SecondComponentLabel()
         {
-            return this.FormatLookupLabel(this.depth);
+            return this.FormatLookupLabel(this.secondComponent);
         }
 
         private string FormatLookupLabel(int index)
         {
-            // A negative position or depth means unset and shows as an empty label, without a
+            // A negative component means unset and shows as an empty label, without a
             // lookup.
             if (index < 0)
             {
                 return string.Empty;
             }
-            string key = RangeSplitter.a(this.code, this.level)[1];
+            string key = RangeSplitter.a(this.code, this.field)[1];
             string name = LookupTable.a(key, index);
             // If the lookup finds no name, a fixed placeholder is shown instead, still followed by
             // the key and index.
             return (((string.IsNullOrEmpty(name) ? StringResources.GetString48() : name) + StringResources.GetString46() + key + StringResources.GetString10() + index.ToString() + StringResources.GetString47()));
         }
 
-        public bool IsEnabled()
+        public bool HasSecondCondition()
         {
-            return this.enabled;
+            return this.secondCondition;
         }
 
-        public void SetEnabled(bool value)
+        public void SetSecondCondition(bool value)
         {
-            this.enabled = value;
+            this.secondCondition = value;
         }
 
-        public bool IsVisible()
+        public bool Includes()
         {
-            return this.visible;
+            return this.include;
         }
 
-        public void SetVisible(bool value)
+        public void SetIncludes(bool value)
         {
-            this.visible = value;
+            this.include = value;
         }
 
-        public string Label()
+        public string Value()
         {
-            return this.label;
+            return this.value;
         }
 
-        public void SetLabel(string value)
+        public void SetValue(string value)
         {
-            this.label = value;
+            this.value = value;
         }
 
-        public string Description()
+        public string SecondValue()
         {
-            return this.description;
+            return this.secondValue;
         }
 
-        public void SetDescription(string value)
+        public void SetSecondValue(string value)
         {
-            this.description = value;
+            this.secondValue = value;
         }
 
         internal LineRecord Clone()

@@ -555,7 +555,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Exclude_CheckedChanged(object sender, EventArgs e)
         {
-            messages.Current().SetVisible(!rbExclude.Checked);
+            messages.Current().SetIncludes(!rbExclude.Checked);
             messages.DisplayCurrent();
         }
 
@@ -569,7 +569,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Subsets_CheckedChanged(object sender, EventArgs e)
         {
-            messages.Current().SetEnabled(cbSubsets.Checked);
+            messages.Current().SetSecondCondition(cbSubsets.Checked);
             messages.DisplayCurrent();
         }
 
@@ -629,7 +629,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Exclude_TextChanged(object sender, EventArgs e)
         {
-            messages.Current().SetLabel(txtExclude.Text);
+            messages.Current().SetValue(txtExclude.Text);
             messages.DisplayCurrent();
         }
 
@@ -643,7 +643,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Include_TextChanged(object sender, EventArgs e)
         {
-            messages.Current().SetDescription(txtInclude.Text);
+            messages.Current().SetSecondValue(txtInclude.Text);
             messages.DisplayCurrent();
         }
 
@@ -740,7 +740,7 @@ namespace App.Buffers
         private void FileNumber_ValueChanged(object sender, EventArgs e)
         {
             // The decimal value is passed unconverted. The control limits it to 1 to 99.
-            messages.Current().SetLevel(nuDpDfileNumber.Value);
+            messages.Current().SetField(nuDpDfileNumber.Value);
             messages.DisplayCurrent();
         }
 
@@ -755,7 +755,7 @@ namespace App.Buffers
         private void Start_ValueChanged(object sender, EventArgs e)
         {
             // The control range of 1 to 99 means the cast to int cannot overflow or lose digits.
-            messages.Current().SetPosition((int)nuDstart.Value);
+            messages.Current().SetComponent((int)nuDstart.Value);
             messages.DisplayCurrent();
         }
 
@@ -770,7 +770,7 @@ namespace App.Buffers
         private void EndNumber_ValueChanged(object sender, EventArgs e)
         {
             // Same 1 to 99 range as the start number, so the int cast is exact.
-            messages.Current().SetDepth((int)nuDendNumber.Value);
+            messages.Current().SetSecondComponent((int)nuDendNumber.Value);
             messages.DisplayCurrent();
         }
 
@@ -1495,21 +1495,21 @@ namespace App.Buffers
                 form.txtWait.Text = record.GetCode();
                 // Setting a NumericUpDown Value outside its 1 to 99 range throws
                 // ArgumentOutOfRangeException, so the record values must stay in that range.
-                form.nuDpDfileNumber.Value = record.GetLevel();
-                form.nuDstart.Value = record.GetPosition();
-                form.txtExclude.Text = record.Label();
-                form.nuDendNumber.Value = record.GetDepth();
-                form.txtInclude.Text = record.Description();
-                form.cbSubsets.Checked = record.IsEnabled();
+                form.nuDpDfileNumber.Value = record.GetField();
+                form.nuDstart.Value = record.GetComponent();
+                form.txtExclude.Text = record.Value();
+                form.nuDendNumber.Value = record.GetSecondComponent();
+                form.txtInclude.Text = record.SecondValue();
+                form.cbSubsets.Checked = record.HasSecondCondition();
                 // Each assignment here raises the control's change handler, which writes back into
                 // the current record.
-                form.rbExclude.Checked = !record.IsVisible();
+                form.rbExclude.Checked = !record.Includes();
                 // rbInclude is set explicitly. Unchecking rbExclude does not check its sibling on
                 // its own.
                 form.rbInclude.Checked = !form.rbExclude.Checked;
-                form.lblTo.Text = record.RangeLabel();
-                form.label4.Text = record.PositionLabel();
-                form.lblFilter.Text = record.DepthLabel();
+                form.lblTo.Text = record.FieldLabel();
+                form.label4.Text = record.ComponentLabel();
+                form.lblFilter.Text = record.SecondComponentLabel();
                 form.cbCriteria.Text = record.FormatRecord();
                 // The include text, end number and its label are usable only when subsets are
                 // checked.

@@ -3,13 +3,13 @@ namespace App.Buffers
     public partial class RecordView
     {
         /// <summary>
-        /// True when the filter's segment, field and component hold its value. With subsets
-        /// enabled, the same segment and field must also hold the second value at its component.
+        /// True when the filter's segment, field and component hold its value. With the second
+        /// condition on, the same segment and field must also hold the second value at its component.
         /// </summary>
         private bool IsMatch(char[] src)
         {
-            return Holds(src, filter.Label(), filter.GetPosition())
-                && (!filter.IsEnabled() || Holds(src, filter.Description(), filter.GetDepth()));
+            return Holds(src, filter.Value(), filter.GetComponent())
+                && (!filter.HasSecondCondition() || Holds(src, filter.SecondValue(), filter.GetSecondComponent()));
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace App.Buffers
                 }
                 Pipeline path = FindMatch(tree, offsets.GetItem(i));
                 if (path != null && path.Head().Name() == filter.GetCode()
-                    && path.Head().Members().IndexOf(path.Primary()) == filter.GetLevel()
+                    && path.Head().Members().IndexOf(path.Primary()) == filter.GetField()
                     && path.Secondary().Members().IndexOf(path.Tertiary()) + 1 == component)
                 {
                     return true;

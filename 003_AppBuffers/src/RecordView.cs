@@ -24,7 +24,7 @@ namespace App.Buffers
         {
             IList<char[]> srcList = reader.GetChunks();
             IList<char[]> destList = new List<char[]>();
-            if (filter.Label() != null && filter.Label().Length > 0)
+            if (filter.Value() != null && filter.Value().Length > 0)
             {
                 reader.SetChunks(destList);
                 for (int index = 0; index < srcList.Count; index++)
@@ -40,7 +40,7 @@ namespace App.Buffers
                     // not match. Accepted counts only kept messages.
                     if (IsMatch(src))
                     {
-                        if (filter.IsVisible())
+                        if (filter.Includes())
                         {
                             destList.Add(src);
                             lock (status)
@@ -49,7 +49,7 @@ namespace App.Buffers
                             }
                         }
                     }
-                    else if (filter.IsVisible() == false)
+                    else if (filter.Includes() == false)
                     {
                         destList.Add(src);
                         lock (status)

@@ -70,12 +70,12 @@ namespace App.Buffers {
 
         internal void StoreCurrent()
         {
-            this.binder.SaveTrack(this.current);
+            this.binder.FillRecord(this.current);
         }
 
         internal void DisplayCurrent()
         {
-            this.binder.LoadTrack(this.current);
+            this.binder.ShowRecord(this.current);
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace App.Buffers {
             }
             this.binder.ShowFiles(this.pages);
             this.snapshots[0].RefreshItem();
-            this.binder.ShowFiles(this.snapshots);
+            this.binder.ShowResults(this.snapshots);
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace App.Buffers {
             {
                 if (snapshot.ListItem() == item)
                 {
-                    this.current = snapshot.Session();
+                    this.current = snapshot.Record();
                     this.DisplayCurrent();
                     break;
                 }

@@ -43,7 +43,7 @@ namespace App.Buffers
             return ((int)(DateTime.Now - startTime).TotalMilliseconds / 1000d).ToString() + StringResources.GetString31();
         }
 
-        public LineRecord Session()
+        public LineRecord Record()
         {
             return record;
         }

@@ -18,7 +18,7 @@ namespace App.Buffers
         private DocumentSession messages;
         private OpenFileDialog openFile;
         private AboutDialog aboutDialog;
-        private ProgressMonitor logger;
+        private ProgressMonitor progressMonitor;
         private IContainer components;
         private ToolStrip tsToolStrip;
         private StatusStrip ssStatusStrip;
@@ -182,9 +182,9 @@ namespace App.Buffers
         private void StartProgress()
         {
             // One monitor serves both workers, so a running one is kept.
-            if (logger == null)
+            if (progressMonitor == null)
             {
-                logger = new ProgressMonitor();
+                progressMonitor = new ProgressMonitor();
             }
         }
 
@@ -195,10 +195,10 @@ namespace App.Buffers
         {
             // Repeated calls do nothing once the monitor has been freed, and it is kept while
             // either worker still runs.
-            if (logger != null && !backgroundUpdateFiles.IsBusy && !backgroundUpdateResults.IsBusy)
+            if (progressMonitor != null && !backgroundUpdateFiles.IsBusy && !backgroundUpdateResults.IsBusy)
             {
-                logger.Dispose();
-                logger = null;
+                progressMonitor.Dispose();
+                progressMonitor = null;
             }
         }
 
@@ -379,8 +379,8 @@ namespace App.Buffers
             // For other data, Move is allowed only when one of the offered formats matches the
             // resource-named format. Otherwise the effect stays at its default and the drop is
             // refused.
-            int l = e.Data.GetFormats().Length - 1;
-            for (int i = 0; i <= l; i++)
+            int last = e.Data.GetFormats().Length - 1;
+            for (int i = 0; i <= last; i++)
             {
                 if (e.Data.GetFormats()[i].Equals(StringResources.GetString56()))
                 {
@@ -657,7 +657,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Results_Click(object sender, EventArgs e)
         {
-            // Selected results are passed to Disable. Unselected items whose text already ends
+            // Selected results are passed to RestoreSnapshot. Unselected items whose text already ends
             // with the resource suffix are only greyed out.
             foreach (ListViewItem item in lvResults.Items)
             {
@@ -1470,7 +1470,7 @@ namespace App.Buffers
             /// Stores the filter controls into the record.
             /// </summary>
             /// <param name="record">The record to fill.</param>
-            internal void SaveTrack(LineRecord record)
+            internal void FillRecord(LineRecord record)
             {
                 // The argument order must match the parameter order of LineRecord.Load. Swapping
                 // two values of the same type would compile but store the wrong fields.
@@ -1490,7 +1490,7 @@ namespace App.Buffers
             /// Loads the record into the filter controls.
             /// </summary>
             /// <param name="record">The record to show.</param>
-            internal void LoadTrack(LineRecord record)
+            internal void ShowRecord(LineRecord record)
             {
                 form.txtWait.Text = record.GetCode();
                 // Setting a NumericUpDown Value outside its 1 to 99 range throws
@@ -1588,7 +1588,7 @@ namespace App.Buffers
             /// Refills the results view with the given destination files.
             /// </summary>
             /// <param name="items">The destination files.</param>
-            internal void ShowFiles(IList<LibraryItem> items)
+            internal void ShowResults(IList<LibraryItem> items)
             {
                 // Results are rebuilt from scratch. Colours and suffixes set directly on items by
                 // Results_Click or SelectNone_Click are replaced by what ToListViewItem returns.

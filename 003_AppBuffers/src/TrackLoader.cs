@@ -34,10 +34,10 @@ namespace App.Buffers
         /// Puts the new filter first, drops older entries with the same Summary, and keeps at most
         /// ten. With [A, B, C], adding B gives [B, A, C].
         /// </summary>
-        public static List<LineRecord> AddToHistory(LineRecord replaceOne)
+        public static List<LineRecord> AddToHistory(LineRecord filter)
         {
             List<LineRecord> filterList = new List<LineRecord>(HistorySize);
-            filterList.Add(replaceOne);
+            filterList.Add(filter);
             List<LineRecord> list = LoadHistory();
             int i = 1;
             foreach (LineRecord item in list)
@@ -46,7 +46,7 @@ namespace App.Buffers
                 {
                     break;
                 }
-                if (item.Summary().Equals(replaceOne.Summary()) == false)
+                if (item.Summary().Equals(filter.Summary()) == false)
                 {
                     filterList.Add(item);
                     i++;

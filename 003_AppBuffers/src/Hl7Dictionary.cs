@@ -25,12 +25,12 @@ namespace App.Buffers
         /// [0] is the field's name and [1] its data type; an unknown field gets the placeholder and
         /// no type. A null code is unknown.
         /// </summary>
-        public static string[] a(string code, int level)
+        public static string[] GetField(string code, int field)
         {
             string[] fields;
-            if (code != null && Segments.TryGetValue(code, out fields) && level >= 1 && level <= fields.Length)
+            if (code != null && Segments.TryGetValue(code, out fields) && field >= 1 && field <= fields.Length)
             {
-                return fields[level - 1].Split(':');
+                return fields[field - 1].Split(':');
             }
             return new string[] { StringResources.GetString48(), StringResources.GetString9() };
         }
@@ -75,7 +75,7 @@ namespace App.Buffers
         /// <summary>
         /// The name of component index of the data type key, or null when it is not known.
         /// </summary>
-        public static string a(string key, int index)
+        public static string GetComponent(string key, int index)
         {
             string[] components;
             if (key != null && Types.TryGetValue(key, out components) && index >= 1 && index <= components.Length)

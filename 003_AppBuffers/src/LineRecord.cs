@@ -147,7 +147,7 @@ namespace App.Buffers
         {
             // Uses only the first two entries of the split result for code and field. The split
             // runs twice, once for each entry.
-            return (RangeSplitter.a(this.code, this.field)[0] + StringResources.GetString46() + RangeSplitter.a(this.code, this.field)[1] + StringResources.GetString47());
+            return (RangeSplitter.GetField(this.code, this.field)[0] + StringResources.GetString46() + RangeSplitter.GetField(this.code, this.field)[1] + StringResources.GetString47());
         }
 
         public string ComponentLabel()
@@ -168,8 +168,8 @@ namespace App.Buffers
             {
                 return string.Empty;
             }
-            string key = RangeSplitter.a(this.code, this.field)[1];
-            string name = LookupTable.a(key, index);
+            string key = RangeSplitter.GetField(this.code, this.field)[1];
+            string name = LookupTable.GetComponent(key, index);
             // If the lookup finds no name, a fixed placeholder is shown instead, still followed by
             // the key and index.
             return (((string.IsNullOrEmpty(name) ? StringResources.GetString48() : name) + StringResources.GetString46() + key + StringResources.GetString10() + index.ToString() + StringResources.GetString47()));

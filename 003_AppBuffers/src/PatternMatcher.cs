@@ -31,11 +31,11 @@ namespace App.Buffers
         public OffsetList Match(char[] pattern)
         {
             OffsetList result = new OffsetList();
-            int l1 = text.Length;
+            int length = text.Length;
             int nextIdx = -1;
             int target = 0;
             char preChar = '\0';
-            for (int i = 0; i < l1; i++)
+            for (int i = 0; i < length; i++)
             {
                 char ch = text[i];
                 switch (state)
@@ -59,7 +59,7 @@ namespace App.Buffers
                             if (target == pattern.Length)
                             {//name matched
                                 // A match that ends the text needs no terminator.
-                                if (i == l1 - 1)
+                                if (i == length - 1)
                                 {
                                     result.Add(nextIdx);
                                 }

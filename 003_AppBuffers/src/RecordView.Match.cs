@@ -22,7 +22,7 @@ namespace App.Buffers
             {
                 return false;
             }
-            OffsetList offsets = IsMatch(src, value.ToCharArray());
+            OffsetList offsets = FindOffsets(src, value.ToCharArray());
             ItemNavigator tree = null;
             for (int i = 0; i < offsets.Count(); i++)
             {

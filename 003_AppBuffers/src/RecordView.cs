@@ -64,10 +64,10 @@ namespace App.Buffers
             reader.SetReady(true);
         }
 
-        private OffsetList IsMatch(char[] text, char[] pattern)
+        private OffsetList FindOffsets(char[] text, char[] pattern)
         {
-            PatternMatcher kmp = new PatternMatcher(text);
-            return kmp.Match(pattern);
+            PatternMatcher matcher = new PatternMatcher(text);
+            return matcher.Match(pattern);
         }
 
         /// <summary>

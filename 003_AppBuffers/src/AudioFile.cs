@@ -127,8 +127,7 @@ namespace App.Buffers
         /// </summary>
         public void StartScan()
         {
-            ThreadStart ts = new ThreadStart(Scan);
-            new Thread(ts).Start();
+            new Thread(new ThreadStart(Scan)).Start();
         }
 
         private void Scan()

@@ -22,11 +22,11 @@ namespace App.Buffers
         /// Returns null when the resource is not present, because GetObject returns null for a
         /// missing name.
         /// </summary>
-        internal static Bitmap GetEditorIcon() {
+        internal static Bitmap GetContactImage() {
             return (Bitmap)ImageResources.ResourceManager.GetObject(StringResources.GetString166(), ImageResources.resourceCulture);
         }
 
-        internal static Bitmap GetToolbarIcon() {
+        internal static Bitmap GetWebsiteImage() {
             return (Bitmap)ImageResources.ResourceManager.GetObject(StringResources.GetString167(), ImageResources.resourceCulture);
         }
 

@@ -58,7 +58,7 @@ namespace App.Buffers
 
         public decimal GetField()
         {
-            return (decimal) this.field;
+            return this.field;
         }
 
         public void SetField(decimal value)

@@ -492,7 +492,7 @@ namespace App.Buffers
             while (messages.HasSearchingPages())
             {
                 System.Threading.Thread.Sleep(100);
-                backgroundUpdateResults.ReportProgress((int)0);
+                backgroundUpdateResults.ReportProgress(0);
             }
         }
 
@@ -1363,7 +1363,7 @@ namespace App.Buffers
             // 
             // websiteToolStripButton
             // 
-            websiteToolStripButton.Image = ((System.Drawing.Image)(ImageResources.GetToolbarIcon()));
+            websiteToolStripButton.Image = ImageResources.GetWebsiteImage();
             websiteToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             websiteToolStripButton.Name = "websiteToolStripButton";
             websiteToolStripButton.Size = new System.Drawing.Size(106, 22);
@@ -1373,7 +1373,7 @@ namespace App.Buffers
             // 
             // contactHL7SoftwareDeveloperHyperToolStripButton
             // 
-            contactHL7SoftwareDeveloperHyperToolStripButton.Image = ((System.Drawing.Image)(ImageResources.GetEditorIcon()));
+            contactHL7SoftwareDeveloperHyperToolStripButton.Image = ImageResources.GetContactImage();
             contactHL7SoftwareDeveloperHyperToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             contactHL7SoftwareDeveloperHyperToolStripButton.Name = "contactHL7SoftwareDeveloperHyperToolStripButton";
             contactHL7SoftwareDeveloperHyperToolStripButton.Size = new System.Drawing.Size(90, 22);

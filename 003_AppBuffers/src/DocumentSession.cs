@@ -197,22 +197,22 @@ namespace App.Buffers {
         /// </summary>
         public int TotalEntryCount()
         {
-            int num = 0;
+            int count = 0;
             foreach (AudioFile page in this.Pages())
             {
-                num += page.Results().Count;
+                count += page.Results().Count;
             }
-            return num;
+            return count;
         }
 
         public int TotalBlockCount()
         {
-            int num = 0;
+            int count = 0;
             foreach (AudioFile page in this.Pages())
             {
-                num += page.GetChunks().Count;
+                count += page.GetChunks().Count;
             }
-            return num;
+            return count;
         }
 
         /// <summary>

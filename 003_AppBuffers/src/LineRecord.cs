@@ -111,11 +111,11 @@ namespace App.Buffers
             // The opening text depends on include. The second component and value part is added only
             // when the second condition is on.
             builder.Append(this.Includes() ? StringResources.GetString38() : StringResources.GetString37());
-            string str = this.code + StringResources.GetString39() + this.field.ToString() + StringResources.GetString10();
-            builder.Append(str).Append(this.component).Append(StringResources.GetString40()).Append(this.value).Append(StringResources.GetString41());
+            string prefix = this.code + StringResources.GetString39() + this.field.ToString() + StringResources.GetString10();
+            builder.Append(prefix).Append(this.component).Append(StringResources.GetString40()).Append(this.value).Append(StringResources.GetString41());
             if (this.HasSecondCondition())
             {
-                builder.Append(StringResources.GetString42()).Append(str + this.secondComponent.ToString() + StringResources.GetString40() + this.secondValue + StringResources.GetString41());
+                builder.Append(StringResources.GetString42()).Append(prefix + this.secondComponent.ToString() + StringResources.GetString40() + this.secondValue + StringResources.GetString41());
             }
             return builder.ToString();
         }
@@ -137,10 +137,10 @@ namespace App.Buffers
             // IndexOutOfRangeException, and a non-numeric field or component makes
             // decimal.Parse throw. A value or second value that contains a tab shifts every later
             // field.
-            string[] strArray = record.Split(new char[] { '\t' });
+            string[] fields = record.Split(new char[] { FieldSeparator });
             // The second condition and include are true only when the stored text equals the string
             // FormatDelimited writes for true. Any other text reads back as false.
-            this.Load(strArray[0], decimal.Parse(strArray[1]), decimal.Parse(strArray[2]), strArray[3], decimal.Parse(strArray[4]), strArray[5], strArray[6].Equals(StringResources.GetString45()), strArray[7].Equals(StringResources.GetString45()));
+            this.Load(fields[0], decimal.Parse(fields[1]), decimal.Parse(fields[2]), fields[3], decimal.Parse(fields[4]), fields[5], fields[6].Equals(StringResources.GetString45()), fields[7].Equals(StringResources.GetString45()));
         }
 
         public string FieldLabel()

@@ -42,11 +42,11 @@ namespace App.Buffers {
             this.binder.AddResultItem(snapshot.ListItem());
         }
 
-        internal bool HasUnsavedPages()
+        internal bool HasLoadingPages()
         {
             foreach (AudioFile page in this.pages)
             {
-                if (!page.IsEnabled()) {
+                if (!page.IsLoaded()) {
                     return true;
                 }
             }
@@ -70,12 +70,12 @@ namespace App.Buffers {
 
         internal void StoreCurrent()
         {
-            this.binder.SaveTrack(this.current);
+            this.binder.FillRecord(this.current);
         }
 
         internal void DisplayCurrent()
         {
-            this.binder.LoadTrack(this.current);
+            this.binder.ShowRecord(this.current);
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace App.Buffers {
             }
             this.binder.ShowFiles(this.pages);
             this.snapshots[0].RefreshItem();
-            this.binder.ShowFiles(this.snapshots);
+            this.binder.ShowResults(this.snapshots);
         }
 
         /// <summary>
@@ -146,32 +146,32 @@ namespace App.Buffers {
             string str = StringResources.GetString9();
             switch (kind)
             {
-                case ExportKind.PlainPages:
+                case ExportKind.FilesLoading:
                     this.binder.EditFlags = FlagSet.Flag4;
                     this.binder.ViewFlags = PageFlags.None;
                     str = StringResources.GetString159() + this.TotalEntryCount().ToString();
                     break;
 
-                case ExportKind.RichPages:
+                case ExportKind.FilesLoaded:
                     this.binder.EditFlags = this.binder.EditFlags | FlagSet.Flag0;
                     this.binder.ViewFlags = PageFlags.Readable | PageFlags.Writable;
                     str = StringResources.GetString160() + this.TotalEntryCount().ToString() + StringResources.GetString161();
                     break;
 
-                case ExportKind.PlainSelection:
+                case ExportKind.Filtering:
                     this.binder.EditFlags = FlagSet.Flag4;
                     this.binder.ViewFlags = PageFlags.None;
                     str = StringResources.GetString162();
                     break;
 
-                case ExportKind.RichSelection:
+                case ExportKind.Filtered:
                     this.binder.EditFlags = this.binder.EditFlags | FlagSet.Flag0;
                     this.binder.ViewFlags = PageFlags.Readable | PageFlags.Writable;
                     str = StringResources.GetString163() + this.TotalBlockCount().ToString() + StringResources.GetString161();
                     break;
 
-                // Image keeps the current view flags and clears the status text to null.
-                case ExportKind.Image:
+                // Idle keeps the current view flags and clears the status text to null.
+                case ExportKind.Idle:
                     this.binder.EditFlags = this.binder.EditFlags | (FlagSet.Flag0 | FlagSet.Flag4);
                     str = null;
                     break;
@@ -197,22 +197,22 @@ namespace App.Buffers {
         /// </summary>
         public int TotalEntryCount()
         {
-            int num = 0;
+            int count = 0;
             foreach (AudioFile page in this.Pages())
             {
-                num += page.Results().Count;
+                count += page.Results().Count;
             }
-            return num;
+            return count;
         }
 
         public int TotalBlockCount()
         {
-            int num = 0;
+            int count = 0;
             foreach (AudioFile page in this.Pages())
             {
-                num += page.GetChunks().Count;
+                count += page.GetChunks().Count;
             }
-            return num;
+            return count;
         }
 
         /// <summary>
@@ -242,37 +242,37 @@ namespace App.Buffers {
             {
                 if (snapshot.ListItem() == item)
                 {
-                    this.current = snapshot.Session();
+                    this.current = snapshot.Record();
                     this.DisplayCurrent();
                     break;
                 }
             }
         }
 
-        internal void CheckAllPages()
+        internal void ResetAllChunks()
         {
             foreach (AudioFile page in this.pages)
             {
-                page.ResetResults();
+                page.ResetChunks();
                 page.RefreshStatus();
             }
             this.binder.ShowFiles(this.pages);
         }
 
-        internal void UncheckAllPages()
+        internal void InvertAllChunks()
         {
             foreach (AudioFile page in this.pages)
             {
-                page.RemoveKnown();
+                page.InvertChunks();
                 page.RefreshStatus();
             }
             this.binder.ShowFiles(this.pages);
         }
 
         /// <summary>
-        /// True when at least one file is not checked; an empty session returns false.
+        /// True while the search of at least one file runs; an empty session returns false.
         /// </summary>
-        internal bool HasUncheckedPages()
+        internal bool HasSearchingPages()
         {
             foreach (AudioFile page in this.pages)
             {
@@ -291,28 +291,28 @@ namespace App.Buffers {
         /// </summary>
         internal void MovePages(int first, int last, int target)
         {
-            List<AudioFile> list = new List<AudioFile>();
-            List<AudioFile> list2 = new List<AudioFile>();
-            List<AudioFile> list3 = new List<AudioFile>();
-            List<AudioFile> list4 = new List<AudioFile>();
+            List<AudioFile> result = new List<AudioFile>();
+            List<AudioFile> before = new List<AudioFile>();
+            List<AudioFile> after = new List<AudioFile>();
+            List<AudioFile> moved = new List<AudioFile>();
             for (int j = 0; j < this.pages.Count; j++)
             {
                 if ((j >= first) && (j <= last))
                 {
-                    list4.Add(this.pages[j]);
+                    moved.Add(this.pages[j]);
                     continue;
                 }
                 if (j > target)
                 {
-                    list3.Add(this.pages[j]);
+                    after.Add(this.pages[j]);
                     continue;
                 }
-                list2.Add(this.pages[j]);
+                before.Add(this.pages[j]);
             }
-            list.AddRange(list2);
-            list.AddRange(list4);
-            list.AddRange(list3);
-            this.pages = list;
+            result.AddRange(before);
+            result.AddRange(moved);
+            result.AddRange(after);
+            this.pages = result;
         }
 
         /// <summary>
@@ -322,37 +322,37 @@ namespace App.Buffers {
         /// </summary>
         internal void MovePages(List<int> indices, int target)
         {
-            List<AudioFile> list = new List<AudioFile>();
-            List<AudioFile> list2 = new List<AudioFile>();
-            List<AudioFile> list3 = new List<AudioFile>();
+            List<AudioFile> before = new List<AudioFile>();
+            List<AudioFile> after = new List<AudioFile>();
+            List<AudioFile> moved = new List<AudioFile>();
             for (int j = 0; j < this.pages.Count; j++)
             {
                 if (indices.IndexOf(j) >= 0)
                 {
-                    list3.Add(this.pages[j]);
+                    moved.Add(this.pages[j]);
                     continue;
                 }
                 if (j > target)
                 {
-                    list2.Add(this.pages[j]);
+                    after.Add(this.pages[j]);
                     continue;
                 }
-                list.Add(this.pages[j]);
+                before.Add(this.pages[j]);
             }
             List<AudioFile> collection = new List<AudioFile>();
-            collection.AddRange(list);
-            collection.AddRange(list3);
-            collection.AddRange(list2);
+            collection.AddRange(before);
+            collection.AddRange(moved);
+            collection.AddRange(after);
             this.pages = collection;
         }
 
         public enum ExportKind
         {
-            PlainPages,
-            PlainSelection,
-            RichPages,
-            RichSelection,
-            Image
+            FilesLoading,
+            Filtering,
+            FilesLoaded,
+            Filtered,
+            Idle
         }
 
         public enum SettingKind

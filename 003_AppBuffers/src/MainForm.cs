@@ -18,7 +18,7 @@ namespace App.Buffers
         private DocumentSession messages;
         private OpenFileDialog openFile;
         private AboutDialog aboutDialog;
-        private ProgressMonitor logger;
+        private ProgressMonitor progressMonitor;
         private IContainer components;
         private ToolStrip tsToolStrip;
         private StatusStrip ssStatusStrip;
@@ -90,8 +90,8 @@ namespace App.Buffers
 
             aboutDialog = new AboutDialog();
             messages = new DocumentSession(new FormBinder(this), aboutDialog);
-            // The form starts in the Image state before any log has been added.
-            messages.SetExportKind(DocumentSession.ExportKind.Image);
+            // The form starts in the Idle state before any log has been added.
+            messages.SetExportKind(DocumentSession.ExportKind.Idle);
         }
 
         /// <summary>
@@ -182,9 +182,9 @@ namespace App.Buffers
         private void StartProgress()
         {
             // One monitor serves both workers, so a running one is kept.
-            if (logger == null)
+            if (progressMonitor == null)
             {
-                logger = new ProgressMonitor();
+                progressMonitor = new ProgressMonitor();
             }
         }
 
@@ -195,10 +195,10 @@ namespace App.Buffers
         {
             // Repeated calls do nothing once the monitor has been freed, and it is kept while
             // either worker still runs.
-            if (logger != null && !backgroundUpdateFiles.IsBusy && !backgroundUpdateResults.IsBusy)
+            if (progressMonitor != null && !backgroundUpdateFiles.IsBusy && !backgroundUpdateResults.IsBusy)
             {
-                logger.Dispose();
-                logger = null;
+                progressMonitor.Dispose();
+                progressMonitor = null;
             }
         }
 
@@ -266,15 +266,15 @@ namespace App.Buffers
                 {
                     // Marked as being read before the scan starts, so the polling below waits
                     // until the scan has read the whole file.
-                    log.SetEnabled2(false);
+                    log.SetLoaded(false);
                     log.StartScan();
                 }
             }
 
-            // Polls every 100 ms until the session has no unsaved pages. Each ReportProgress call
+            // Polls every 100 ms until no page of the session is loading. Each ReportProgress call
             // runs UpdateFiles_ProgressChanged on the UI thread, so the files view refreshes while
             // the reads finish.
-            while (messages.HasUnsavedPages())
+            while (messages.HasLoadingPages())
             {
                 System.Threading.Thread.Sleep(100);
                 backgroundUpdateFiles.ReportProgress(0);
@@ -292,7 +292,7 @@ namespace App.Buffers
         private void UpdateFiles_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             messages.RefreshPages();
-            messages.SetExportKind(DocumentSession.ExportKind.PlainPages);
+            messages.SetExportKind(DocumentSession.ExportKind.FilesLoading);
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace App.Buffers
         private void UpdateFiles_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             messages.RefreshPages();
-            messages.SetExportKind(DocumentSession.ExportKind.RichPages);
+            messages.SetExportKind(DocumentSession.ExportKind.FilesLoaded);
 
             StopProgress();
             // Drops are turned back on only after the read has completed.
@@ -379,8 +379,8 @@ namespace App.Buffers
             // For other data, Move is allowed only when one of the offered formats matches the
             // resource-named format. Otherwise the effect stays at its default and the drop is
             // refused.
-            int l = e.Data.GetFormats().Length - 1;
-            for (int i = 0; i <= l; i++)
+            int last = e.Data.GetFormats().Length - 1;
+            for (int i = 0; i <= last; i++)
             {
                 if (e.Data.GetFormats()[i].Equals(StringResources.GetString56()))
                 {
@@ -489,10 +489,10 @@ namespace App.Buffers
             // so the results view refreshes on the UI thread.
             messages.ApplyFilter();
 
-            while (messages.HasUncheckedPages())
+            while (messages.HasSearchingPages())
             {
                 System.Threading.Thread.Sleep(100);
-                backgroundUpdateResults.ReportProgress((int)0);
+                backgroundUpdateResults.ReportProgress(0);
             }
         }
 
@@ -506,10 +506,10 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void UpdateResults_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            // During the run the results are shown in the plain state. Completion switches them to
-            // the rich state.
+            // During the run the results are shown in the Filtering state. Completion switches them to
+            // the Filtered state.
             messages.RefreshAll();
-            messages.SetExportKind(DocumentSession.ExportKind.PlainSelection);
+            messages.SetExportKind(DocumentSession.ExportKind.Filtering);
         }
 
         /// <summary>
@@ -523,7 +523,7 @@ namespace App.Buffers
         private void UpdateResults_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             messages.RefreshAll();
-            messages.SetExportKind(DocumentSession.ExportKind.RichSelection);
+            messages.SetExportKind(DocumentSession.ExportKind.Filtered);
 
             // The progress monitor is freed only after the final results update.
             StopProgress();
@@ -555,7 +555,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Exclude_CheckedChanged(object sender, EventArgs e)
         {
-            messages.Current().SetVisible(!rbExclude.Checked);
+            messages.Current().SetIncludes(!rbExclude.Checked);
             messages.DisplayCurrent();
         }
 
@@ -569,7 +569,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Subsets_CheckedChanged(object sender, EventArgs e)
         {
-            messages.Current().SetEnabled(cbSubsets.Checked);
+            messages.Current().SetSecondCondition(cbSubsets.Checked);
             messages.DisplayCurrent();
         }
 
@@ -629,7 +629,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Exclude_TextChanged(object sender, EventArgs e)
         {
-            messages.Current().SetLabel(txtExclude.Text);
+            messages.Current().SetValue(txtExclude.Text);
             messages.DisplayCurrent();
         }
 
@@ -643,7 +643,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Include_TextChanged(object sender, EventArgs e)
         {
-            messages.Current().SetDescription(txtInclude.Text);
+            messages.Current().SetSecondValue(txtInclude.Text);
             messages.DisplayCurrent();
         }
 
@@ -657,7 +657,7 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void Results_Click(object sender, EventArgs e)
         {
-            // Selected results are passed to Disable. Unselected items whose text already ends
+            // Selected results are passed to RestoreSnapshot. Unselected items whose text already ends
             // with the resource suffix are only greyed out.
             foreach (ListViewItem item in lvResults.Items)
             {
@@ -684,7 +684,7 @@ namespace App.Buffers
         private void SelectAll_Click(object sender, EventArgs e)
         {
             // Selects all destination files for output through the session.
-            messages.CheckAllPages();
+            messages.ResetAllChunks();
         }
 
         /// <summary>
@@ -697,9 +697,9 @@ namespace App.Buffers
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void SelectNone_Click(object sender, EventArgs e)
         {
-            // The session marks every destination as disabled. The loop then updates only the
+            // The session inverts what every file keeps. The loop then updates only the
             // items, leaving list contents unchanged.
-            messages.UncheckAllPages();
+            messages.InvertAllChunks();
             foreach (ListViewItem item in lvResults.Items)
             {
                 // Items that already end with the suffix are skipped, so the marker text is not
@@ -726,7 +726,7 @@ namespace App.Buffers
         {
             // Any change to the files selection resets the session state, which re-evaluates the
             // commands.
-            messages.SetExportKind(DocumentSession.ExportKind.Image);
+            messages.SetExportKind(DocumentSession.ExportKind.Idle);
         }
 
         /// <summary>
@@ -740,7 +740,7 @@ namespace App.Buffers
         private void FileNumber_ValueChanged(object sender, EventArgs e)
         {
             // The decimal value is passed unconverted. The control limits it to 1 to 99.
-            messages.Current().SetLevel(nuDpDfileNumber.Value);
+            messages.Current().SetField(nuDpDfileNumber.Value);
             messages.DisplayCurrent();
         }
 
@@ -755,7 +755,7 @@ namespace App.Buffers
         private void Start_ValueChanged(object sender, EventArgs e)
         {
             // The control range of 1 to 99 means the cast to int cannot overflow or lose digits.
-            messages.Current().SetPosition((int)nuDstart.Value);
+            messages.Current().SetComponent((int)nuDstart.Value);
             messages.DisplayCurrent();
         }
 
@@ -770,7 +770,7 @@ namespace App.Buffers
         private void EndNumber_ValueChanged(object sender, EventArgs e)
         {
             // Same 1 to 99 range as the start number, so the int cast is exact.
-            messages.Current().SetDepth((int)nuDendNumber.Value);
+            messages.Current().SetSecondComponent((int)nuDendNumber.Value);
             messages.DisplayCurrent();
         }
 
@@ -1363,7 +1363,7 @@ namespace App.Buffers
             // 
             // websiteToolStripButton
             // 
-            websiteToolStripButton.Image = ((System.Drawing.Image)(ImageResources.GetToolbarIcon()));
+            websiteToolStripButton.Image = ImageResources.GetWebsiteImage();
             websiteToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             websiteToolStripButton.Name = "websiteToolStripButton";
             websiteToolStripButton.Size = new System.Drawing.Size(106, 22);
@@ -1373,7 +1373,7 @@ namespace App.Buffers
             // 
             // contactHL7SoftwareDeveloperHyperToolStripButton
             // 
-            contactHL7SoftwareDeveloperHyperToolStripButton.Image = ((System.Drawing.Image)(ImageResources.GetEditorIcon()));
+            contactHL7SoftwareDeveloperHyperToolStripButton.Image = ImageResources.GetContactImage();
             contactHL7SoftwareDeveloperHyperToolStripButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             contactHL7SoftwareDeveloperHyperToolStripButton.Name = "contactHL7SoftwareDeveloperHyperToolStripButton";
             contactHL7SoftwareDeveloperHyperToolStripButton.Size = new System.Drawing.Size(90, 22);
@@ -1470,7 +1470,7 @@ namespace App.Buffers
             /// Stores the filter controls into the record.
             /// </summary>
             /// <param name="record">The record to fill.</param>
-            internal void SaveTrack(LineRecord record)
+            internal void FillRecord(LineRecord record)
             {
                 // The argument order must match the parameter order of LineRecord.Load. Swapping
                 // two values of the same type would compile but store the wrong fields.
@@ -1490,26 +1490,26 @@ namespace App.Buffers
             /// Loads the record into the filter controls.
             /// </summary>
             /// <param name="record">The record to show.</param>
-            internal void LoadTrack(LineRecord record)
+            internal void ShowRecord(LineRecord record)
             {
                 form.txtWait.Text = record.GetCode();
                 // Setting a NumericUpDown Value outside its 1 to 99 range throws
                 // ArgumentOutOfRangeException, so the record values must stay in that range.
-                form.nuDpDfileNumber.Value = record.GetLevel();
-                form.nuDstart.Value = record.GetPosition();
-                form.txtExclude.Text = record.Label();
-                form.nuDendNumber.Value = record.GetDepth();
-                form.txtInclude.Text = record.Description();
-                form.cbSubsets.Checked = record.IsEnabled();
+                form.nuDpDfileNumber.Value = record.GetField();
+                form.nuDstart.Value = record.GetComponent();
+                form.txtExclude.Text = record.Value();
+                form.nuDendNumber.Value = record.GetSecondComponent();
+                form.txtInclude.Text = record.SecondValue();
+                form.cbSubsets.Checked = record.HasSecondCondition();
                 // Each assignment here raises the control's change handler, which writes back into
                 // the current record.
-                form.rbExclude.Checked = !record.IsVisible();
+                form.rbExclude.Checked = !record.Includes();
                 // rbInclude is set explicitly. Unchecking rbExclude does not check its sibling on
                 // its own.
                 form.rbInclude.Checked = !form.rbExclude.Checked;
-                form.lblTo.Text = record.RangeLabel();
-                form.label4.Text = record.PositionLabel();
-                form.lblFilter.Text = record.DepthLabel();
+                form.lblTo.Text = record.FieldLabel();
+                form.label4.Text = record.ComponentLabel();
+                form.lblFilter.Text = record.SecondComponentLabel();
                 form.cbCriteria.Text = record.FormatRecord();
                 // The include text, end number and its label are usable only when subsets are
                 // checked.
@@ -1588,7 +1588,7 @@ namespace App.Buffers
             /// Refills the results view with the given destination files.
             /// </summary>
             /// <param name="items">The destination files.</param>
-            internal void ShowFiles(IList<LibraryItem> items)
+            internal void ShowResults(IList<LibraryItem> items)
             {
                 // Results are rebuilt from scratch. Colours and suffixes set directly on items by
                 // Results_Click or SelectNone_Click are replaced by what ToListViewItem returns.

@@ -3,13 +3,13 @@ namespace App.Buffers
     public partial class RecordView
     {
         /// <summary>
-        /// True when the filter's segment, field and component hold its value. With subsets
-        /// enabled, the same segment and field must also hold the second value at its component.
+        /// True when the filter's segment, field and component hold its value. With the second
+        /// condition on, the same segment and field must also hold the second value at its component.
         /// </summary>
         private bool IsMatch(char[] src)
         {
-            return Holds(src, filter.Label(), filter.GetPosition())
-                && (!filter.IsEnabled() || Holds(src, filter.Description(), filter.GetDepth()));
+            return Holds(src, filter.Value(), filter.GetComponent())
+                && (!filter.HasSecondCondition() || Holds(src, filter.SecondValue(), filter.GetSecondComponent()));
         }
 
         /// <summary>
@@ -22,7 +22,7 @@ namespace App.Buffers
             {
                 return false;
             }
-            OffsetList offsets = IsMatch(src, value.ToCharArray());
+            OffsetList offsets = FindOffsets(src, value.ToCharArray());
             ItemNavigator tree = null;
             for (int i = 0; i < offsets.Count(); i++)
             {
@@ -33,7 +33,7 @@ namespace App.Buffers
                 }
                 Pipeline path = FindMatch(tree, offsets.GetItem(i));
                 if (path != null && path.Segment().Name() == filter.GetCode()
-                    && path.Segment().Members().IndexOf(path.Field()) == filter.GetLevel()
+                    && path.Segment().Members().IndexOf(path.Field()) == filter.GetField()
                     && path.Repetition().Members().IndexOf(path.Component()) + 1 == component)
                 {
                     return true;

@@ -24,7 +24,7 @@ namespace App.Buffers
         {
             IList<char[]> srcList = reader.GetChunks();
             IList<char[]> destList = new List<char[]>();
-            if (filter.Label() != null && filter.Label().Length > 0)
+            if (filter.Value() != null && filter.Value().Length > 0)
             {
                 reader.SetChunks(destList);
                 for (int index = 0; index < srcList.Count; index++)
@@ -40,7 +40,7 @@ namespace App.Buffers
                     // not match. Accepted counts only kept messages.
                     if (IsMatch(src))
                     {
-                        if (filter.IsVisible())
+                        if (filter.Includes())
                         {
                             destList.Add(src);
                             lock (status)
@@ -49,7 +49,7 @@ namespace App.Buffers
                             }
                         }
                     }
-                    else if (filter.IsVisible() == false)
+                    else if (filter.Includes() == false)
                     {
                         destList.Add(src);
                         lock (status)
@@ -61,13 +61,13 @@ namespace App.Buffers
             }
             // Runs even when nothing was scanned, so the reader always leaves the state
             // StartSearch put it in.
-            reader.SetEnabled(true);
+            reader.SetReady(true);
         }
 
-        private OffsetList IsMatch(char[] text, char[] pattern)
+        private OffsetList FindOffsets(char[] text, char[] pattern)
         {
-            PatternMatcher kmp = new PatternMatcher(text);
-            return kmp.Match(pattern);
+            PatternMatcher matcher = new PatternMatcher(text);
+            return matcher.Match(pattern);
         }
 
         /// <summary>

@@ -133,13 +133,13 @@ namespace App.Buffers
         public void ParseRecord(string record)
         {
             // Fields must come in the order FormatDelimited writes them: code, field, component,
-            // value, second component, second value, second condition, include. Fewer than eight fields throws
-            // IndexOutOfRangeException, and a non-numeric field or component makes
-            // decimal.Parse throw. A value or second value that contains a tab shifts every later
-            // field.
+            // value, second component, second value, second condition, include. Fewer than eight
+            // fields throws IndexOutOfRangeException, and a non-numeric field, component or second
+            // component makes decimal.Parse throw. A value or second value that contains a tab
+            // shifts every later field.
             string[] fields = record.Split(new char[] { FieldSeparator });
-            // The second condition and include are true only when the stored text equals the string
-            // FormatDelimited writes for true. Any other text reads back as false.
+            // The second condition and include are true only when the stored text equals the
+            // string FormatDelimited writes for true. Any other text reads back as false.
             this.Load(fields[0], decimal.Parse(fields[1]), decimal.Parse(fields[2]), fields[3], decimal.Parse(fields[4]), fields[5], fields[6].Equals(StringResources.GetString45()), fields[7].Equals(StringResources.GetString45()));
         }
 
